@@ -1,0 +1,9 @@
+/// <summary>
+/// Created by AttachCompenontResourceManager; all loading comes from the base Resource.
+/// </summary>
+public class AttachCompenontResource : Resource
+{
+    public AttachCompenontResource( ref ResInfo res ):base( ref res )
+    {
+    }
+}
