@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using System.Collections.Generic;
-using Mono.Xml;
 using LitJson;
 using System.Security.Cryptography;
 using UnityEngine.Networking;

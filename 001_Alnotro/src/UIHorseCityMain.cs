@@ -1,5 +1,4 @@
 using KBEngine;
-using Spine;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

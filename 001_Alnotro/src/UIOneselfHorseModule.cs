@@ -3,7 +3,6 @@ using KBEngine;
 using UnityEngine.UI;
 using Common;
 
-using DG.Tweening;
 
 /// <summary>
 /// Stable list card: a toggle expands it to show shortcut buttons for sell, breed, feed and race,

@@ -1,0 +1,174 @@
+// The host program: plays Unity's part for the game. It builds the root objects of each scene
+// (as placeholders, since scenes are not written) with the scripts the scene carries, runs the
+// player loop and reads the commands of the README, one a line, from standard input or a file.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+public static class Program
+{
+    static string serverHost = "127.0.0.1";
+    static int serverPort = 20013;
+    static bool hotFix;
+    static bool quit;
+    static readonly Assembly game = typeof(UILoading).Assembly;
+    public static string FilesUrl;
+
+    public static int Main(string[] args)
+    {
+        Console.OutputEncoding = Encoding.UTF8;
+        string script = null, data = Path.Combine(Path.GetTempPath(), "horsegame-data");
+        for (int i = 0; i < args.Length; i++)
+        {
+            switch (args[i])
+            {
+                case "--server":
+                    string[] hp = args[++i].Split(':');
+                    serverHost = hp[0];
+                    serverPort = int.Parse(hp[1]);
+                    break;
+                case "--hotfix": hotFix = true; break;
+                case "--data": data = args[++i]; break;
+                case "--files": FilesUrl = args[++i]; break;
+                default: script = args[i]; break;
+            }
+        }
+        Application.persistentDataPath = Path.GetFullPath(data);
+        Engine.SceneBuilder = BuildScene;
+        Engine.QuitHandler = () => quit = true;
+
+        BuildLogoScene();
+        Run(0.5f);
+        TextReader input = script == null ? Console.In : new StreamReader(script);
+        string line;
+        while (!quit && (line = input.ReadLine()) != null)
+        {
+            line = line.Trim();
+            if (line.Length == 0 || line.StartsWith("#")) continue;
+            Console.WriteLine("> " + line);
+            try { Command(line); }
+            catch (Exception e) { Console.WriteLine("error: " + e.Message); }
+            if (!quit) Run(0.5f);
+        }
+        Console.WriteLine("player stopped");
+        return 0;
+    }
+
+    static void Run(float seconds)
+    {
+        for (int n = (int)Math.Round(seconds / Engine.FrameTime); n > 0 && !quit; n--) Engine.RunFrame();
+    }
+
+    // ---- scenes ----
+    static GameObject Root(string name) { return Engine.Placeholder(name); }
+
+    static void BuildLogoScene()
+    {
+        Engine.ActiveScene = "Logo";
+        Root("Logo").AddComponent<UILoading>();
+    }
+
+    static void BuildScene(string name)
+    {
+        if (name != "Start") { Debug.LogError("Scene '" + name + "' couldn't be loaded: not in the build"); return; }
+        // The scene's objects, in its order; a script that is not in the build yet is reported.
+        Type grm = game.GetType("GameRunningManager"), app = game.GetType("clientapp"), kbe = game.GetType("IEnterKbeManger");
+        if (grm != null)
+        {
+            GameObject g = Root("GameRunningManager");
+            g.transform.Find("ModelCamera").GetComponent<Camera>();
+            Component c = g.AddComponent(grm);
+            grm.GetField("isHotFix").SetValue(c, hotFix);
+        }
+        if (app != null)
+        {
+            GameObject a = Root("clientapp");
+            Component c = a.AddComponent(app);
+            app.GetField("clientIp").SetValue(c, Enum.Parse(app.GetNestedType("ClientIp"), "Null"));
+            app.GetField("ip").SetValue(c, serverHost);
+            app.GetField("port").SetValue(c, serverPort);
+        }
+        if (kbe != null) Root("IEnterKbeManger").AddComponent(kbe);
+        MethodInfo start = game.GetType("SetStart")?.GetMethod("SetGameStart");
+        if (start != null) start.Invoke(null, null);
+        if (grm == null || app == null || kbe == null || start == null)
+            Debug.LogWarning("Start scene: GameRunningManager, clientapp, IEnterKbeManger or SetStart is not in the build yet");
+    }
+
+    // ---- commands ----
+    static GameObject Target(string path)
+    {
+        GameObject go = GameObject.Find(path);
+        if (go == null) throw new Exception("no active object at " + path);
+        return go;
+    }
+
+    static void Command(string line)
+    {
+        string[] w = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+        var data = new PointerEventData(EventSystem.current);
+        switch (w[0])
+        {
+            case "tree":
+                if (w.Length > 1) Print(Target(w[1]).transform, 0);
+                else foreach (GameObject r in Engine.Roots()) if (r.activeInHierarchy) Print(r.transform, 0);
+                break;
+            case "click":
+                GameObject t = Target(line.Substring(6).Trim());
+                data.pointerPress = t;
+                foreach (IPointerDownHandler h in t.GetComponents<IPointerDownHandler>()) h.OnPointerDown(data);
+                foreach (IPointerUpHandler h in t.GetComponents<IPointerUpHandler>()) h.OnPointerUp(data);
+                foreach (IPointerClickHandler h in t.GetComponents<IPointerClickHandler>()) h.OnPointerClick(data);
+                break;
+            case "type":
+                Target(w[1]).GetComponent<InputField>().Type(w.Length > 2 ? w[2] : "");
+                break;
+            case "drag":
+                GameObject d = Target(w[1]);
+                data.delta = new Vector2(0, float.Parse(w[2], CultureInfo.InvariantCulture));
+                foreach (IBeginDragHandler h in d.GetComponents<IBeginDragHandler>()) h.OnBeginDrag(data);
+                foreach (IDragHandler h in d.GetComponents<IDragHandler>()) h.OnDrag(data);
+                foreach (IEndDragHandler h in d.GetComponents<IEndDragHandler>()) h.OnEndDrag(data);
+                break;
+            case "pick":
+                Target(w[1]).GetComponent<Dropdown>().value = int.Parse(w[2]);
+                break;
+            case "key":
+                Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1]));
+                Engine.RunFrame();
+                break;
+            case "wait":
+                Run(float.Parse(w[1], CultureInfo.InvariantCulture));
+                break;
+            case "quit":
+                quit = true;
+                break;
+            default:
+                throw new Exception("unknown command " + w[0]);
+        }
+    }
+
+    static void Print(Transform t, int depth)
+    {
+        var parts = new List<string>();
+        foreach (Component c in t.gameObject.GetComponents<Component>())
+        {
+            if (c is Text tx) parts.Add("Text \"" + tx.text + "\"");
+            else if (c is InputField f) parts.Add("InputField \"" + f.text + "\"");
+            else if (c is Toggle tg) parts.Add("Toggle " + (tg.isOn ? "on" : "off"));
+            else if (c is Button) parts.Add("Button");
+            else if (c is Image im && im.sprite != null) parts.Add("Image " + im.sprite.name);
+            else if (c is CanvasGroup g) parts.Add("alpha " + g.alpha.ToString("0.##", CultureInfo.InvariantCulture));
+            else if (c is Slider s) parts.Add("Slider " + s.value.ToString("0.##", CultureInfo.InvariantCulture));
+        }
+        Console.WriteLine(new string(' ', depth * 2) + t.name + (parts.Count > 0 ? " [" + string.Join(", ", parts) + "]" : ""));
+        foreach (Transform c in t) if (c.gameObject.activeSelf) Print(c, depth + 1);
+    }
+}

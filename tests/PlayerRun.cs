@@ -1,0 +1,43 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+
+/// <summary>Starts the real player as a child process with a command script and returns what it printed.</summary>
+public static class PlayerRun
+{
+    public static string Root
+    {
+        get
+        {
+            for (string d = AppContext.BaseDirectory; d != null; d = Path.GetDirectoryName(d))
+                if (Directory.Exists(Path.Combine(d, "001_Alnotro"))) return d;
+            throw new DirectoryNotFoundException("project root");
+        }
+    }
+
+    public static string Run(string script, string args = "")
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "horsegame-test-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        string file = Path.Combine(dir, "script.txt");
+        File.WriteAllText(file, script);
+        var psi = new ProcessStartInfo("dotnet")
+        {
+            WorkingDirectory = Root,
+            RedirectStandardOutput = true,
+            RedirectStandardError = true,
+        };
+        psi.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Player.dll"));
+        psi.ArgumentList.Add("--data");
+        psi.ArgumentList.Add(Path.Combine(dir, "data"));
+        foreach (string a in args.Split(' ', StringSplitOptions.RemoveEmptyEntries)) psi.ArgumentList.Add(a);
+        psi.ArgumentList.Add(file);
+        using (Process p = Process.Start(psi))
+        {
+            var err = p.StandardError.ReadToEndAsync();
+            string output = p.StandardOutput.ReadToEnd();
+            if (!p.WaitForExit(120000)) p.Kill();
+            return output + err.Result;
+        }
+    }
+}

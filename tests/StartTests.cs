@@ -1,0 +1,21 @@
+using System.Text.RegularExpressions;
+using Xunit;
+
+public class StartTests
+{
+    [Fact]
+    public void LogoFadesItsImagesAndLoadsTheStartScene()
+    {
+        string output = PlayerRun.Run("tree\nwait 4\ntree\nwait 1\n");
+        string[] steps = Regex.Split(output, "> wait");
+        Assert.Contains("logo [alpha 1]", steps[0]);
+        Assert.Contains("baohu [alpha 1]", steps[0]);
+        // At 5.5 s baohu has faded out, yongqi (from 2 s on) and the logo (from 5 s on) are fading.
+        Assert.Contains("baohu [alpha 0]", steps[1]);
+        Assert.Matches(@"yongqi \[alpha 0\.\d+\]", steps[1]);
+        Assert.Matches(@"logo \[alpha 0\.\d+\]", steps[1]);
+        Assert.DoesNotContain("Loading scene Start", steps[1]);
+        // Once the logo has faded out, UILoading loads the Start scene.
+        Assert.Contains("Loading scene Start", steps[2]);
+    }
+}
