@@ -122,7 +122,6 @@ public static class Program
                 break;
             case "click":
                 GameObject t = Target(line.Substring(6).Trim());
-                data.pointerPress = t;
                 foreach (IPointerDownHandler h in t.GetComponents<IPointerDownHandler>()) h.OnPointerDown(data);
                 foreach (IPointerUpHandler h in t.GetComponents<IPointerUpHandler>()) h.OnPointerUp(data);
                 foreach (IPointerClickHandler h in t.GetComponents<IPointerClickHandler>()) h.OnPointerClick(data);
