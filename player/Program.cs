@@ -19,7 +19,7 @@ public static class Program
     static bool hotFix;
     static bool quit;
     static readonly Assembly game = typeof(UILoading).Assembly;
-    public static string FilesUrl;
+    static KBEngineServer.GameServer server;
 
     public static int Main(string[] args)
     {
@@ -36,7 +36,7 @@ public static class Program
                     break;
                 case "--hotfix": hotFix = true; break;
                 case "--data": data = args[++i]; break;
-                case "--files": FilesUrl = args[++i]; break;
+                case "--files": GlobleConfig.m_fileServerPath = args[++i]; break;
                 default: script = args[i]; break;
             }
         }
@@ -44,6 +44,8 @@ public static class Program
         Engine.SceneBuilder = BuildScene;
         Engine.QuitHandler = () => quit = true;
 
+        server = new KBEngineServer.GameServer(serverHost, serverPort);
+        server.Start();
         BuildLogoScene();
         Run(0.5f);
         TextReader input = script == null ? Console.In : new StreamReader(script);
@@ -57,6 +59,7 @@ public static class Program
             catch (Exception e) { Console.WriteLine("error: " + e.Message); }
             if (!quit) Run(0.5f);
         }
+        server.Stop();
         Console.WriteLine("player stopped");
         return 0;
     }
@@ -145,6 +148,9 @@ public static class Program
                 break;
             case "wait":
                 Run(float.Parse(w[1], CultureInfo.InvariantCulture));
+                break;
+            case "server":
+                server.Command(line.Substring(6).Trim());
                 break;
             case "quit":
                 quit = true;

@@ -28,6 +28,12 @@ public static class PlayerRun
             RedirectStandardError = true,
         };
         psi.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Player.dll"));
+        var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        psi.ArgumentList.Add("--server");
+        psi.ArgumentList.Add("127.0.0.1:" + port);
         psi.ArgumentList.Add("--data");
         psi.ArgumentList.Add(Path.Combine(dir, "data"));
         foreach (string a in args.Split(' ', StringSplitOptions.RemoveEmptyEntries)) psi.ArgumentList.Add(a);

@@ -19,6 +19,16 @@ public class GameRunningManager : MonoBehaviour
     [HideInInspector]
     public int m_3DTouchType = 1;
 
+    /// <summary>
+    /// Values of m_3DTouchType: HorseInfo once a drag has turned a horse model, so the tap that
+    /// ends it does not also open the horse's info.
+    /// </summary>
+    public enum Touch3DType
+    {
+        UI = 1,
+        HorseInfo = 2,
+    }
+
     [HideInInspector]
     [Tooltip("勾选为打开本地模拟用户数据")]
     public bool m_IsOpenData = true;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System;
 using Game;
 using UnityEngine.UI;
+using Alnotro;
 
 /// <summary>
 /// Holds up to 15 horse model slots, keyed 1 to 15. In m_Pos, true means the slot is free. m_Trans

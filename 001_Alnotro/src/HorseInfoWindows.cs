@@ -13,6 +13,17 @@ public class HorseInfoWindows : WindowsBase
 {
     int m_type;
     UInt64 m_horseUId;
+
+    /// <summary>
+    /// InitData's type: where the info screen was opened from.
+    /// </summary>
+    public enum TargetPanelName
+    {
+        马市 = 1,      // 交易：显示购买按钮
+        其他 = 2,      // 不显示倒计时
+        遍历其他 = 3,  // 自己的马：显示出售、下架、赛马
+        繁殖 = 4,      // 繁殖市场：显示购买按钮
+    }
     //选择的马
     HorseData m_SeleteData;
 
@@ -465,7 +476,7 @@ public class HorseInfoWindows : WindowsBase
 
         Transform rawImageTransform = transform.Find("bg/show/RawImage");
         HorseTextureRotate m_MyHorseTextureRotate = HorseTextureRotate.GetInstance(rawImageTransform);
-        m_MyHorseTextureRotate.Show3DModel(m_SeleteData, isSelete: false, isUI: true);
+        m_MyHorseTextureRotate.Show3DModel(m_SeleteData, isyouzai: false, qieHuan: true);
     }
 
     //回调函数

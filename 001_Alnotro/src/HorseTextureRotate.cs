@@ -5,6 +5,7 @@ using KBEngine;
 
 using Common;
 using LitJson;
+using Alnotro;
 /// <summary>
 /// Shows a horse model rendered by HorseCameraManger in a RawImage and turns the model when the
 /// user drags horizontally.

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using LitJson;
 using UnityEngine;
+using Alnotro;
 
 // Json 数据资源管理器
 public class JsonDataManager : Singleton

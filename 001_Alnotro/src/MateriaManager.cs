@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using LitJson;
 using UnityEngine;
+using Alnotro;
 
 
 public class MateriaManager : Singleton

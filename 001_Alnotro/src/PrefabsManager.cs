@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using LitJson;
 using UnityEngine;
+using Alnotro;
 
 
 

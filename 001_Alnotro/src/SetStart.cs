@@ -1,4 +1,5 @@
 using UnityEngine;
+using Alnotro;
 
 public class SetStart {
 

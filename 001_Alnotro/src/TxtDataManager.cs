@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using LitJson;
 using UnityEngine;
+using Alnotro;
 
 // 文本数据管理器 text
 public class TxtDataManager : Singleton

@@ -154,7 +154,7 @@ public class UIHorseCityMain : WindowsBase
 		this.onGoldChanged();
 		// The race course button appears only when horse racing is turned on.
 		this.raceCourse_trans.gameObject.SetActive(GameRunningManager.Instance.m_IsHorseRacing);
-		AndriodGetImage.head_Action = (System.Action)Delegate.Combine(AndriodGetImage.head_Action, new System.Action(this.set_Head));
+		AndriodGetImage.head_Action += new System.Action(this.set_Head);
 		// Takes a head texture that is already loaded; later ones arrive through head_Action.
 		this.head_Raw.texture = AndriodGetImage.texture;
 	}
@@ -212,7 +212,7 @@ public class UIHorseCityMain : WindowsBase
 		KBEngine.Event.deregisterOut(this);
 		// Mirrors the Delegate.Combine in Hourse_init so the static head_Action no longer points
 		// at this instance.
-		AndriodGetImage.head_Action = (System.Action)Delegate.Remove(AndriodGetImage.head_Action, new System.Action(this.set_Head));
+		AndriodGetImage.head_Action -= new System.Action(this.set_Head);
 	}
 	private void Close()
 	{

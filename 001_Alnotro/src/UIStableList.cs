@@ -422,8 +422,8 @@ public class UIStableList : MonoBehaviour {
     /// The search result replaces the local list reference. HorseDataManage's list and the
     /// placeholder are left untouched.
     /// </summary>
-    public void onStableSearch(HorseDataList horse) {
-        meHorseList = horse.horseDatas;
+    public void onStableSearch(HorseDataList horseDataList) {
+        meHorseList = horseDataList.horseDatas;
         // Stops at index 1 so the template at child 0 survives. Destroy is deferred to the end of
         // the frame, and the new rows are appended after the old ones.
         for (System.Int32 i = horse_Content.childCount - 1; i >= 1; i--) {

@@ -39,7 +39,7 @@ namespace UnityEngine
         public void ReadPixels(Rect source, int destX, int destY) { }
         public void Apply() { }
         public byte[] EncodeToPNG() { return data ?? new byte[0]; }
-        public Rect[] PackTextures(Texture2D[] textures, int padding, int maxSize)
+        public Rect[] PackTextures(Texture2D[] textures, int padding, int maxSize = 2048)
         {
             var r = new Rect[textures.Length];
             for (int i = 0; i < r.Length; i++) r[i] = new Rect(0, 0, 1, 1);
@@ -67,7 +67,8 @@ namespace UnityEngine
         public Shader shader;
         public Texture mainTexture;
         public Material(Shader shader) { this.shader = shader; name = shader == null ? "" : shader.name; }
-        public Material(Material source) { shader = source.shader; mainTexture = source.mainTexture; name = source.name; }
+        public Material(Material source) { CopyPropertiesFromMaterial(source); name = source.name; }
+        public void CopyPropertiesFromMaterial(Material source) { shader = source.shader; mainTexture = source.mainTexture; }
         internal override Object CloneAsset() { return new Material(this); }
     }
 
@@ -122,6 +123,8 @@ namespace UnityEngine
 
     public class Mesh : Object
     {
+        public Vector2[] uv = new Vector2[0];
+        public int subMeshCount = 1;
         public void CombineMeshes(CombineInstance[] combine, bool mergeSubMeshes, bool useMatrices) { }
     }
 
@@ -156,7 +159,9 @@ namespace UnityEngine
         {
             return new AssetBundleCreateRequest { assetBundle = new AssetBundle { name = "bundle" }, isDone = true, progress = 1f };
         }
+        public Object mainAsset { get { return Resources.Placeholder(name); } }
         public Object LoadAsset(string name) { return Resources.Placeholder(name); }
+        public Object[] LoadAllAssets(Type type) { return new Object[0]; }
         public T LoadAsset<T>(string name) where T : Object { return (T)Resources.LoadAs(name, typeof(T)); }
         public void Unload(bool unloadAllLoadedObjects) { }
     }
@@ -351,5 +356,6 @@ namespace UnityEngine.SceneManagement
 
 namespace UnityEngine.Networking
 {
-    // Only named by a using line; no member of it is called.
+    // Only named by a using line (GameFunc); no member of it is called. This keeps the namespace.
+    static class NamespaceMarker { }
 }

@@ -186,7 +186,7 @@ namespace UnityEngine
         internal static void StopCoroutine(MonoBehaviour owner, object which)
         {
             foreach (Coroutine co in coroutines.ToArray())
-                if (ReferenceEquals(co.owner, owner) && (which == null || ReferenceEquals(co, which) || co.stack.Contains(which as IEnumerator)))
+                if (ReferenceEquals(co.owner, owner) && (which == null || ReferenceEquals(co, which) || co.stack.Contains(which as IEnumerator) || (which is string n && co.method == n)))
                     Finish(co);
         }
 
@@ -333,6 +333,7 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour owner;
+        internal string method;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal object wait;
         internal int readyFrame;

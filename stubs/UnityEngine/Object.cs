@@ -29,6 +29,7 @@ namespace UnityEngine
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
         public static void Destroy(Object obj, float t) { if (obj != null) Engine.ScheduleDestroy(obj, Time.time + t); }
         public static void DestroyImmediate(Object obj) { if (obj != null) Engine.DestroyNow(obj); }
+        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { DestroyImmediate(obj); }
         public static void DestroyObject(Object obj) { Destroy(obj); }
         public static void DontDestroyOnLoad(Object obj)
         {
@@ -311,10 +312,13 @@ namespace UnityEngine
         public Coroutine StartCoroutine(string method)
         {
             MethodInfo m = Engine.FindMethod(GetType(), method);
-            return m == null ? null : StartCoroutine((IEnumerator)m.Invoke(this, null));
+            Coroutine c = m == null ? null : StartCoroutine((IEnumerator)m.Invoke(this, null));
+            if (c != null) c.method = method;
+            return c;
         }
         public void StopCoroutine(Coroutine c) { Engine.StopCoroutine(this, c); }
         public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutine(this, routine); }
+        public void StopCoroutine(string method) { Engine.StopCoroutine(this, method); }
         public void StopAllCoroutines() { Engine.StopCoroutine(this, null); }
         public void Invoke(string method, float time) { Engine.Invoke(this, method, time, -1f); }
         public void InvokeRepeating(string method, float time, float repeatRate) { Engine.Invoke(this, method, time, repeatRate); }

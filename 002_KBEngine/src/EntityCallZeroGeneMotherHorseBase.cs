@@ -1,0 +1,31 @@
+namespace KBEngine
+{
+	using UnityEngine;
+	using System;
+	using System.Collections;
+	using System.Collections.Generic;
+
+	/// <summary>
+	/// Calls to the base part of ZeroGeneMotherHorse on the server. EntityDef registers no base methods for it.
+	/// </summary>
+	public class EntityBaseEntityCall_ZeroGeneMotherHorseBase : EntityCall
+	{
+		public EntityBaseEntityCall_ZeroGeneMotherHorseBase(Int32 eid, string ename) : base(eid, ename)
+		{
+			type = ENTITYCALL_TYPE.ENTITYCALL_TYPE_BASE;
+		}
+
+	}
+
+	/// <summary>
+	/// Calls to the cell part of ZeroGeneMotherHorse on the server. EntityDef registers no cell methods for it.
+	/// </summary>
+	public class EntityCellEntityCall_ZeroGeneMotherHorseBase : EntityCall
+	{
+		public EntityCellEntityCall_ZeroGeneMotherHorseBase(Int32 eid, string ename) : base(eid, ename)
+		{
+			type = ENTITYCALL_TYPE.ENTITYCALL_TYPE_CELL;
+		}
+
+	}
+}
