@@ -15,6 +15,15 @@ public static class PlayerRun
         }
     }
 
+    /// <summary>Waits through the logo, then logs in from the account screen.</summary>
+    public static string Login(string account, string password)
+    {
+        return "wait 6\n" +
+            "type /UIWindows/UIAccountEnter/Background/Account_InputField " + account + "\n" +
+            "type /UIWindows/UIAccountEnter/Background/Password_InputField " + password + "\n" +
+            "click /UIWindows/UIAccountEnter/Background/Enter_Button\nwait 1\n";
+    }
+
     public static string Run(string script, string args = "")
     {
         string dir = Path.Combine(Path.GetTempPath(), "horsegame-test-" + Guid.NewGuid().ToString("N"));

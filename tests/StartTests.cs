@@ -19,3 +19,27 @@ public class StartTests
         Assert.Contains("Loading scene Start", steps[2]);
     }
 }
+
+public class GameStartTests
+{
+    [Fact]
+    public void StartSceneOpensTheAccountScreen()
+    {
+        string output = PlayerRun.Run("wait 6\ntree /UIWindows/UIAccountEnter\n");
+        Assert.Contains("Account_InputField [InputField \"\"]", output);
+        Assert.Contains("Password_InputField [InputField \"\"]", output);
+        Assert.Contains("Enter_Button [Button]", output);
+        Assert.Contains("CreateAccount_Button [Button]", output);
+        Assert.Contains("ForgetPassword_Button [Button]", output);
+    }
+
+    [Fact]
+    public void TwoEscapePressesWithinTwoSecondsQuit()
+    {
+        // A press more than two seconds after the first counts as a first press again.
+        string output = PlayerRun.Run("wait 6\nkey Escape\nwait 3\nkey Escape\nkey Escape\ntree\n");
+        Assert.Equal(2, Regex.Matches(output, "再按一次退出游戏").Count);
+        Assert.Contains("退出游戏", output.Substring(output.IndexOf("Application.Quit")));
+        Assert.DoesNotContain("> tree", output);
+    }
+}
