@@ -5,6 +5,9 @@ using System.IO;
 /// <summary>Starts the real player as a child process with a command script and returns what it printed.</summary>
 public static class PlayerRun
 {
+    public const string Enter = "/UIWindows/UIAccountEnter/Background/";
+    public const string City = "/UIWindows/UIHorseCityMain/Root_Anchors/";
+
     public static string Root
     {
         get
@@ -19,16 +22,33 @@ public static class PlayerRun
     public static string Login(string account, string password)
     {
         return "wait 6\n" +
-            "type /UIWindows/UIAccountEnter/Background/Account_InputField " + account + "\n" +
-            "type /UIWindows/UIAccountEnter/Background/Password_InputField " + password + "\n" +
-            "click /UIWindows/UIAccountEnter/Background/Enter_Button\nwait 1\n";
+            "type " + Enter + "Account_InputField " + account + "\n" +
+            "type " + Enter + "Password_InputField " + password + "\n" +
+            "click " + Enter + "Enter_Button\nwait 1\n";
     }
 
-    public static string Run(string script, string args = "")
+    /// <summary>Login, then the server answers the client's data chain with empty lists.</summary>
+    public static string LoginToCity(string account, string password)
     {
-        string dir = Path.Combine(Path.GetTempPath(), "horsegame-test-" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(dir);
-        string file = Path.Combine(dir, "script.txt");
+        return Login(account, password) +
+            "server call onReqBusinessHorseList [[], 0]\n" +
+            "server call onReqMessageNotifyList [[], 0]\n" +
+            "server call onReqGetTaskIdList [{\"values\": []}]\n" +
+            "server call onReqGetBusinessHorseInfo [{\"values\": []}, 0]\n" +
+            "server call onReqGetProcreateHorseInfo [{\"values\": []}, 0]\n" +
+            "server call onReqGetNewProcreateHorseList [[], 0]\nwait 1\n";
+    }
+
+    public static string NewDataDir()
+    {
+        return Path.Combine(Path.GetTempPath(), "horsegame-test-" + Guid.NewGuid().ToString("N"));
+    }
+
+    public static string Run(string script, string data = null)
+    {
+        data = data ?? NewDataDir();
+        Directory.CreateDirectory(data);
+        string file = Path.Combine(data, "script.txt");
         File.WriteAllText(file, script);
         var psi = new ProcessStartInfo("dotnet")
         {
@@ -36,17 +56,12 @@ public static class PlayerRun
             RedirectStandardOutput = true,
             RedirectStandardError = true,
         };
-        psi.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Player.dll"));
         var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
         probe.Start();
         int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
         probe.Stop();
-        psi.ArgumentList.Add("--server");
-        psi.ArgumentList.Add("127.0.0.1:" + port);
-        psi.ArgumentList.Add("--data");
-        psi.ArgumentList.Add(Path.Combine(dir, "data"));
-        foreach (string a in args.Split(' ', StringSplitOptions.RemoveEmptyEntries)) psi.ArgumentList.Add(a);
-        psi.ArgumentList.Add(file);
+        foreach (string a in new[] { Path.Combine(AppContext.BaseDirectory, "Player.dll"), "--server", "127.0.0.1:" + port, "--data", data, file })
+            psi.ArgumentList.Add(a);
         using (Process p = Process.Start(psi))
         {
             var err = p.StandardError.ReadToEndAsync();

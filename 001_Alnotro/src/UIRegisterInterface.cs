@@ -209,6 +209,7 @@ public class UIRegisterInterface : WindowsBase
         if (authCode_Text.text.Length <= 0)
         {
             NoticeManager.Instance.ShowTipsNotice("请输入验证码");
+            return;
         }
         //向服务器提交
         if (account_Text.text.Length > 0 && password_Text.text.Length > 5)

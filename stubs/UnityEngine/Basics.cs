@@ -180,8 +180,8 @@ namespace UnityEngine
         static string persistent;
         /// <summary>The project folder that holds 001_Alnotro (found from the working directory up).</summary>
         public static string ProjectRoot = FindRoot();
-        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
-        public static bool isEditor { get { return false; } }
+        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxEditor; } }
+        public static bool isEditor { get { return true; } }
         public static int targetFrameRate;
         public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
         public static string streamingAssetsPath { get { return Path.Combine(ProjectRoot, "001_Alnotro", "StreamingAssets"); } }
