@@ -12,6 +12,7 @@ public class AccountTests
         return "click " + PlayerRun.Enter + opener + "\n" +
             "type " + Reg + "Account_InputField " + account + "\n" +
             "click " + Reg + "GetAuth_Button\nwait 1\n" + Tip +
+            "click " + Reg + "GetAuth_Button\nwait 1\n" + Tip +
             "type " + Reg + "AuthCode_InputField 1234\n" +
             "type " + Reg + "Password_InputField " + password + "\n" +
             "type " + Reg + "AgainPassword_InputField " + password + "\n" +
@@ -27,6 +28,9 @@ public class AccountTests
             "tree /UIWindows/UIAccountEnter\n" + Register("CreateAccount_Button", "newbie", false), data);
         Assert.Contains("[server] createAccount newbie action 1: 201", output);
         Assert.Contains("biaoti [Text \"验证码已发送\"]", output);
+        // A second request within 60 s is refused by the screen.
+        Assert.Contains("biaoti [Text \"60秒内无法重复获取！\"]", output);
+        Assert.Equal(2, Regex.Matches(output, "action 1: 201").Count);
         Assert.Contains("[server] createAccount newbie action 2: 0", output);
         Assert.Contains("biaoti [Text \"注册成功\"]", output);
         // The account screen is back with the new credentials.
