@@ -50,6 +50,18 @@ public class ShopTests
     }
 
     [Fact]
+    public void ActivityOrderWithoutEnoughGoldOffersTheTopUp()
+    {
+        const string Order2 = "/UIWindows/UIActivityOrderHorse/Order_SecendStep/";
+        string output = PlayerRun.Run(City("server call onReqActivity [3001001, \"{\\\"action\\\": 2, \\\"count\\\": 0, " +
+            "\\\"curr\\\": 0, \\\"left\\\": 1, \\\"status\\\": 0}\"]\nwait 1\n" +
+            "click /UIWindows/UIActivityOrderHorse/Order_FirstStep/btn_Sure\nclick " + Order2 + "btn2_Sure\n" +
+            "click " + Order2 + "MsgShow/btn_Recharge\nwait 1\ntree " + Top + "Bg_Anchors\n"));
+        Assert.DoesNotContain("Account.reqActivity(3001001, \"{\\\"action\\\":1", output);
+        Assert.Contains("QiShiBi_Text [Text \"980\"]", output);
+    }
+
+    [Fact]
     public void OnlyTheServersGoldPropertyChangesGold()
     {
         const string Gold = "tree " + PlayerRun.City + "Top_Anchors/Gold\n";
