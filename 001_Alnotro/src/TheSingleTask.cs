@@ -65,7 +65,7 @@ public class TheSingleTask : MonoBehaviour
             {
                 text_Award.text = "x" + entry.Value.reward;
                 text_Task.text = entry.Value.text;
-                text_curDone.text = m_DailyTaskData.currentDone + "/" + entry.Value.reward;
+                text_curDone.text = m_DailyTaskData.currentDone + "/" + entry.Value.num;
 
                 Debug.Log("初始化 每日任务：_Award-" + entry.Value.reward + "text_Task:" + entry.Value.text + "text_curDone:" + entry.Value.num + "是否完成："+m_DailyTaskData.fstate);
                 ChioceBtnState(m_DailyTaskData.fstate);

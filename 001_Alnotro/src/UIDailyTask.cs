@@ -108,21 +108,14 @@ public class UIDailyTask : WindowsBase
 
     private void RefreshDailyTaskData()
     {
-        Dictionary<ulong, TaskData> Dic_TaskData = HorseMarketDataManager.Instance.m_TasksData;
+        // Rows are built again, since a reply may bring fewer or more tasks than the last one.
+        foreach (GameObject obj in m_Obj_Lists)
+        {
+            Destroy(obj);
+        }
+        m_Obj_Lists.Clear();
         m_DailyTaskLists.Clear();
-        foreach (KeyValuePair<ulong, TaskData> entryT in Dic_TaskData)
-        {
-            m_DailyTaskLists.Add(entryT.Value);
-        }
-        m_DailyTaskLists = OrderByIDForList(m_DailyTaskLists);
-
-        // Reuses rows built on first open; refresh indexes by row count, so the task list must be
-        // at least as long.
-        for (int i = 0; i < m_Obj_Lists.Count; i++)
-        {
-            TheSingleTask theSingle = m_Obj_Lists[i].GetComponent<TheSingleTask>();
-            theSingle.InitializeSingleList(m_DailyTaskLists[i]);
-        }
+        InitDailyTask();
     }
 
 

@@ -265,10 +265,10 @@ public class UINotice : WindowsBase
         }
         m_MessageListNew = OrderByTimeForList(m_MessageListNew);
 
+        // Guards the case where the Messages tab fires before the first list was built.
+        if (m_MessageList == null) { Debug.Log("当前没有消息！"); return; }
         if (m_MessageListNew.Count == 0)
         {
-            // Guards the case where the Messages tab fires before the first list was built.
-            if (m_MessageList == null) { Debug.Log("当前没有消息！"); return; }
             if (m_MessageList.Count > 0)
             {
                 // With zero new items this deletes every existing row.
