@@ -66,7 +66,9 @@ public static class Program
 
     static void Run(float seconds)
     {
-        for (int n = (int)Math.Round(seconds / Engine.FrameTime); n > 0 && !quit; n--) Engine.RunFrame();
+        // Each frame also lets a little real time pass, so the network threads keep up with the
+        // frames as they would in a game running in real time.
+        for (int n = (int)Math.Round(seconds / Engine.FrameTime); n > 0 && !quit; n--) { Engine.RunFrame(); System.Threading.Thread.Sleep(1); }
     }
 
     // ---- scenes ----

@@ -185,4 +185,78 @@ public class SocialTests
         Assert.Contains("[server] Account.reqActivity(3001001, \"{\\\"action\\\":3,\\\"count\\\":2}\")", output);
         Assert.Contains("biaoti [Text \"成功领取2匹马\"]", output);
     }
+
+    // ---- rules and error paths ----
+
+    [Fact]
+    public void TaskRowsClaimOnlyWhenClaimableAndFollowTheServersList()
+    {
+        string output = PlayerRun.Run(City() + "click " + Top + "Task_Button\n" + TaskList(Task(1, 0, 0), Task(2, 3, 1)) +
+            "click " + Rows + "/SingleTaskList(Clone)/btn_GetAward\n" +
+            "server call onReqGetTaskReward [1]\n" + Tip +
+            TaskList(Task(3, 0, 0), Task(1, 1, 1), Task(2, 3, 2)) + "tree " + Rows + "\n" +
+            "click " + Tasks + "DailyTaskIn/Btn_Close\ntree " + Top + "Task_Button\n");
+        // The first row is not done: its button sends nothing.
+        Assert.DoesNotContain("[server] Account.reqGetTaskReward", output);
+        Assert.Contains("biaoti [Text \"领取失败\"]", output);
+        Assert.Equal(3, Regex.Matches(output, @"\[server\] Account\.reqGetTaskIdList\(\)").Count);
+        // A longer list gets a row for each task, in id order.
+        string rows = Trees(output, Rows)[0];
+        Assert.Equal(3, Regex.Matches(rows, "SingleTaskList").Count);
+        Assert.Matches("每日登录游戏[^$]*\"领取\"[^$]*在市场购买3匹马[^$]*已领取[^$]*繁殖2次\"\\]\nCurrentDone\nText \\[Text \"0/2\"\\]", rows);
+        // A claimable task is left, so the badge stays.
+        Assert.Contains("isDone", Trees(output, Top + "Task_Button")[0]);
+    }
+
+    [Fact]
+    public void MessagesCachedAtLoginAreOrderedAndAFailedReadIsReported()
+    {
+        string login = City().Replace("onReqMessageNotifyList [[], 0]", "onReqMessageNotifyList [[" + Message(21, 3001001, 3, 0) + "], 1]");
+        string output = PlayerRun.Run(login + "tree " + Top + "HeadPortrait\nclick " + Top + "HeadPortrait\n" +
+            "server call onReqMessageNotifyList [[" + Message(21, 3001001, 3, 0) + ", " + Message(22, 3001002, 1, 1) + ", " +
+            Message(23, 3005001, 1, 0) + "], 3]\ntree " + Inbox + "content/Messages/Lists\n" +
+            "click " + Inbox + "content/Messages/Lists/List_Msg(Clone)\ntree " + Inbox + "MessageBox\n" +
+            "server call onReqReadMessageNotify [1]\n" + Tip +
+            "click " + Inbox + "Root_Anchors/Close_Button\ntree " + Top + "HeadPortrait\n");
+        Assert.DoesNotContain("Exception", output);
+        Assert.Contains("IsDone\n", Trees(output, Top + "HeadPortrait")[0]);
+        // Unread before read, newest first within each: 23, 21, then 22.
+        string rows = Trees(output, Inbox + "content/Messages/Lists")[0];
+        Assert.Equal(3, Regex.Matches(rows, @"List_Msg\(Clone\)").Count);
+        Assert.Matches("预定马到账[^$]*剩余：6天[^$]*马匹售出[^$]*剩余：4天[^$]*马匹下架", rows);
+        Assert.Contains("[server] Account.reqReadMessageNotify(23)", output);
+        Assert.Contains("text_Message [Text \"您领取了普通马<color=#00c6f0>0</color>匹", output);
+        Assert.Contains("biaoti [Text \"读取消息失败,消息不存在\"]", output);
+        // 21 is still unread.
+        Assert.Contains("IsDone\n", Trees(output, Top + "HeadPortrait")[1]);
+    }
+
+    [Fact]
+    public void BookingIsRefusedWhenFullClaimedOrFreeAndABookedPlayerIsNotPrompted()
+    {
+        string fromList = "click " + Top + "HeadPortrait\nclick " + Tabs + "toggle_Activity\n" +
+            "click " + Inbox + "content/Activity/Lists/List_Msg(Clone)\n";
+        string output = PlayerRun.Run(City() + "server prop gold 5000\n" +
+            Activity("{\"action\":2,\"left\":1,\"status\":0,\"count\":1,\"curr\":10}") + "tree /UIWindows\n" +
+            fromList + Activity("{\"action\":2,\"left\":2,\"status\":0,\"count\":0,\"curr\":500}") +
+            "click " + Order + "Order_FirstStep/btn_Sure\ntree " + Order + "Order_FirstStep/Content/text_First_Order\n" +
+            "click " + Order + "Order_FirstStep/btn_Close\nwait 1\n" +
+            fromList + Activity("{\"action\":2,\"left\":1,\"status\":1,\"count\":1,\"curr\":10}") +
+            "click " + Order + "Order_FirstStep/GetTheOrder/btn_GetOrder\n" +
+            "click " + Order + "Order_FirstStep/btn_Sure\ntree " + Order + "Order_FirstStep/Content/text_First_Order\n" +
+            "tree " + Top + "HeadPortrait\nclick " + Order + "Order_FirstStep/btn_Close\nwait 1\n" +
+            fromList + Activity("{\"action\":2,\"left\":2,\"status\":0,\"count\":0,\"curr\":10}") +
+            "click " + Order + "Order_FirstStep/btn_Sure\nclick " + Order + "Order_SecendStep/SetNum/btn_less\n" +
+            "click " + Order + "Order_SecendStep/btn2_Sure\ntree " + Order + "Order_SecendStep\n");
+        // Already booked: the window does not open on its own.
+        Assert.DoesNotContain("UIActivityOrderHorse", Trees(output, "/UIWindows")[0]);
+        List<string> refusal = Trees(output, Order + "Order_FirstStep/Content/text_First_Order");
+        Assert.Contains("该批次预定已结束", refusal[0]);
+        Assert.Contains("您已经领取了预定马，不能再预定了", refusal[1]);
+        Assert.DoesNotContain("action\\\":3", output);
+        Assert.DoesNotContain("IsDone_Activity", Trees(output, Top + "HeadPortrait")[0]);
+        // Zero horses cost nothing, which the pay check refuses even with gold.
+        Assert.Contains("text_Num [Text \"0\"]\nPlayerIDShow\nText_ID [Text \"tester\"]\nMsgShow", Trees(output, Order + "Order_SecendStep")[0]);
+        Assert.DoesNotContain("action\\\":1", output);
+    }
 }

@@ -594,6 +594,7 @@ public class UIActivityOrderHorses : WindowsBase
                 // the checks in OpendScendInterface.
                 m_OrderLeft = Convert.ToInt32(jd["left"].ToString());
                 m_Status = Convert.ToInt32(jd["status"].ToString());
+                m_CurAllOrder = Convert.ToInt32(jd["curr"].ToString());
                 Debug.Log("UIActivityOrderHorses-请求预定2 回复：" + content);
                 break;
             case "3": //请求领取数据
