@@ -66,7 +66,9 @@ public static class Program
 
     static void Run(float seconds)
     {
-        for (int n = (int)Math.Round(seconds / Engine.FrameTime); n > 0 && !quit; n--) Engine.RunFrame();
+        // Each frame also lets a little real time pass, so the network threads keep up with the
+        // frames as they would in a game running in real time.
+        for (int n = (int)Math.Round(seconds / Engine.FrameTime); n > 0 && !quit; n--) { Engine.RunFrame(); System.Threading.Thread.Sleep(1); }
     }
 
     // ---- scenes ----
@@ -170,6 +172,7 @@ public static class Program
             else if (c is Toggle tg) parts.Add("Toggle " + (tg.isOn ? "on" : "off"));
             else if (c is Button) parts.Add("Button");
             else if (c is Image im && im.sprite != null) parts.Add("Image " + im.sprite.name);
+            else if (c is RawImage ri && ri.texture != null) parts.Add("RawImage " + ri.texture.name);
             else if (c is CanvasGroup g) parts.Add("alpha " + g.alpha.ToString("0.##", CultureInfo.InvariantCulture));
             else if (c is Slider s) parts.Add("Slider " + s.value.ToString("0.##", CultureInfo.InvariantCulture));
         }
