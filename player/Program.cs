@@ -42,6 +42,7 @@ public static class Program
         }
         Application.persistentDataPath = Path.GetFullPath(data);
         Engine.SceneBuilder = BuildScene;
+        Engine.PlaceholderParts = PlaceholderParts;
         Engine.QuitHandler = () => quit = true;
 
         server = new KBEngineServer.GameServer(serverHost, serverPort);
@@ -105,6 +106,30 @@ public static class Program
             Debug.LogWarning("Start scene: GameRunningManager, clientapp, IEnterKbeManger or SetStart is not in the build yet");
     }
 
+    // Parts of unwritten prefabs that the code finds by type: the sprite atlas's map, the horse
+    // info tabs; and first values: the city tabs' sprites (the deal tab and the card pattern chosen),
+    // the search's generation.
+    static void PlaceholderParts(GameObject part)
+    {
+        if (part.name == "AtlasMaker") part.AddComponent<AtlasMap>();
+        string first = null;
+        if (part.transform.parent != null && part.transform.parent.name == "CutInterface")
+            first = part.name == "Deal_Button" ? "ui_st_anniu" : part.name == "Breed_Button" ? "ui_st_anniu1" : part.name == "Pattern_Button" ? "ui_co_hb" : null;
+        if (first != null) part.AddComponent<Image>().sprite = Resources.Load<Sprite>("Texture2D/" + first);
+        if (part.name == "Genera_Num") part.AddComponent<Text>().text = "全部";   // the search's generation: any
+        if (part.name == "Toggle1" && part.transform.parent.name == "Content") part.AddComponent<Toggle>();   // the search's race template
+        if (part.name == "toggleAll" && part.transform.parent.name == "info")
+        {
+            ToggleGroup tabs = part.AddComponent<ToggleGroup>();
+            foreach (string tab in new[] { "Xin_Toggle", "Sai_Toggle", "Xue_Toggle" })
+            {
+                Toggle t = part.transform.Find(tab).gameObject.AddComponent<Toggle>();
+                t.isOn = tab == "Xin_Toggle";   // the info tab is chosen first
+                t.group = tabs;
+            }
+        }
+    }
+
     // ---- commands ----
     static GameObject Target(string path)
     {
@@ -112,6 +137,8 @@ public static class Program
         if (go == null) throw new Exception("no active object at " + path);
         return go;
     }
+
+    static GameObject hovered;
 
     static void Command(string line)
     {
@@ -128,6 +155,13 @@ public static class Program
                 foreach (IPointerDownHandler h in t.GetComponents<IPointerDownHandler>()) h.OnPointerDown(data);
                 foreach (IPointerUpHandler h in t.GetComponents<IPointerUpHandler>()) h.OnPointerUp(data);
                 foreach (IPointerClickHandler h in t.GetComponents<IPointerClickHandler>()) h.OnPointerClick(data);
+                break;
+            case "hover":
+                // The mouse moves onto the object: the last one it was over gets pointer exit.
+                GameObject over = Target(line.Substring(6).Trim());
+                if (hovered != null) foreach (IPointerExitHandler h in hovered.GetComponents<IPointerExitHandler>()) h.OnPointerExit(data);
+                hovered = over;
+                foreach (IPointerEnterHandler h in over.GetComponents<IPointerEnterHandler>()) h.OnPointerEnter(data);
                 break;
             case "type":
                 Target(w[1]).GetComponent<InputField>().Type(w.Length > 2 ? w[2] : "");

@@ -12,6 +12,9 @@ public class AtlasMap : MonoBehaviour
     // 找不到时返回 null
     public Sprite GetSpriteByName(string name)
     {
+        // A blank atlas (its art is not written) holds each sprite as a blank one of that name.
+        if (m_sprites.Count == 0)
+            return Resources.Load<Sprite>("Texture2D/" + name);
         for (int i = 0; i < m_sprites.Count; i++)
         {
             if (m_sprites[i] != null && m_sprites[i].name == name)

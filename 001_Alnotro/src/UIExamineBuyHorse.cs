@@ -106,6 +106,10 @@ public class UIExamineBuyHorse : MonoBehaviour {
         Event.registerOut("onReqGetBusinessHorseInfoNext", this, "onReqGetBusinessHorseInfoNext");
         Event.registerOut("onServerCode12", this, "onServerCode12");
         Event.registerOut("onReqBuyBusinessHorse", this, "onReqBuyBusinessHorse");
+        Event.registerOut("onRemoveBusinessHorse", this, "onRemoveBusinessHorse");
+        Event.registerOut("onReqPublishBusinessHorse", this, "onReqPublishBusinessHorse");
+        Event.registerOut("onReqRemoveBusinessHorse", this, "onReqRemoveBusinessHorse");
+        Event.registerOut("noticeTimeOutDropState", this, "noticeTimeOutDropState");
     }
 
     /// <summary>
@@ -297,8 +301,8 @@ public class UIExamineBuyHorse : MonoBehaviour {
             On_Off(false, fourLineTran, threeLineTran, towLineTran, oneLineTran);
         }
 
-        // Only counts 1 to 4 fill rows. A larger local list leaves every row with its old content.
-        GetLastPageValue(HorseDataManage.Instance.horseList.Count);
+        // Page 1 fills at most four rows, from the front of the local list.
+        GetLastPageValue(System.Math.Min(HorseDataManage.Instance.horseList.Count, 4));
         curPage.text = curNum.ToString() + "/" + sumPage;
 
         Show_Kong();//判断是否没有数据

@@ -52,6 +52,11 @@ public class UISelectHorseList : MonoBehaviour, IDragHandler, IEndDragHandler
         KBEngine.Event.registerOut("onReqGetBusinessHorseInfo", this, "onReqGetBusinessHorseInfo");
         KBEngine.Event.registerOut("onServerCode12", this, "onServerCode12");
         KBEngine.Event.registerOut("onReqBuyBusinessHorse", this, "onReqBuyBusinessHorse");
+        KBEngine.Event.registerOut("onRemoveBusinessHorse", this, "onRemoveBusinessHorse");
+        KBEngine.Event.registerOut("onReqPublishBusinessHorse", this, "onReqPublishBusinessHorse");
+        KBEngine.Event.registerOut("onReqRemoveBusinessHorse", this, "onReqRemoveBusinessHorse");
+        KBEngine.Event.registerOut("noticeTimeOutDropState", this, "noticeTimeOutDropState");
+        KBEngine.Event.registerOut("onGeneCode", this, "onGeneCode");
     }
 
     void OnEnable()

@@ -214,6 +214,7 @@ namespace UnityEngine
             var go = new GameObject(name, true, false);
             go.placeholder = true;
             go.isAsset = true;
+            Engine.PlaceholderParts?.Invoke(go);
             return go;
         }
 

@@ -24,6 +24,8 @@ namespace UnityEngine
 
         /// <summary>Builds the root objects of a scene; set by the host.</summary>
         public static Action<string> SceneBuilder;
+        /// <summary>Set by the host: gives a blank prefab, or a part made under one, what its code finds by type, not by path.</summary>
+        public static Action<GameObject> PlaceholderParts;
         /// <summary>Called once Application.Quit() was asked for; set by the host.</summary>
         public static Action QuitHandler;
         public static string ActiveScene = "";

@@ -109,6 +109,7 @@ namespace UnityEngine
                     go.isAsset = t.gameObject.isAsset;
                     go.transform.SetParentSilently(t);
                     next = go.transform;
+                    Engine.PlaceholderParts?.Invoke(go);
                 }
                 if (next == null) return null;
                 t = next;
