@@ -67,7 +67,13 @@ public static class Program
 
     static void Run(float seconds)
     {
-        for (int n = (int)Math.Round(seconds / Engine.FrameTime); n > 0 && !quit; n--) Engine.RunFrame();
+        // Each frame also takes a little real time, as in Unity, so the link's and the server's
+        // threads keep pace with the frames.
+        for (int n = (int)Math.Round(seconds / Engine.FrameTime); n > 0 && !quit; n--)
+        {
+            Engine.RunFrame();
+            System.Threading.Thread.Sleep(1);
+        }
     }
 
     // ---- scenes ----
