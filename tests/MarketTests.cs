@@ -155,4 +155,124 @@ public class MarketTests
         Assert.Equal(new[] { "101", "102", "103" },
             Regex.Matches(rows, @"\n        (\d+)\n").Select(m => m.Groups[1].Value).ToArray());
     }
+
+    [Fact]
+    public void DetailsShowInfoGenesTooltipsAndTabsFromACardOrARow()
+    {
+        string output = PlayerRun.Run(Market(4, 4) + "click " + Cards + "OneLine/Horse_3D\n" + Details(4) + "tree " + Info + "xinXi\n" +
+            "hover " + Info + "xinXi/jiyingGrid/3\ntree /UIWindows/Common/ToolTip\n" +
+            "hover " + Info + "xinXi/xuetong/Image\ntree /UIWindows/Common/ToolTip\n" +
+            "tree /UIWindows/HorseInfo/Image\nclick " + Info + "toggleAll/Sai_Toggle\ntree " + Info + "\n" +
+            "click /UIWindows/HorseInfo/Image/return\nwait 1\n" +
+            "click " + Top + "CutInterface/Pattern_Button/P_Button\n" +
+            "click " + Main + "DealSystem/HorseList/Viewport/Horse_Content/102/Horse_HeadPortrait\n" + Details(2) + "tree " + Info + "xinXi\n");
+        Assert.Contains("[server] Account.reqGetSingleTradeHorseInfo(104)", output);
+        string info = output.Substring(output.IndexOf("> tree " + Info + "xinXi"));
+        // Gene 3 (burst +20 %) and the race's talent gene 6 (stamina +5 %) with gene 1 (stamina +10 %).
+        Assert.Contains("tili\n    number [Text \"90\"]\n    add [Text \"+14\"]", info);
+        Assert.Contains("baofa\n    number [Text \"60\"]\n    add [Text \"+12\"]", info);
+        Assert.Contains("chongci\n    number [Text \"80\"]\n    add [Text \"\"]", info);
+        Assert.Contains("fynum\n    number [Text \"0/8\"]", info);
+        Assert.Contains("jiyingGrid\n    1 [Image ui_co_gene_1]\n    3 [Image ui_co_gene_3]", info);
+        Assert.Contains("xuetong\n    Image [Image ui_co_gene_6]", info);
+        string[] tips = Regex.Split(output, @"> tree /UIWindows/Common/ToolTip\n").Skip(1).ToArray();
+        Assert.Contains("BiaoTi [Text \"爆发\"]\n    NeiRong [Text \"爆发提高20%\"]", tips[0]);
+        Assert.Contains("BiaoTi [Text \"长跑天赋\"]", tips[1]);
+        // Listed an hour ago for a day: about 23 hours are left.
+        Assert.Matches(@"countdown \[Text ""2[23]时\d+分""\]", After(output, "tree /UIWindows/HorseInfo/Image"));
+        string tabs = After(output, "tree " + Info + "\n");
+        Assert.Contains("Sai_Toggle [Toggle on]", tabs);
+        Assert.Contains("  saiScroll\n", tabs);
+        Assert.DoesNotContain("xinXi", tabs.Substring(0, tabs.IndexOf("\n> ")));
+        Assert.Contains("[server] Account.reqGetSingleTradeHorseInfo(102)", output);
+        Assert.Contains("tili\n    number [Text \"90\"]", After(output, "tree " + Info + "xinXi"));
+    }
+
+    [Fact]
+    public void BuyAHorseAddsItToTheStableAndItsOwnerCannotBuyItAgain()
+    {
+        string output = PlayerRun.Run(Market(4, 4) + "click " + Cards + "OneLine/BuyHorse_Button\n" + Details(4) + "tree /UIWindows/HorseBuy\n" +
+            "click /UIWindows/HorseBuy/bg/Button\nwait 1\n" +
+            "server call onReqBuyBusinessHorse [" + Horse(4) + ", 0]\nwait 1\n" + Tip + "tree /UIWindows\n" +
+            "click " + Cards + "OneLine/BuyHorse_Button\nwait 1\n" + Tip + "tree /UIWindows\n");
+        string buy = After(output, "tree /UIWindows/HorseBuy");
+        Assert.Contains("name [Text \"阿拉伯马 1代\"]", buy);
+        Assert.Contains("vbc [Text \"400\"]", buy);
+        Assert.Contains("shui [Text \"20\"]", buy);   // 5 % tax
+        Assert.Matches(@"time \[Text ""2[23]:\d\d:\d\d""\]", buy);
+        Assert.Contains("[server] Account.reqBuyBusinessHorse(104)", output);
+        string bought = output.Substring(output.IndexOf("onReqBuyBusinessHorse ["));
+        Assert.Contains("biaoti [Text \"购买电子马 :AB00004 成功！\"]", bought);
+        // The buy window closes and the card view asks for its page again.
+        Assert.Contains("[server] Account.reqGetBusinessHorseInfo(0, 4)", bought);
+        string city = bought.Substring(bought.IndexOf("> tree /UIWindows\n"));
+        Assert.DoesNotContain("HorseBuy", city.Substring(0, city.IndexOf("\n> ", 3)));
+        // The row still shows the horse, which is now the player's own.
+        string again = After(output, "click " + Cards + "OneLine/BuyHorse_Button");
+        Assert.Contains("biaoti [Text \"无法购买自己马匹！\"]", again);
+        Assert.DoesNotContain("HorseBuy", again);
+        Assert.DoesNotContain("reqGetSingleTradeHorseInfo", again);
+    }
+
+    [Fact]
+    public void HorseViewTakesAModelSlotPerShownHorseAndFreesItWhenHidden()
+    {
+        const string Models = "tree /GameRunningManager/ModelCamera\n";
+        string output = PlayerRun.Run(Market(4, 6) + Models +
+            "click " + Cards + "NextPage_Button\n" + Page(5, 7, 6) + "click " + Cards + "PreviousPage_Button\n" + Page(1, 5, 6) + Models +
+            "click " + Cards + "OneLine/BuyHorse_Button\n" + Details(4) + Models +
+            "click /UIWindows/HorseBuy/return\nwait 1\n" + Models +
+            "click " + Top + "CutInterface/Pattern_Button/P_Button\nwait 1\n" + Models +
+            "click " + Top + "CutInterface/Pattern_Button/P_Button\n" + Page(1, 5, 6) + Models +
+            "click " + Cards + "TowLine/Horse_3D\nwait 1\n");
+        int[] counts = Regex.Split(output, @"> tree /GameRunningManager/ModelCamera\n").Skip(1)
+            .Select(t => Regex.Matches(t.Substring(0, t.IndexOf("\n> ")), @"heji_1001001").Count).ToArray();
+        // Four cards; paging swaps their models; the buy window adds one; the list view shows none.
+        Assert.Equal(new[] { 4, 4, 5, 4, 0, 4 }, counts);
+        Assert.DoesNotContain("chao guo", output);
+        // A tap on a card's model (no drag) still opens the horse's details.
+        Assert.Contains("[server] Account.reqGetSingleTradeHorseInfo(103)", After(output, "click " + Cards + "TowLine/Horse_3D"));
+    }
+
+    [Fact]
+    public void WithdrawalsTimeoutsSalesAndPublishesUpdateTheListRows()
+    {
+        string output = PlayerRun.Run(Market(4, 6, "[" + Horse(7) + "], 1") + "click " + Top + "CutInterface/Pattern_Button/P_Button\n" +
+            "drag " + Main + "DealSystem/HorseList -300\n" + Page(5, 7, 6) +
+            "server call onReqRemoveBusinessHorse [103]\nserver call noticeTimeOutDropState [104]\n" +
+            "server call onRemoveBusinessHorse [105]\nserver call onReqPublishBusinessHorse [107]\nwait 1\n" +
+            Tip + "tree " + Main + "DealSystem/HorseList\n");
+        string list = After(output, "tree " + Main + "DealSystem/HorseList");
+        Assert.Equal(new[] { "102", "101", "106", "107" },
+            Regex.Matches(list, @"\n      (\d+)\n").Select(m => m.Groups[1].Value).ToArray());
+        Assert.Contains("biaoti [Text \"已上架！\"]", output);
+        // The hidden card view asks for its page again after each withdrawal, timeout or sale.
+        Assert.Equal(3, Regex.Matches(output.Substring(output.IndexOf("onReqRemoveBusinessHorse [103]")),
+            @"reqGetBusinessHorseInfo\(0, 4\)").Count);
+    }
+
+    [Fact]
+    public void WindowsCloseWithoutAReplyOrOnARefusalAndTheTaxIsAtLeastOne()
+    {
+        string open = "click " + Cards + "OneLine/BuyHorse_Button\n";
+        string output = PlayerRun.Run(Market(4, 4) + "click " + Cards + "OneLine/Horse_3D\nwait 1\ntree /UIWindows/HorseInfo\nwait 2\ntree /UIWindows\n" +
+            open + Details(4, 2, 3600, 10) + "tree /UIWindows/HorseBuy\n" +
+            "click /UIWindows/HorseBuy/bg/Button\nserver call onServerCode [50, \"\"]\nwait 1\ntree /UIWindows\n" +
+            "click /UIWindows/HorseBuyNot/bg/quxiao\n" + open + Details(4) +
+            "click /UIWindows/HorseBuy/bg/Button\nserver call onServerCode [51, \"104\"]\nwait 1\ntree /UIWindows\n");
+        string[] trees = Regex.Split(output + "\n> ", @"> tree /UIWindows\n").Skip(1).Select(t => t.Substring(0, t.IndexOf("\n> "))).ToArray();
+        // Details with no reply within two seconds close themselves.
+        Assert.Contains("HorseInfo", After(output, "tree /UIWindows/HorseInfo"));
+        Assert.DoesNotContain("HorseInfo", trees[0]);
+        // 5 % of 10 is raised to 1; a listing past its time shows no countdown.
+        string buy = After(output, "tree /UIWindows/HorseBuy");
+        Assert.Contains("shui [Text \"1\"]", buy);
+        Assert.DoesNotContain("time [Text", buy.Substring(0, buy.IndexOf("\n> ")));
+        // Code 50 (stable full) swaps the buy window for the stable-full one.
+        Assert.Contains("HorseBuyNot", trees[1]);
+        Assert.DoesNotContain("HorseBuy\n", trees[1]);
+        // Code 51 (the horse is gone) closes the buy window and the card view asks again.
+        Assert.DoesNotContain("HorseBuy", trees[2]);
+        Assert.Contains("reqGetBusinessHorseInfo(0, 4)", output.Substring(output.IndexOf("onServerCode [51")));
+    }
 }

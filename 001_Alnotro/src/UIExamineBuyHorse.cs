@@ -301,8 +301,8 @@ public class UIExamineBuyHorse : MonoBehaviour {
             On_Off(false, fourLineTran, threeLineTran, towLineTran, oneLineTran);
         }
 
-        // Page 1 fills at most four rows, from the front of the local list.
-        GetLastPageValue(System.Math.Min(HorseDataManage.Instance.horseList.Count, 4));
+        // Only counts 1 to 4 fill rows. A larger local list leaves every row with its old content.
+        GetLastPageValue(HorseDataManage.Instance.horseList.Count);
         curPage.text = curNum.ToString() + "/" + sumPage;
 
         Show_Kong();//判断是否没有数据
