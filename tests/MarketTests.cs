@@ -59,7 +59,9 @@ public class MarketTests
             "click " + Top + "CutInterface/Pattern_Button/P_Button\ntree " + Main + "\n" +
             "click " + Top + "CutInterface/Breed_Button\ntree " + Main + "\n" +
             "click " + Top + "CutInterface/Deal_Button\ntree " + Main + "\n" +
-            "click " + Top + "Task_Button\nwait 1\n");
+            "click " + Top + "Task_Button\nwait 1\n" +
+            "click " + Main + "Bottom_Button/Notice_Button\nwait 1\ntree /UIWindows\n" +
+            "click " + Main + "Bottom_Button/HorseCity_Button\nwait 1\ntree /UIWindows\n");
         string[] trees = Regex.Split(output, @"> tree ").Skip(1).ToArray();
         Assert.DoesNotContain("IsDone\n", trees[0]);
         Assert.Contains("Text [Text \"12345\"]", trees[1]);
@@ -75,6 +77,12 @@ public class MarketTests
         Assert.Contains("Deal_Button [Image ui_st_anniu, Button", trees[4]);
         Assert.DoesNotContain("BreedSystem", trees[4]);
         Assert.Contains("[server] Account.reqGetTaskIdList()", After(output, "click " + Top + "Task_Button"));
+        // The bottom bar: the stable window opens over the city, and the market button closes it.
+        string[] bars = Regex.Split(output + "\n> ", @"> tree /UIWindows\n").Skip(1).Select(t => t.Substring(0, t.IndexOf("\n> "))).ToArray();
+        Assert.Contains("\n  UIStable", bars[0]);
+        Assert.Contains("HorseCityName [Text \"马房\"]", bars[0]);
+        Assert.DoesNotContain("UIStable", bars[1]);
+        Assert.Contains("HorseCityName [Text \"马市\"]", bars[1]);
     }
 
     [Fact]
