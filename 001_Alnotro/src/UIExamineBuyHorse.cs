@@ -106,6 +106,10 @@ public class UIExamineBuyHorse : MonoBehaviour {
         Event.registerOut("onReqGetBusinessHorseInfoNext", this, "onReqGetBusinessHorseInfoNext");
         Event.registerOut("onServerCode12", this, "onServerCode12");
         Event.registerOut("onReqBuyBusinessHorse", this, "onReqBuyBusinessHorse");
+        Event.registerOut("onRemoveBusinessHorse", this, "onRemoveBusinessHorse");
+        Event.registerOut("onReqPublishBusinessHorse", this, "onReqPublishBusinessHorse");
+        Event.registerOut("onReqRemoveBusinessHorse", this, "onReqRemoveBusinessHorse");
+        Event.registerOut("noticeTimeOutDropState", this, "noticeTimeOutDropState");
     }
 
     /// <summary>
