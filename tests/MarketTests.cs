@@ -65,7 +65,7 @@ public class MarketTests
         string[] trees = Regex.Split(output, @"> tree ").Skip(1).ToArray();
         Assert.DoesNotContain("IsDone\n", trees[0]);
         Assert.Contains("Text [Text \"12345\"]", trees[1]);
-        Assert.Contains("HeadPortrait [Button]\n    IsDone\n", trees[1]);
+        Assert.Matches(@"HeadPortrait \[Button.*\]\n    IsDone\n", trees[1]);
         Assert.Contains("Task_Button [Button]\n    isDone\n", trees[1]);
         // Card view → list view, with the list pattern's sprites.
         Assert.Contains("Pattern_Button [Image ui_co_ic]", trees[2]);

@@ -67,6 +67,7 @@ public static class PlayerRun
             var err = p.StandardError.ReadToEndAsync();
             string output = p.StandardOutput.ReadToEnd();
             if (!p.WaitForExit(120000)) p.Kill();
+            if (Environment.GetEnvironmentVariable("PLAYER_DUMP") != null) File.WriteAllText(Environment.GetEnvironmentVariable("PLAYER_DUMP"), output);
             return output + err.Result;
         }
     }
