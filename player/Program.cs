@@ -42,6 +42,7 @@ public static class Program
         }
         Application.persistentDataPath = Path.GetFullPath(data);
         Engine.SceneBuilder = BuildScene;
+        Resources.PrefabBuilder = BuildPrefab;
         Engine.QuitHandler = () => quit = true;
 
         server = new KBEngineServer.GameServer(serverHost, serverPort);
@@ -103,6 +104,35 @@ public static class Program
         if (start != null) start.Invoke(null, null);
         if (grm == null || app == null || kbe == null || start == null)
             Debug.LogWarning("Start scene: GameRunningManager, clientapp, IEnterKbeManger or SetStart is not in the build yet");
+    }
+
+    // Inspector values of unwritten prefabs that their scripts read before setting them.
+    static void BuildPrefab(GameObject prefab)
+    {
+        if (prefab.name == "UIHorseCityMain")
+        {
+            // The deal tab is selected and shows its card view.
+            Transform cut = prefab.transform.Find("Root_Anchors/Top_Anchors/CutInterface");
+            cut.Find("Deal_Button").gameObject.AddComponent<Image>().sprite = Resources.Load<Sprite>("ui_st_anniu");
+            cut.Find("Breed_Button").gameObject.AddComponent<Image>().sprite = Resources.Load<Sprite>("ui_st_anniu1");
+            cut.Find("Pattern_Button").gameObject.AddComponent<Image>().sprite = Resources.Load<Sprite>("ui_co_hb");
+        }
+        else if (prefab.name == "AtlasMaker")
+        {
+            // The packed atlas: a blank sprite for each sprite name the scripts spell out, and a
+            // gene icon for each gene of the gene table.
+            var atlas = (AtlasMap)prefab.AddComponent(typeof(AtlasMap));
+            string root = Path.GetDirectoryName(Application.streamingAssetsPath);
+            var names = new SortedSet<string>();
+            foreach (string f in Directory.GetFiles(Path.Combine(root, "src"), "*.cs", SearchOption.AllDirectories))
+                foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(File.ReadAllText(f), "\"(ui_[a-z0-9_]*[a-z0-9])\""))
+                    names.Add(m.Groups[1].Value);
+            string genes = Path.Combine(Application.streamingAssetsPath, "Configure", "D_gene.py.datas.json");
+            if (File.Exists(genes))
+                foreach (string id in LitJson.JsonMapper.ToObject<Dictionary<string, object>>(File.ReadAllText(genes)).Keys)
+                    names.Add("ui_co_gene_" + id);
+            foreach (string n in names) atlas.m_sprites.Add(Resources.Load<Sprite>(n));
+        }
     }
 
     // ---- commands ----

@@ -174,6 +174,8 @@ namespace UnityEngine
     public static class Resources
     {
         static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
+        /// <summary>Gives a blank prefab, or a part that a placeholder makes, the inspector values its scripts read; set by the host.</summary>
+        public static Action<GameObject> PrefabBuilder;
 
         public static Object Load(string path) { return LoadAs(path, typeof(Object)); }
         public static T Load<T>(string path) where T : Object { return LoadAs(path, typeof(T)) as T; }
@@ -214,6 +216,7 @@ namespace UnityEngine
             var go = new GameObject(name, true, false);
             go.placeholder = true;
             go.isAsset = true;
+            if (PrefabBuilder != null) PrefabBuilder(go);
             return go;
         }
 
