@@ -117,6 +117,36 @@ public static class Program
             cut.Find("Breed_Button").gameObject.AddComponent<Image>().sprite = Resources.Load<Sprite>("ui_st_anniu1");
             cut.Find("Pattern_Button").gameObject.AddComponent<Image>().sprite = Resources.Load<Sprite>("ui_co_hb");
         }
+        else if (prefab.name == "UIBreedSearchInterface")
+        {
+            // The generation counter starts at "all".
+            prefab.transform.Find("Root_Anchors/SearchPage/Centre_Anchors/Genera_Image/Genera_Num").GetComponent<Text>().text = "全部";
+        }
+        else if (prefab.name == "HorseBreedingSelection")
+        {
+            // The chosen horse's model view carries its script on the prefab.
+            prefab.transform.Find("bg/HorseImage").gameObject.AddComponent(typeof(HorseTextureRotate));
+        }
+        else if (prefab.name == "UIOneselfSearchInterface")
+        {
+            // Generation and state start at "all".
+            Transform top = prefab.transform.Find("Root_Anchors/SearchPage/Top_Anchors");
+            top.Find("Genera_Image/Genera_Num").GetComponent<Text>().text = "全部";
+            top.Find("StateChoose/Label").GetComponent<Text>().text = "全部";
+        }
+        else if (prefab.name == "HorseBreedingDetermine")
+        {
+            // The description tip and the foal prompt start hidden.
+            prefab.transform.Find("bg/miaoshutip").gameObject.SetActive(false);
+            prefab.transform.Find("tanchuang").gameObject.SetActive(false);
+        }
+        else if (prefab.name == "UIStable")
+        {
+            // The stable tab opens in its card view; the list views and the foal tab start hidden.
+            prefab.transform.Find("StableSystem/HorseList").gameObject.SetActive(false);
+            prefab.transform.Find("CubSystem").gameObject.SetActive(false);
+            prefab.transform.Find("CubSystem/CubHorseList").gameObject.SetActive(false);
+        }
         else if (prefab.name == "AtlasMaker")
         {
             // The packed atlas: a blank sprite for each sprite name the scripts spell out, and a

@@ -41,6 +41,7 @@ public class HorseBreedingDetermineWindows : WindowsBase
         // Both this window and the selection window listen for this event, so one server reply
         // closes both of them.
         KBEngine.Event.registerOut("onServerCode12", this, "onServerCode12");
+        KBEngine.Event.registerOut("onBuyNot", this, "onBuyNot");
         //界面初始化
         m_shuxin = transform.Find("bg/shuxin");
         // The description tooltip starts hidden and is toggled by the two description buttons.
@@ -384,12 +385,21 @@ public class HorseBreedingDetermineWindows : WindowsBase
     }
 
     /// <summary>
-    /// Closes the load notice and both windows. HorseBuyNotWindows is not opened from this handler.
+    /// Closes the load notice and both windows.
     /// </summary>
     public void onServerCode12(ulong horseid)
     {
         NoticeManager.Instance.CloseLoadNotice("GouMaiCall");
         ReturnWin();
+    }
+
+    public void onBuyNot(string horseid)
+    {
+        // Code "50": too little gold to breed; the prompt offers a top-up.
+        if (horseid == "50")
+        {
+            WindowsManager.getManager().openWindows("UI/HorseInfo/HorseBuyNot", typeof(HorseBuyNotWindows), "HorseBuyNot");
+        }
     }
 
     public void QuXiao()

@@ -209,9 +209,7 @@ public class HorseBreedingSelectionWindows : WindowsBase
 
             if (m_type == 0)
             {
-                // In type 0 the chosen horse is looked up in the dictionary passed in. A filtered
-                // list from BreedingSelection that leaves it out throws here.
-                if (_horse.sex == myhorsebreeding[m_horseUId].sex)
+                if (_horse.sex == m_horseUIdData.sex)
                 {
                     continue; //同性不可以配
                 }

@@ -95,6 +95,9 @@ public class UIBreed : MonoBehaviour {
         KBEngine.Event.registerOut("onServerCode12", this, "onServerCode12");
         KBEngine.Event.registerOut("onReqGetProcreateHorseInfoNext", this, "onReqGetProcreateHorseInfoNext");
         KBEngine.Event.registerOut("onReqProcreateHorse", this, "onReqProcreateHorse");
+        KBEngine.Event.registerOut("noticeProcreateState", this, "noticeProcreateState");
+        KBEngine.Event.registerOut("onReqPublishProcreateHorse", this, "onReqPublishProcreateHorse");
+        KBEngine.Event.registerOut("onReqRemoveProcreateHorse", this, "onReqRemoveProcreateHorse");
     }
 
     void OnEnable()
@@ -653,7 +656,7 @@ public class UIBreed : MonoBehaviour {
 
     void OnDestroy()
     {
-        // Removes all three registerOut handlers so events no longer reach this destroyed object.
+        // Removes all registerOut handlers so events no longer reach this destroyed object.
         KBEngine.Event.deregisterOut(this);
     }
 }

@@ -60,6 +60,10 @@ public class UIBreedList : MonoBehaviour, IEndDragHandler
         KBEngine.Event.registerOut("onServerCode12", this, "onServerCode12");
         //重新请求数据
         KBEngine.Event.registerOut("onReqProcreateHorse", this, "onReqProcreateHorse");
+        KBEngine.Event.registerOut("noticeProcreateState", this, "noticeProcreateState");
+        KBEngine.Event.registerOut("onReqPublishProcreateHorse", this, "onReqPublishProcreateHorse");
+        KBEngine.Event.registerOut("onReqRemoveProcreateHorse", this, "onReqRemoveProcreateHorse");
+        KBEngine.Event.registerOut("onGeneCode", this, "onGeneCode");
     }
     /// <summary>
     /// Skipped on the first enable because Start has not yet built the row template. Later enables

@@ -189,7 +189,7 @@ public class UICub : WindowsBase
 				sumPage = cubHorseData.Count / 4;
 			}
 			// With fewer than four foals, the first page is also the last.
-			if (cubHorseData.Count > 3)
+			if (cubHorseData.Count > 3 && curNum != sumPage)
 			{
 				GetFourHorseValue(curNum);
 			}
@@ -399,8 +399,8 @@ public class UICub : WindowsBase
 		// Any type other than 1 to 4 gets the same label as type 1.
 		return typeName switch
 		{
-			4 => "史诗", 
-			3 => "罕见", 
+			4 => "罕见", 
+			3 => "史诗", 
 			2 => "稀有", 
 			1 => "普通", 
 			_ => "普通", 

@@ -622,7 +622,7 @@ namespace KBEngine {
             HorseMarketDataManager.Instance.AddCubHorseData(data);
             if (HorseMarketDataManager.Instance.breed_HorseMarketData.ContainsKey(HorseMarketDataManager.Instance.m_HorseMarketId))
             {
-                HorseMarketDataManager.Instance.RemovBreedHorseData(data.horseUID);
+                HorseMarketDataManager.Instance.RemovBreedHorseData(HorseMarketDataManager.Instance.m_HorseMarketId);
                 HorseMarketDataManager.Instance.breed_HorseMarketNumber -= 1;
             }
             Event.fireOut("onReqProcreateHorseCub",new object[] { arg1.uuid });
