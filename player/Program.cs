@@ -67,7 +67,29 @@ public static class Program
 
     static void Run(float seconds)
     {
-        for (int n = (int)Math.Round(seconds / Engine.FrameTime); n > 0 && !quit; n--) Engine.RunFrame();
+        bool settle = true;
+        for (int n = (int)Math.Round(seconds / Engine.FrameTime); n > 0 && !quit; n--)
+        {
+            if (settle) settle = Settle();
+            Engine.RunFrame();
+        }
+    }
+
+    // Frames run faster than real time, so before each frame the host lets what is on the wire
+    // arrive, as it would during the real time a frame takes (at most 3 s, then it stops waiting
+    // for this command).
+    static bool Settle()
+    {
+        DateTime end = DateTime.UtcNow.AddSeconds(3);
+        while (true)
+        {
+            KBEngine.KBEngineApp app = KBEngine.KBEngineApp.app;
+            if (app == null || (!app.isConnecting && !app.isConnected) ||
+                (!app.isConnecting && app.framesReceived == server.FramesSent && app.framesSent == server.FramesHandled))
+                return true;
+            if (DateTime.UtcNow > end) return false;
+            System.Threading.Thread.Sleep(1);
+        }
     }
 
     // ---- scenes ----
@@ -188,6 +210,9 @@ public static class Program
                 foreach (IPointerDownHandler h in t.GetComponents<IPointerDownHandler>()) h.OnPointerDown(data);
                 foreach (IPointerUpHandler h in t.GetComponents<IPointerUpHandler>()) h.OnPointerUp(data);
                 foreach (IPointerClickHandler h in t.GetComponents<IPointerClickHandler>()) h.OnPointerClick(data);
+                break;
+            case "hover":
+                foreach (IPointerEnterHandler h in Target(w[1]).GetComponents<IPointerEnterHandler>()) h.OnPointerEnter(data);
                 break;
             case "type":
                 Target(w[1]).GetComponent<InputField>().Type(w.Length > 2 ? w[2] : "");

@@ -37,6 +37,11 @@ namespace KBEngine
         readonly object inboxLock = new object();
         List<Item> inbox = new List<Item>();
         int generation = 0;
+        /// <summary>Frames sent on and received from the current connection (the host waits for the network with these).</summary>
+        public int framesSent, framesReceived;
+        volatile bool dialing;
+        public bool isConnecting { get { return dialing; } }
+        public bool isConnected { get { return connected; } }
         TcpClient client = null;
         NetworkStream netStream = null;
         bool connecting = false;
@@ -158,6 +163,8 @@ namespace KBEngine
         void connect(Bundle first)
         {
             int gen = ++generation;
+            framesSent = framesReceived = 0;
+            dialing = true;
             pending = first;
             connecting = true;
             string host = ip;
@@ -179,6 +186,7 @@ namespace KBEngine
                 Dbg.WARNING_MSG("KBEngineApp::connect " + host + ":" + p + " failed: " + ex.Message);
                 c.Close();
                 post(gen, CONNECT_FAILED, null);
+                dialing = false;
                 return;
             }
             c.NoDelay = true;
@@ -193,6 +201,7 @@ namespace KBEngine
                 client = c;
                 netStream = s;
                 inbox.Add(new Item { gen = gen, kind = CONNECTED });
+                dialing = false;
             }
             try
             {
@@ -207,7 +216,10 @@ namespace KBEngine
         void post(int gen, int kind, byte[] data)
         {
             lock (inboxLock)
+            {
                 inbox.Add(new Item { gen = gen, kind = kind, data = data });
+                if (kind == FRAME && gen == generation) framesReceived++;
+            }
         }
 
         void closeNetwork()
@@ -239,6 +251,7 @@ namespace KBEngine
                 byte[] frame = b.getFrame();
                 lock (s)
                     s.Write(frame, 0, frame.Length);
+                Interlocked.Increment(ref framesSent);
             }
             catch (Exception ex)
             {

@@ -57,6 +57,8 @@ namespace KBEngineServer
         readonly string host;
         readonly int port;
         readonly object stateLock = new object();
+        /// <summary>Frames sent to and handled from the current client (the host waits for the network with these).</summary>
+        public int FramesSent, FramesHandled;
         readonly Dictionary<string, AccountRec> accounts = new Dictionary<string, AccountRec>();
         readonly List<string> received = new List<string>();
         TcpListener listener;
@@ -144,6 +146,7 @@ namespace KBEngineServer
                     client = c;
                     stream = c.GetStream();
                     player = null;
+                    FramesSent = FramesHandled = 0;
                 }
                 Print("client connected");
                 SendErrorTable();
@@ -160,6 +163,7 @@ namespace KBEngineServer
                         {
                             Print("error: bad message: " + ex.Message);
                         }
+                        Interlocked.Increment(ref FramesHandled);
                     }
                 }
                 catch (Exception) { }
@@ -199,7 +203,7 @@ namespace KBEngineServer
                 if (stream == null)
                     return;
                 byte[] frame = b.getFrame();
-                try { stream.Write(frame, 0, frame.Length); }
+                try { stream.Write(frame, 0, frame.Length); FramesSent++; }
                 catch (Exception ex) { Print("error: send failed: " + ex.Message); }
             }
         }
