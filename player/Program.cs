@@ -67,11 +67,27 @@ public static class Program
 
     static void Run(float seconds)
     {
-        // Each frame also takes a little real time, as in Unity, so the link's and the server's
-        // threads keep pace with the frames.
+        bool settle = true;
         for (int n = (int)Math.Round(seconds / Engine.FrameTime); n > 0 && !quit; n--)
         {
+            if (settle) settle = Settle();
             Engine.RunFrame();
+        }
+    }
+
+    // Frames run faster than real time, so before each frame the host lets what is on the wire
+    // arrive, as it would during the real time a frame takes (at most 3 s, then it stops waiting
+    // for this command).
+    static bool Settle()
+    {
+        DateTime end = DateTime.UtcNow.AddSeconds(3);
+        while (true)
+        {
+            KBEngine.KBEngineApp app = KBEngine.KBEngineApp.app;
+            if (app == null || (!app.isConnecting && !app.isConnected) ||
+                (!app.isConnecting && app.framesReceived == server.FramesSent && app.framesSent == server.FramesHandled))
+                return true;
+            if (DateTime.UtcNow > end) return false;
             System.Threading.Thread.Sleep(1);
         }
     }
@@ -134,6 +150,23 @@ public static class Program
                 t.group = tabs;
             }
         }
+        // First states of parts whose scripts read them before setting them: the chosen horse's
+        // model view in the breeding selection, hidden tips and views, the stable search's state.
+        string parent = part.transform.parent == null ? "" : part.transform.parent.name;
+        if (part.name == "HorseImage" && parent == "bg" && Under(part, "HorseBreedingSelection"))
+            part.AddComponent(typeof(HorseTextureRotate));
+        if ((part.name == "miaoshutip" && Under(part, "HorseBreedingDetermine")) ||
+            (part.name == "tanchuang" && parent == "HorseBreedingDetermine") ||
+            (part.name == "HorseList" && parent == "StableSystem") || (part.name == "CubSystem" && parent == "UIStable") ||
+            part.name == "CubHorseList")
+            part.SetActive(false);
+        if (part.name == "Label" && parent == "StateChoose") part.AddComponent<Text>().text = "全部";
+    }
+
+    static bool Under(GameObject part, string window)
+    {
+        for (Transform t = part.transform; t != null; t = t.parent) if (t.name == window) return true;
+        return false;
     }
 
     // ---- commands ----
