@@ -169,7 +169,8 @@ public static class Program
             else if (c is InputField f) parts.Add("InputField \"" + f.text + "\"");
             else if (c is Toggle tg) parts.Add("Toggle " + (tg.isOn ? "on" : "off"));
             else if (c is Button) parts.Add("Button");
-            else if (c is Image im && im.sprite != null) parts.Add("Image " + im.sprite.name);
+            else if (c is Image im && (im.sprite != null || im.fillAmount < 1f))
+                parts.Add("Image" + (im.sprite != null ? " " + im.sprite.name : "") + (im.fillAmount < 1f ? " fill " + im.fillAmount.ToString("0.##", CultureInfo.InvariantCulture) : ""));
             else if (c is CanvasGroup g) parts.Add("alpha " + g.alpha.ToString("0.##", CultureInfo.InvariantCulture));
             else if (c is Slider s) parts.Add("Slider " + s.value.ToString("0.##", CultureInfo.InvariantCulture));
         }

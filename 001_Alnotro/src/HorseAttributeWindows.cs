@@ -40,7 +40,7 @@ public class HorseAttributeWindows : WindowsBase {
         // When opened by id, the screen stays hidden until SingleHorseInfo3 delivers the horse
         // data and calls ShowData.
         if (m_horseid != string.Empty) {
-            KBEngine.Event.fireIn("reqGetSingleBusinessHorseInfo", m_horseid, 3);
+            KBEngine.Event.fireIn("reqGetSingleBusinessHorseInfo", ulong.Parse(m_horseid), 3);
             return;
         }
         transform.Find("Image").gameObject.SetActive(true);

@@ -136,9 +136,10 @@ public class HorseSellWindows : WindowsBase
             return;
         }
 
-        // The chosen type is stored here and decides which request SellHorse sends, but m_D_Sell
-        // is not reloaded for it.
+        // The chosen type is stored here and decides which request SellHorse sends and which fee
+        // table applies.
         m_Type = type;
+        m_D_Sell = type == 1 ? UserDataJSONManager.GetManager().LoadJsonD_Rep_Sell() : UserDataJSONManager.GetManager().LoadJsonD_Sell();
         // Hides the form and shows the confirm panel with its summary text.
         transform.Find("bg").gameObject.SetActive(false);
         transform.Find("jiying").gameObject.SetActive(true);

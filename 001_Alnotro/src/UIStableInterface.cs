@@ -176,9 +176,9 @@ public class UIStableInterface : MonoBehaviour
             else {
                 sumPage = meHorseList.Count / 4;
             }
-            // With four or more horses, the current page is drawn full. With fewer, the only page
-            // is also the last, so only Count % 4 cards are filled and shown.
-            if (meHorseList.Count > 3)
+            // A page before the last is drawn full. The last page, which is the only one with
+            // fewer than four horses, fills and shows only Count % 4 cards.
+            if (curNum < sumPage)
             {
                 GetFourHorseValue(curNum);
             }

@@ -200,7 +200,7 @@ namespace UnityEngine
                             return new TextAsset { name = name, bytes = File.ReadAllBytes(f) };
                 if (type == typeof(TextAsset)) return null;
             }
-            if (type == typeof(Object) || type == typeof(GameObject)) return Placeholder(name);
+            if (type == typeof(Object) || type == typeof(GameObject)) return PrefabValues(Placeholder(name));
             if (type == typeof(Sprite)) return new Sprite { name = name, texture = new Texture2D(1, 1) { name = name } };
             if (type == typeof(Texture2D) || type == typeof(Texture)) return new Texture2D(1, 1) { name = name };
             if (type == typeof(Material)) return new Material((Shader)null) { name = name };
@@ -214,6 +214,35 @@ namespace UnityEngine
             var go = new GameObject(name, true, false);
             go.placeholder = true;
             go.isAsset = true;
+            return go;
+        }
+
+        // The inspector values the code relies on, of a prefab that is not written: lines
+        // "child/path text=..." (a Text) or "child/path options=a,b,c" (a Dropdown's entries) in
+        // Resources/<folder>/<prefab name>.prefab.txt, applied to each placeholder of that name.
+        static Dictionary<string, string> prefabValues;
+        internal static GameObject PrefabValues(GameObject go)
+        {
+            if (prefabValues == null)
+            {
+                prefabValues = new Dictionary<string, string>();
+                string dir = Path.Combine(Application.dataPath, "Resources");
+                if (Directory.Exists(dir))
+                    foreach (string f in Directory.GetFiles(dir, "*.prefab.txt", SearchOption.AllDirectories))
+                        prefabValues[Path.GetFileName(f).Replace(".prefab.txt", "")] = f;
+            }
+            if (!prefabValues.TryGetValue(go.name, out string file)) return go;
+            foreach (string line in File.ReadAllLines(file))
+            {
+                int s = line.IndexOf(' '), e = line.IndexOf('=');
+                if (s < 0 || e < s) continue;
+                GameObject c = go.transform.Find(line.Substring(0, s)).gameObject;
+                string key = line.Substring(s + 1, e - s - 1), v = line.Substring(e + 1);
+                if (key == "text") (c.GetComponent<UI.Text>() ?? c.AddComponent<UI.Text>()).text = v;
+                else if (key == "options")
+                    foreach (string o in v.Split(','))
+                        (c.GetComponent<UI.Dropdown>() ?? c.AddComponent<UI.Dropdown>()).options.Add(new UI.Dropdown.OptionData(o));
+            }
             return go;
         }
 

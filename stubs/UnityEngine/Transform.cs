@@ -108,6 +108,7 @@ namespace UnityEngine
                     go.placeholder = true;
                     go.isAsset = t.gameObject.isAsset;
                     go.transform.SetParentSilently(t);
+                    Resources.PrefabValues(go);
                     next = go.transform;
                 }
                 if (next == null) return null;
