@@ -64,9 +64,11 @@ public static class Program
         return 0;
     }
 
+    // Each frame also gives up the processor for a millisecond, so the network threads (the link's
+    // reader, the server stand-in) get to deliver what was sent before the frames that wait for it.
     static void Run(float seconds)
     {
-        for (int n = (int)Math.Round(seconds / Engine.FrameTime); n > 0 && !quit; n--) Engine.RunFrame();
+        for (int n = (int)Math.Round(seconds / Engine.FrameTime); n > 0 && !quit; n--) { Engine.RunFrame(); System.Threading.Thread.Sleep(1); }
     }
 
     // ---- scenes ----
