@@ -158,6 +158,45 @@ public class StableTests
         Assert.Contains("\n  103\n", all);
     }
 
+    [Fact]
+    public void ServerEventsRetagTheStable()
+    {
+        string output = PlayerRun.Run(OpenStable(Horse(101, more: ",\"state\":1"), Horse(102)) + Pattern +
+            "server call noticeTimeOutDropState [101]\nserver call flushParentsInfo [" + Horse(102, more: ",\"rstate\":1") + "]\nwait 1\ntree " + Rows + "\n" +
+            "server call flushHorseRestState [102]\nserver call addProcreateHorse [" + Horse(103, "纯血马", 2) + "]\nwait 1\ntree " + Rows + "\n" +
+            Pattern + "tree " + Cards + "\n");
+        string first = After(output, "tree " + Rows);
+        // The listing timed out: no tag on 101; 102 joined breeding and rests.
+        Assert.DoesNotContain("交易", first);
+        Assert.Contains("TiShi_Text [Text \"休息\"]", first.Substring(first.IndexOf("\n  102\n")));
+        string second = After(output, "tree " + Rows, 2);
+        Assert.DoesNotContain("TiShi_Text", second);
+        Assert.Contains("\n  103\n", second);
+        Assert.Contains("Race_num [Text \"纯血马·2代\"]\n    HorseID [Text \"103\"]", After(output, "tree " + Cards));
+    }
+
+    [Fact]
+    public void DetailsWithdrawListSaleAndOpenTheReroll()
+    {
+        const string Info = "/UIWindows/HorseInfo/bg/xxGrid/";
+        string output = PlayerRun.Run(OpenStable(Horse(101), Horse(102, more: ",\"state\":1")) +
+            "click " + Cards + "/TowLine/Horse_3D\nserver call onReqGetSingleBusinessHorseInfo [" + Horse(102, more: ",\"state\":1") + "]\nwait 1\n" +
+            "tree " + Info.TrimEnd('/') + "\nclick " + Info + "xiajia\nwait 1\n" +
+            "click " + Cards + "/OneLine/Horse_3D\nserver call onReqGetSingleBusinessHorseInfo [" + Horse(101, more: Bars) + "]\nwait 1\n" +
+            "click " + Info + "xilian\nwait 1\ntree " + Attr + "/bg/xinXi/tili\nclick " + Attr + "/Image/return\nwait 1\n" +
+            "click " + Info + "chushou\nwait 1\ntree /UIWindows\n");
+        Assert.Contains("[server] Account.reqGetSingleBusinessHorseInfo(102)", output);
+        // A listed horse's details offer withdrawing instead of selling.
+        string grid = After(output, "tree " + Info.TrimEnd('/'));
+        Assert.Contains("xiajia", grid);
+        Assert.DoesNotContain("chushou", grid);
+        Assert.Contains("[server] Account.reqRemoveBusinessHorse(102)", output);
+        // The reroll opened from the details shows the horse at once, without asking the server.
+        Assert.Contains("number [Text \"40/50\"]", After(output, "tree " + Attr + "/bg/xinXi/tili"));
+        Assert.Equal(2, output.Split("Account.reqGetSingleBusinessHorseInfo(").Length - 1);
+        Assert.Contains("HorseSell", After(output, "tree /UIWindows"));
+    }
+
     const string Bars = ",\"upinistr\":50,\"upiniacc\":50,\"upinista\":50,\"upinipow\":50,\"upiniski\":50," +
         "\"purinistr\":40,\"puriniacc\":30,\"purinista\":20,\"purinipow\":10,\"puriniski\":48,\"grade\":120";
     const string Reroll = "server call onReqPurifyAttribute [{\"hid\":\"H101\",\"grade\":125,\"type\":1,\"inistr\":15,\"iniacc\":-10,\"inista\":0,\"inipow\":3,\"iniski\":5,\"qua\":60}]\nwait 1\n";

@@ -218,8 +218,9 @@ namespace UnityEngine
         }
 
         // The inspector values the code relies on, of a prefab that is not written: lines
-        // "child/path text=..." (a Text), "child/path options=a,b,c" (a Dropdown's entries) or
-        // "child/path active=false" in Resources/<folder>/<prefab name>.prefab.txt, applied to each
+        // "child/path text=..." (a Text), "child/path options=a,b,c" (a Dropdown's entries),
+        // "child/path active=false" or "child/path component=Toggle" (an engine component the
+        // child carries) in Resources/<folder>/<prefab name>.prefab.txt, applied to each
         // placeholder of that name.
         static Dictionary<string, string> prefabValues;
         internal static GameObject PrefabValues(GameObject go)
@@ -241,6 +242,7 @@ namespace UnityEngine
                 string key = line.Substring(s + 1, e - s - 1), v = line.Substring(e + 1);
                 if (key == "text") (c.GetComponent<UI.Text>() ?? c.AddComponent<UI.Text>()).text = v;
                 else if (key == "active") c.SetActive(v == "true");
+                else if (key == "component") c.AddComponent(Type.GetType("UnityEngine.UI." + v) ?? Type.GetType("UnityEngine." + v));
                 else if (key == "options")
                     foreach (string o in v.Split(','))
                         (c.GetComponent<UI.Dropdown>() ?? c.AddComponent<UI.Dropdown>()).options.Add(new UI.Dropdown.OptionData(o));
