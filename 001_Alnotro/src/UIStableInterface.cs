@@ -176,8 +176,8 @@ public class UIStableInterface : MonoBehaviour
             else {
                 sumPage = meHorseList.Count / 4;
             }
-            // A page before the last is drawn full. The last page, which is the only one with
-            // fewer than four horses, fills and shows only Count % 4 cards.
+            // A page before the last is drawn full. The last page fills and shows only its
+            // Count % 4 cards (all four when the remainder is 0).
             if (curNum < sumPage)
             {
                 GetFourHorseValue(curNum);
