@@ -142,7 +142,10 @@ public class StableTests
             "pick " + Top + "StateChoose 3\nclick " + Top + "Plus_Button\nclick " + Top + "Plus_Button\nclick " + Top + "Plus_Button\n" +
             "click " + Find + "Bottom_Anchors/Affirm_Button\nwait 1\ntree " + Rows + "\n" +
             "click " + Stable + "Root_Anchors/Top_Anchors/CutInterface/Search_Button\nwait 1\n" +
-            "click " + Top + "Gender_Text/Woman_Toggle\nclick " + Find + "Bottom_Anchors/Affirm_Button\nwait 1\n" + Tip + "tree " + Rows + "\n");
+            "click " + Top + "Gender_Text/Woman_Toggle\nclick " + Find + "Bottom_Anchors/Affirm_Button\nwait 1\n" + Tip + "tree " + Rows + "\n" +
+            "click " + Stable + "Root_Anchors/Top_Anchors/CutInterface/Search_Button\nwait 1\n" +
+            "click " + Top + "QualityCheck/PuTong_Toggle\nclick " + Find + "Bottom_Anchors/ScrollView/Viewport/Content/1002\n" +
+            "click " + Find + "Bottom_Anchors/Affirm_Button\nwait 1\ntree " + Rows + "\n");
         // Ascending grade: 103 (80), 102 (90), 101 (120).
         string cards = After(output, "tree " + Cards);
         Assert.True(cards.IndexOf("\"103\"") < cards.IndexOf("\"102\"") && cards.IndexOf("\"102\"") < cards.IndexOf("\"101\""), cards);
@@ -156,6 +159,10 @@ public class StableTests
         string all = After(output, "tree " + Rows, 2);
         Assert.Contains("\n  101\n", all);
         Assert.Contains("\n  103\n", all);
+        // Quality 普通 and breed 纯血马: only 102.
+        string breed = After(output, "tree " + Rows, 3);
+        Assert.Contains("\n  102\n", breed);
+        Assert.DoesNotContain("\n  101\n", breed);
     }
 
     [Fact]
