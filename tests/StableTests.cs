@@ -217,12 +217,15 @@ public class StableTests
     [Fact]
     public void RerollAttributesAndKeepTheResult()
     {
-        string output = PlayerRun.Run(OpenAttributes() + "tree " + Attr + "\n" +
+        string output = PlayerRun.Run(OpenAttributes().Replace(Pattern, "server prop give_prop 3\n" + Pattern) + "tree " + Attr + "\n" +
             "click " + Attr + "/bg/button/xilian\n" + Reroll + "tree " + Attr + "/bg\n" +
             "click " + Attr + "/bg/button/add/goumai\nserver call onReqSaveorCanelAttribute [101]\nwait 1\ntree " + Attr + "/bg\n");
         Assert.Contains("[server] Account.reqGetSingleBusinessHorseInfo(101)", output);
         string bars = After(output, "tree " + Attr);
         Assert.Contains("tili\n        number [Text \"40/50\"]\n        jindutiao [Image fill 0.8]", bars);
+        // Paid with one of the three tickets held.
+        Assert.Contains("xilian [Button]\n        number [Text \"3\"]", bars);
+        Assert.Contains("number [Text \"抵扣券:1/3\"]", bars);
         Assert.Contains("[server] Account.reqPurifyAttribute(101, 1)", output);
         // Preview: a gain shows green up to the new value (clamped at the top), a loss red above it.
         string preview = After(output, "tree " + Attr + "/bg");
