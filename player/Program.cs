@@ -161,6 +161,11 @@ public static class Program
             part.name == "CubHorseList")
             part.SetActive(false);
         if (part.name == "Label" && parent == "StateChoose") part.AddComponent<Text>().text = "全部";
+        if (part.name == "StateChoose" && Under(part, "UIOneselfSearchInterface"))
+            foreach (string state in new[] { "全部", "交易", "繁殖", "休息", "赛马" })
+                part.AddComponent<Dropdown>().options.Add(new Dropdown.OptionData(state));
+        if ((part.name == "Shortcut" && parent == "Oneself") || (part.name == "jiying" && (parent == "HorseSell" || Under(part, "HorseAttribute"))))
+            part.SetActive(false);
     }
 
     static bool Under(GameObject part, string window)
@@ -242,7 +247,8 @@ public static class Program
             else if (c is InputField f) parts.Add("InputField \"" + f.text + "\"");
             else if (c is Toggle tg) parts.Add("Toggle " + (tg.isOn ? "on" : "off"));
             else if (c is Button) parts.Add("Button");
-            else if (c is Image im && im.sprite != null) parts.Add("Image " + im.sprite.name);
+            else if (c is Image im && (im.sprite != null || im.fillAmount < 1f))
+                parts.Add("Image" + (im.sprite != null ? " " + im.sprite.name : "") + (im.fillAmount < 1f ? " fill " + im.fillAmount.ToString("0.##", CultureInfo.InvariantCulture) : ""));
             else if (c is RawImage ri && ri.texture != null) parts.Add("RawImage " + ri.texture.name);
             else if (c is CanvasGroup g) parts.Add("alpha " + g.alpha.ToString("0.##", CultureInfo.InvariantCulture));
             else if (c is Slider s) parts.Add("Slider " + s.value.ToString("0.##", CultureInfo.InvariantCulture));

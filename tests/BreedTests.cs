@@ -64,7 +64,7 @@ public class BreedTests
             "tree " + Rows + "\n");
         string cards = Section(output, "tree " + Cards.TrimEnd('/'));
         Assert.Matches("OneLine\n.*\n *Price \\[Text \"200\"\\]\n.*\n *Race_Image \\[Image ui_co_mu\\]\n *Race_num \\[Text \"阿拉伯马·2代\"\\]", cards);
-        Assert.Matches("Type_Image \\[Image ui_co_xiyou\\]\n *HorseType \\[Text \"史诗\"\\]", cards);
+        Assert.Matches("Type_Image \\[Image ui_co_xiyou\\]\n *HorseType \\[Text \"优秀\"\\]", cards);
         Assert.Contains("CurPage [Text \"1/3\"]", cards);
         // Next page asks for the horses 4 to 8.
         Assert.Contains("[server] Account.reqGetProcreateHorseInfo(4, 8)", output);

@@ -218,6 +218,7 @@ namespace UnityEngine
             return go;
         }
 
+
         public static void UnloadUnusedAssets() { }
     }
 
