@@ -164,7 +164,7 @@ public static class Program
         if (part.name == "StateChoose" && Under(part, "UIOneselfSearchInterface"))
             foreach (string state in new[] { "全部", "交易", "繁殖", "休息", "赛马" })
                 part.AddComponent<Dropdown>().options.Add(new Dropdown.OptionData(state));
-        if ((part.name == "Shortcut" && parent == "Oneself") || (part.name == "jiying" && (parent == "HorseSell" || Under(part, "HorseAttribute"))))
+        if ((part.name == "Shortcut" && Under(part, "Horse_Content")) || (part.name == "jiying" && (parent == "HorseSell" || Under(part, "HorseAttribute"))))
             part.SetActive(false);
     }
 

@@ -163,6 +163,7 @@ public class BreedTests
         string output = PlayerRun.Run(City() +
             "click /UIWindows/UIHorseCityMain/Bottom_Button/Notice_Button\nwait 1\n" +
             "click " + StableCut + "Pattern_Button/P_Button\nwait 1\n" +
+            "click /UIWindows/UIStable/StableSystem/HorseList/Viewport/Horse_Content/6002/Open_Button\n" +
             "click /UIWindows/UIStable/StableSystem/HorseList/Viewport/Horse_Content/6002/Shortcut/Breed_Button\nwait 1\n" +
             "click " + Select + "image/CutInterface/Search_Button\nwait 1\n" +
             "click " + O + "Top_Anchors/Gender_Text/Man_Toggle\nclick " + O + "Bottom_Anchors/Affirm_Button\nwait 1\n" +
