@@ -159,10 +159,25 @@ namespace UnityEngine
         {
             return new AssetBundleCreateRequest { assetBundle = new AssetBundle { name = "bundle" }, isDone = true, progress = 1f };
         }
+        // A bundle from the resource server (WWW.assetBundle): a blank one, named after its file.
+        // A data bundle's file is its text, handed back as the TextAsset; an atlas bundle's file
+        // lists its sprites, one name a line, each a blank sprite.
+        internal byte[] data;
         public Object mainAsset { get { return Resources.Placeholder(name); } }
         public Object LoadAsset(string name) { return Resources.Placeholder(name); }
-        public Object[] LoadAllAssets(Type type) { return new Object[0]; }
-        public T LoadAsset<T>(string name) where T : Object { return (T)Resources.LoadAs(name, typeof(T)); }
+        public Object[] LoadAllAssets(Type type)
+        {
+            if (data == null || type != typeof(Sprite)) return new Object[0];
+            var sprites = new List<Object>();
+            foreach (string line in Encoding.UTF8.GetString(data).Split('\n'))
+                if (line.Trim().Length > 0) sprites.Add(Resources.Load<Sprite>(line.Trim()));
+            return sprites.ToArray();
+        }
+        public T LoadAsset<T>(string name) where T : Object
+        {
+            if (data != null && typeof(T) == typeof(TextAsset)) return (T)(Object)new TextAsset { name = name, bytes = data };
+            return (T)Resources.LoadAs(name, typeof(T));
+        }
         public void Unload(bool unloadAllLoadedObjects) { }
     }
 
@@ -300,7 +315,7 @@ namespace UnityEngine
         {
             get { var t = new Texture2D(2, 2) { name = Path.GetFileNameWithoutExtension(url) }; t.LoadImage(bytes); return t; }
         }
-        public AssetBundle assetBundle { get { return AssetBundle.LoadFromMemoryAsync(bytes).assetBundle; } }
+        public AssetBundle assetBundle { get { return new AssetBundle { name = Path.GetFileNameWithoutExtension(url), data = bytes }; } }
         public AudioClip GetAudioClip(bool threeD) { return new AudioClip { name = Path.GetFileNameWithoutExtension(url) }; }
         public void Dispose() { }
     }
