@@ -106,6 +106,12 @@ public static class Program
             app.GetField("port").SetValue(c, serverPort);
         }
         if (kbe != null) Root("IEnterKbeManger").AddComponent(kbe);
+        // Hot fix: the panel the resource loading reports its progress to, and its dialog.
+        if (hotFix)
+        {
+            Root("res_init").AddComponent<UIPanelResInit>();
+            Root("res_init_dialog").AddComponent<UIPanelResInitDialog>();
+        }
         MethodInfo start = game.GetType("SetStart")?.GetMethod("SetGameStart");
         if (start != null) start.Invoke(null, null);
         if (grm == null || app == null || kbe == null || start == null)

@@ -33,6 +33,8 @@ public class UIPanelResInitDialog : MonoBehaviour
             m_txtInfo = transform.Find("panel/text_info").GetComponent<Text>();
             m_btnOk = transform.Find("panel/btn_ok").GetComponent<Button>();
             m_btnExit = transform.Find("panel/btn_cancel").GetComponent<Button>();
+            m_btnOk.onClick.AddListener(() => okEvent());
+            m_btnExit.onClick.AddListener(() => cencelEven());
         }
     }
     /// <summary>

@@ -44,6 +44,7 @@ namespace Alnotro
         void Update()
         {
             m_gameUpdate.Update(Time.time, Time.deltaTime);
+            m_gameInit.Update();
         }
 
         void LateUpdate()
