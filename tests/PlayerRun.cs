@@ -44,7 +44,8 @@ public static class PlayerRun
         return Path.Combine(Path.GetTempPath(), "horsegame-test-" + Guid.NewGuid().ToString("N"));
     }
 
-    public static string Run(string script, string data = null)
+    /// <summary>Runs the player on the script; options are more command-line settings, e.g. --hotfix.</summary>
+    public static string Run(string script, string data = null, params string[] options)
     {
         data = data ?? NewDataDir();
         Directory.CreateDirectory(data);
@@ -60,8 +61,10 @@ public static class PlayerRun
         probe.Start();
         int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
         probe.Stop();
-        foreach (string a in new[] { Path.Combine(AppContext.BaseDirectory, "Player.dll"), "--server", "127.0.0.1:" + port, "--data", data, file })
+        foreach (string a in new[] { Path.Combine(AppContext.BaseDirectory, "Player.dll"), "--server", "127.0.0.1:" + port, "--data", data })
             psi.ArgumentList.Add(a);
+        foreach (string a in options) psi.ArgumentList.Add(a);
+        psi.ArgumentList.Add(file);
         using (Process p = Process.Start(psi))
         {
             var err = p.StandardError.ReadToEndAsync();
