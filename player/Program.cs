@@ -76,16 +76,16 @@ public static class Program
     }
 
     // Frames run faster than real time, so before each frame the host lets what is on the wire
-    // arrive, as it would during the real time a frame takes (at most 3 s, then it stops waiting
-    // for this command).
+    // arrive and running downloads finish, as they would during the real time a frame takes (at
+    // most 3 s, then it stops waiting for this command).
     static bool Settle()
     {
         DateTime end = DateTime.UtcNow.AddSeconds(3);
         while (true)
         {
             KBEngine.KBEngineApp app = KBEngine.KBEngineApp.app;
-            if (app == null || (!app.isConnecting && !app.isConnected) ||
-                (!app.isConnecting && app.framesReceived == server.FramesSent && app.framesSent == server.FramesHandled))
+            if (WWW.Pending == 0 && (app == null || (!app.isConnecting && !app.isConnected) ||
+                (!app.isConnecting && app.framesReceived == server.FramesSent && app.framesSent == server.FramesHandled)))
                 return true;
             if (DateTime.UtcNow > end) return false;
             System.Threading.Thread.Sleep(1);
@@ -122,6 +122,12 @@ public static class Program
             app.GetField("port").SetValue(c, serverPort);
         }
         if (kbe != null) Root("IEnterKbeManger").AddComponent(kbe);
+        // Hot fix: the panel the resource loading reports its progress to, and its dialog.
+        if (hotFix)
+        {
+            Root("res_init").AddComponent<UIPanelResInit>();
+            Root("res_init_dialog").AddComponent<UIPanelResInitDialog>();
+        }
         MethodInfo start = game.GetType("SetStart")?.GetMethod("SetGameStart");
         if (start != null) start.Invoke(null, null);
         if (grm == null || app == null || kbe == null || start == null)
