@@ -134,19 +134,27 @@ public static class Program
             Debug.LogWarning("Start scene: GameRunningManager, clientapp, IEnterKbeManger or SetStart is not in the build yet");
     }
 
-    // Parts of unwritten prefabs that the code finds by type: the sprite atlas's map, the horse
-    // info tabs; and first values: the city tabs' sprites (the deal tab and the card pattern chosen),
-    // the search's generation.
+    // Parts of unwritten prefabs that the code finds by type, and the first values their scripts
+    // read before setting them: the sprite atlas's map, the city tabs' sprites (the deal tab and
+    // the card pattern chosen), the searches' "any" values and templates, the horse info tabs, the
+    // breeding selection's model view, and the parts hidden at first.
     static void PlaceholderParts(GameObject part)
     {
+        string parent = part.transform.parent == null ? "" : part.transform.parent.name;
         if (part.name == "AtlasMaker") part.AddComponent<AtlasMap>();
         string first = null;
-        if (part.transform.parent != null && part.transform.parent.name == "CutInterface")
+        if (parent == "CutInterface")
             first = part.name == "Deal_Button" ? "ui_st_anniu" : part.name == "Breed_Button" ? "ui_st_anniu1" : part.name == "Pattern_Button" ? "ui_co_hb" : null;
         if (first != null) part.AddComponent<Image>().sprite = Resources.Load<Sprite>("Texture2D/" + first);
-        if (part.name == "Genera_Num") part.AddComponent<Text>().text = "全部";   // the search's generation: any
-        if (part.name == "Toggle1" && part.transform.parent.name == "Content") part.AddComponent<Toggle>();   // the search's race template
-        if (part.name == "toggleAll" && part.transform.parent.name == "info")
+        if (part.name == "Genera_Num" || (part.name == "Label" && parent == "StateChoose")) part.AddComponent<Text>().text = "全部";
+        if (part.name == "Toggle1" && parent == "Content") part.AddComponent<Toggle>();   // the search's race template
+        if (part.name == "StateChoose" && Under(part, "UIOneselfSearchInterface"))
+        {
+            Dropdown states = part.AddComponent<Dropdown>();
+            foreach (string state in new[] { "全部", "交易", "繁殖", "休息", "赛马" })
+                states.options.Add(new Dropdown.OptionData(state));
+        }
+        if (part.name == "toggleAll" && parent == "info")
         {
             ToggleGroup tabs = part.AddComponent<ToggleGroup>();
             foreach (string tab in new[] { "Xin_Toggle", "Sai_Toggle", "Xue_Toggle" })
@@ -156,21 +164,13 @@ public static class Program
                 t.group = tabs;
             }
         }
-        // First states of parts whose scripts read them before setting them: the chosen horse's
-        // model view in the breeding selection, hidden tips and views, the stable search's state.
-        string parent = part.transform.parent == null ? "" : part.transform.parent.name;
         if (part.name == "HorseImage" && parent == "bg" && Under(part, "HorseBreedingSelection"))
             part.AddComponent(typeof(HorseTextureRotate));
         if ((part.name == "miaoshutip" && Under(part, "HorseBreedingDetermine")) ||
             (part.name == "tanchuang" && parent == "HorseBreedingDetermine") ||
             (part.name == "HorseList" && parent == "StableSystem") || (part.name == "CubSystem" && parent == "UIStable") ||
-            part.name == "CubHorseList")
-            part.SetActive(false);
-        if (part.name == "Label" && parent == "StateChoose") part.AddComponent<Text>().text = "全部";
-        if (part.name == "StateChoose" && Under(part, "UIOneselfSearchInterface"))
-            foreach (string state in new[] { "全部", "交易", "繁殖", "休息", "赛马" })
-                part.AddComponent<Dropdown>().options.Add(new Dropdown.OptionData(state));
-        if ((part.name == "Shortcut" && Under(part, "Horse_Content")) || (part.name == "jiying" && (parent == "HorseSell" || Under(part, "HorseAttribute"))))
+            part.name == "CubHorseList" || (part.name == "Shortcut" && Under(part, "Horse_Content")) ||
+            (part.name == "jiying" && (parent == "HorseSell" || Under(part, "HorseAttribute"))))
             part.SetActive(false);
     }
 
