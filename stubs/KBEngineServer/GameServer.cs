@@ -60,7 +60,6 @@ namespace KBEngineServer
         /// <summary>Frames sent to and handled from the current client (the host waits for the network with these).</summary>
         public int FramesSent, FramesHandled;
         readonly Dictionary<string, AccountRec> accounts = new Dictionary<string, AccountRec>();
-        readonly List<string> received = new List<string>();
         TcpListener listener;
         Thread acceptThread;
         volatile bool running;
@@ -83,12 +82,6 @@ namespace KBEngineServer
         {
             this.host = host;
             this.port = port;
-        }
-
-        /// <summary>Each call the client made, decoded, in order (a copy).</summary>
-        public List<string> Received
-        {
-            get { lock (received) return new List<string>(received); }
         }
 
         public void Start()
@@ -443,7 +436,6 @@ namespace KBEngineServer
             foreach (DATATYPE_BASE dt in m.args)
                 args.Add(Format(Decode(dt, s)));
             string line = module.name + "." + m.name + "(" + string.Join(", ", args) + ")";
-            lock (received) received.Add(line);
             Print(line);
         }
 

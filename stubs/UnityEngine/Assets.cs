@@ -163,7 +163,8 @@ namespace UnityEngine
         // A data bundle's file is its text, handed back as the TextAsset; an atlas bundle's file
         // lists its sprites, one name a line, each a blank sprite.
         internal byte[] data;
-        public Object mainAsset { get { return Resources.Placeholder(name); } }
+        Object m_mainAsset;
+        public Object mainAsset { get { return m_mainAsset ?? (m_mainAsset = Resources.Placeholder(name)); } }
         public Object LoadAsset(string name) { return Resources.Placeholder(name); }
         public Object[] LoadAllAssets(Type type)
         {
