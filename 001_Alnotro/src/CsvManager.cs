@@ -20,13 +20,6 @@ public class CsvManager : Singleton
         m_dicCsv[name] = csv;
     }
 
-    public CsvEx GetCsv(string name)
-    {
-        CsvEx csv;
-        m_dicCsv.TryGetValue(name, out csv);
-        return csv;
-    }
-
     public override void Destroy()
     {
         m_dicCsv.Clear();

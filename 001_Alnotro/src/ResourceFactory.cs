@@ -50,22 +50,7 @@ public class ResourceFactory : Singleton
     /// </summary>
     public Resource LoadResource(uint resId, ResourceLoaded resLoad, ResourceCancel resCancel = null)
     {
-        if (!m_bResInfosLoaded)
-        {
-            m_listWaiting.Add(() => LoadResource(resId, resLoad, resCancel));
-            LoadResInfos();
-            return null;
-        }
-
-        ResInfo info;
-        if (!m_dicResInfo.TryGetValue(resId, out info))
-        {
-            Debug.Log("资源表里没有 id=" + resId);
-            if (resCancel != null)
-                resCancel(null);
-            return null;
-        }
-        return LoadResource(info, resLoad, resCancel);
+        return LoadListed(m_dicResInfo, resId, "id", () => LoadResource(resId, resLoad, resCancel), resLoad, resCancel);
     }
 
     /// <summary>
@@ -73,17 +58,23 @@ public class ResourceFactory : Singleton
     /// </summary>
     public Resource LoadResource(string strName, ResourceLoaded resLoad, ResourceCancel resCancel = null)
     {
+        return LoadListed(m_dicResName, strName, "name", () => LoadResource(strName, resLoad, resCancel), resLoad, resCancel);
+    }
+
+    // 资源表到达之前先排队（again 在表到后重试）；表里没有的 key 立即取消
+    private Resource LoadListed<K>(Dictionary<K, ResInfo> table, K key, string what, System.Action again, ResourceLoaded resLoad, ResourceCancel resCancel)
+    {
         if (!m_bResInfosLoaded)
         {
-            m_listWaiting.Add(() => LoadResource(strName, resLoad, resCancel));
+            m_listWaiting.Add(again);
             LoadResInfos();
             return null;
         }
 
         ResInfo info;
-        if (!m_dicResName.TryGetValue(strName, out info))
+        if (!table.TryGetValue(key, out info))
         {
-            Debug.Log("资源表里没有 name=" + strName);
+            Debug.Log("资源表里没有 " + what + "=" + key);
             if (resCancel != null)
                 resCancel(null);
             return null;
