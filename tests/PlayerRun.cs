@@ -45,6 +45,23 @@ public static class PlayerRun
     }
 
     /// <summary>Runs the player on the script; options are more command-line settings, e.g. --hotfix.</summary>
+    static readonly System.Collections.Generic.HashSet<int> given = new System.Collections.Generic.HashSet<int>();
+
+    // A free port no other run of these tests has been given: tests run in parallel, and the
+    // system may hand a just-released port out again.
+    static int FreePort()
+    {
+        lock (given)
+            while (true)
+            {
+                var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+                probe.Start();
+                int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+                probe.Stop();
+                if (given.Add(port)) return port;
+            }
+    }
+
     public static string Run(string script, string data = null, params string[] options)
     {
         data = data ?? NewDataDir();
@@ -57,10 +74,7 @@ public static class PlayerRun
             RedirectStandardOutput = true,
             RedirectStandardError = true,
         };
-        var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-        probe.Start();
-        int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
+        int port = FreePort();
         foreach (string a in new[] { Path.Combine(AppContext.BaseDirectory, "Player.dll"), "--server", "127.0.0.1:" + port, "--data", data })
             psi.ArgumentList.Add(a);
         foreach (string a in options) psi.ArgumentList.Add(a);
