@@ -308,8 +308,9 @@ namespace UnityEngine
                     }
                 }
                 catch (Exception e) { error = e.Message; }
-                finally { System.Threading.Interlocked.Decrement(ref pending); }
             });
+            // Pending until the task is complete, so the waiting code sees it done in the next frame.
+            task.ContinueWith(t => System.Threading.Interlocked.Decrement(ref pending), TaskContinuationOptions.ExecuteSynchronously);
         }
 
         static int pending;
