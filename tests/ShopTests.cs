@@ -99,18 +99,19 @@ public class ShopTests
     }
 
     [Fact]
-    public void ShareFindsNoWeChatAndTheOtherWaysAreNotOpen()
+    public void ShareHandsTheCaptureToWeChatAndTheOtherWaysAreNotOpen()
     {
-        string output = PlayerRun.Run(City("click " + PlayerRun.City + "Top_Anchors/Share_Button\nwait 1\n" +
-            "click " + Share + "BJ/WX_Button\nwait 1\n" + Tip + "tree " + Share + "BJ\n" +
-            "click " + Share + "BJ/QQ_Button\n" + Tip + "wait 2\nclick " + Share + "BJ/WB_Button\n" + Tip +
-            "click " + Share + "Close\ntree /UIWindows\n"));
-        Assert.Contains("AndroidJava java.lang.Object.Call isExistWX()", output);
-        Assert.Contains("biaoti [Text \"微信未安装/打开\"]", output);
-        Assert.DoesNotContain("SdkScreenshot", output);
-        Assert.DoesNotContain("Share_Image", output.Substring(output.IndexOf("> tree " + Share + "BJ")));
+        const string Open = "click " + PlayerRun.City + "Top_Anchors/Share_Button\nwait 1\n";
+        string output = PlayerRun.Run(City(Open + "click " + Share + "BJ/QQ_Button\n" + Tip + "wait 2\nclick " + Share + "BJ/WB_Button\n" + Tip +
+            "click " + Share + "Close\ntree /UIWindows\n" + Open + "click " + Share + "BJ/WX_Button\ntree /UIWindows\n"));
         Assert.Equal(2, Regex.Matches(output, "> tree /UIWindows/Common/FlyTips/Content\nContent \\[alpha [.0-9]+\\]\n  biaoti \\[Text \"暂未开放！\"\\]").Count);
-        Assert.DoesNotContain("UIShareInterface", output.Substring(output.LastIndexOf("> tree /UIWindows\n")));
+        MatchCollection windows = Regex.Matches(output, "> tree /UIWindows\n(.*?)(?=\n> |$)", RegexOptions.Singleline);
+        Assert.Equal(2, windows.Count);
+        foreach (Match m in windows) Assert.DoesNotContain("UIShareInterface", m.Groups[1].Value);
+        // WeChat is there: the screen capture goes to the device and the window closes.
+        Assert.Contains("AndroidJava java.lang.Object.Call isExistWX()", output);
+        Assert.Matches(@"AndroidJava java\.lang\.Object\.Call SdkScreenshot\(\d+ bytes, 1\)\n> tree /UIWindows\n", output);
+        Assert.DoesNotContain("微信未安装", output);
     }
 
     [Fact]

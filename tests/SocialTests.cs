@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -106,11 +105,9 @@ public class SocialTests
     }
 
     [Fact]
-    public void ProfileShowsTheAvatarRenamesOnEveryScreenAndCallsTheDevice()
+    public void ProfileTakesAnAvatarFromTheAlbumAndRenamesOnEveryScreen()
     {
         string data = PlayerRun.NewDataDir();
-        Directory.CreateDirectory(data);
-        File.WriteAllBytes(Path.Combine(data, "Image_headPortrait.png"), new byte[] { 0x89, 0x50, 0x4e, 0x47 });
         string output = PlayerRun.Run(City() + "server prop nickname \"骑手甲\"\n" +
             "click " + Top + "HeadPortrait\n" +
             "click " + "/UIWindows/UIHorseCityMain/Bottom_Button/Notice_Button\nwait 1\n" +
@@ -118,6 +115,7 @@ public class SocialTests
             "tree " + Profile + "Anchors_Button/Background\n" +
             "click " + Profile + "Anchors_Button/Background/Compile_Button\n" +
             "click " + Profile + "Compile_Panel/Background/btn_headMod_Album\n" +
+            "tree " + Profile + "Anchors_Button/Background/HeadPortrait\ntree " + Top + "HeadPortrait\n" +
             "click " + Profile + "Compile_Panel/Background/btn_headMod_Camera\n" +
             "type " + Profile + "Compile_Panel/Background/InputField 新 名字\n" +
             "click " + Profile + "Compile_Panel/Background/Sure_Button\n" +
@@ -128,8 +126,11 @@ public class SocialTests
             "tree " + Inbox + "Root_Anchors/Play_Name\n", data);
         List<string> profile = Trees(output, Profile + "Anchors_Button/Background");
         Assert.Contains("PlayID [Text \"account-1\"]\nPlayName [Text \"骑手甲\"]", profile[0]);
-        Assert.Contains("HeadPortrait [RawImage Image_headPortrait]", profile[0]);
+        Assert.Contains("HeadPortrait [RawImage bbbbb]", profile[0]);
+        // The phone saves the album's picture and names it to the game: profile and city show it.
         Assert.Contains("java.lang.Object.Call TakePhoto(takeSave)", output);
+        Assert.Equal("HeadPortrait [RawImage Image_headPortrait]", Trees(output, Profile + "Anchors_Button/Background/HeadPortrait")[0].Trim());
+        Assert.StartsWith("HeadPortrait [Button, RawImage Image_headPortrait]", Trees(output, Top + "HeadPortrait")[0]);
         Assert.Contains("java.lang.Object.Call TakePhoto(takePhoto)", output);
         // A name with a space is not sent.
         Assert.Single(Regex.Matches(output, @"\[server\] Account\.reqModifyNickName"));
@@ -137,6 +138,9 @@ public class SocialTests
         Assert.Contains("PlayName [Text \"新名字\"]", profile[1]);
         Assert.Contains("UserName [Text \"新名字\"]", output);
         Assert.Contains("Play_Name [Text \"新名字\"]", output);
+        // The saved avatar is shown again at the next start.
+        string next = PlayerRun.Run(City() + "tree " + Top + "HeadPortrait\n", data);
+        Assert.StartsWith("HeadPortrait [Button, RawImage Image_headPortrait]", Trees(next, Top + "HeadPortrait")[0]);
     }
 
     [Fact]

@@ -4,7 +4,10 @@
 // WWW reads plain paths and file:// URLs from disk and http:// URLs over the network, in the
 // background. PlayerPrefs persist in a file in persistentDataPath. Renderer, Camera, Animator
 // and audio are plain stand-ins: nothing is drawn or played. AndroidJavaClass/Object stand in
-// for the device: they log each call and return defaults.
+// for the device, a phone with WeChat installed: they log each call (a byte array as its count)
+// and return defaults, except that isExistWX answers true and TakePhoto saves a 1x1 PNG of its
+// own as Image_headPortrait.png in persistentDataPath and, in the next frame, sends messgae with
+// that name to the Android_IOS_Interface object.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -331,13 +334,13 @@ namespace UnityEngine
 
     public delegate void AndroidJavaRunnable();
 
-    /// <summary>Device stand-in: logs each call and returns defaults.</summary>
+    /// <summary>Device stand-in: logs each call and returns defaults; the album/camera and WeChat answer as a phone's.</summary>
     public class AndroidJavaObject : IDisposable
     {
         protected readonly string className;
         public AndroidJavaObject(string className, params object[] args) { this.className = className; Debug.Log("AndroidJava new " + className); }
-        public void Call(string method, params object[] args) { Log("Call", method, args); }
-        public T Call<T>(string method, params object[] args) { Log("Call", method, args); return Default<T>(); }
+        public void Call(string method, params object[] args) { Log("Call", method, args); if (method == "TakePhoto") TakePhoto(); }
+        public T Call<T>(string method, params object[] args) { Log("Call", method, args); return method == "isExistWX" ? (T)(object)true : Default<T>(); }
         public T CallStatic<T>(string method, params object[] args) { Log("CallStatic", method, args); return Default<T>(); }
         public void CallStatic(string method, params object[] args) { Log("CallStatic", method, args); }
         public T GetStatic<T>(string field) { Log("GetStatic", field, new object[0]); return Default<T>(); }
@@ -348,8 +351,16 @@ namespace UnityEngine
         void Log(string kind, string member, object[] args)
         {
             var parts = new List<string>();
-            foreach (object a in args) parts.Add(a is AndroidJavaRunnable ? "runnable" : Convert.ToString(a));
+            foreach (object a in args) parts.Add(a is AndroidJavaRunnable ? "runnable" : a is byte[] b ? b.Length + " bytes" : Convert.ToString(a));
             Debug.Log("AndroidJava " + className + "." + kind + " " + member + "(" + string.Join(", ", parts) + ")");
+        }
+        // The picked picture is saved where the game reads it, then the phone names it to the game.
+        static void TakePhoto()
+        {
+            const string name = "Image_headPortrait.png";
+            File.WriteAllBytes(Path.Combine(Application.persistentDataPath, name), Convert.FromBase64String(
+                "iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAIAAACQd1PeAAAADElEQVR42mM40WMDAAOwAZGVtu26AAAAAElFTkSuQmCC"));
+            Engine.Post(() => GameObject.Find("Android_IOS_Interface").SendMessage("messgae", name));
         }
         static T Default<T>()
         {

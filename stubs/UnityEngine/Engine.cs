@@ -57,15 +57,15 @@ namespace UnityEngine
         /// <summary>Runs an action on the main thread at the start of the next frame.</summary>
         public static void Post(Action a) { lock (mainQueueLock) mainQueue.Add(a); }
 
-        internal static MethodInfo FindMethod(Type t, string name)
+        internal static MethodInfo FindMethod(Type t, string name, int count = 0)
         {
-            string key = t.FullName + ":" + name;
+            string key = t.FullName + ":" + name + ":" + count;
             lock (methods)
             {
                 if (methods.TryGetValue(key, out MethodInfo m)) return m;
                 for (Type b = t; b != null && m == null; b = b.BaseType)
                     foreach (MethodInfo mi in b.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                        if (mi.Name == name && mi.GetParameters().Length == 0) { m = mi; break; }
+                        if (mi.Name == name && mi.GetParameters().Length == count) { m = mi; break; }
                 methods[key] = m;
                 return m;
             }
@@ -77,11 +77,11 @@ namespace UnityEngine
             Debug.LogError(e.GetType().FullName + ": " + e.Message + "\n" + e.StackTrace);
         }
 
-        internal static object CallMessage(Component c, string name)
+        internal static object CallMessage(Component c, string name, params object[] args)
         {
-            MethodInfo m = FindMethod(c.GetType(), name);
+            MethodInfo m = FindMethod(c.GetType(), name, args.Length);
             if (m == null) return null;
-            try { return m.Invoke(c, null); }
+            try { return m.Invoke(c, args); }
             catch (Exception e) { LogException(e); return null; }
         }
 

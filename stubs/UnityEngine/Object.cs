@@ -249,6 +249,7 @@ namespace UnityEngine
         }
 
         public void SendMessage(string method) { foreach (Component c in components.ToArray()) Engine.CallMessage(c, method); }
+        public void SendMessage(string method, object value) { foreach (Component c in components.ToArray()) Engine.CallMessage(c, method, value); }
 
         // Finds an active object by name, or by path from a root when the name holds '/'.
         public static GameObject Find(string name)
