@@ -150,8 +150,9 @@ public class BreedTests
         Assert.Contains("jiage\n    number [Text \"200\"]\n  shuishou\n    number [Text \"10\"]\n  daishu\n    number [Text \"3\"]", odds);
         Assert.Contains("tili\n      number [Text \"20~60\"]", odds);
         Assert.Contains("jiqiao\n      number [Text \"5~20\"]", odds);
-        // Gene scores: genre 1 gets 1 (gene 11), genre 2 gets 1 + 2 (genes 21, 22): tiers 1 and 2.
-        Assert.Contains("jiyingGrid\n      11 [Image ui_co_gene_11]\n      22 [Image ui_co_gene_22]", odds);
+        // Gene scores: genre 1 gets 1 (gene 11), genre 2 gets 1 + 2 (genes 21, 22): tiers 1 and 2, whose first
+        // genes are 11 and 2. The genres neither parent has show no gene.
+        Assert.Contains("jiyingGrid\n      11 [Image ui_co_gene_11]\n      2 [Image ui_co_gene_2]\n    jiyingClone", odds);
         Assert.Contains("[server] Account.reqProcreateHorse(6001, 5001, 1)", output);
         Assert.Contains("Text [Text \"繁殖成功！小马KL67890，母亲EF34567(汗血马)\"]", After(output, "tree " + Determine + "tanchuang"));
     }

@@ -173,7 +173,8 @@ public class MarketTests
             "tree /UIWindows/HorseInfo/Image\nclick " + Info + "toggleAll/Sai_Toggle\ntree " + Info + "\n" +
             "click /UIWindows/HorseInfo/Image/return\nwait 1\n" +
             "click " + Top + "CutInterface/Pattern_Button/P_Button\n" +
-            "click " + Main + "DealSystem/HorseList/Viewport/Horse_Content/102/Horse_HeadPortrait\n" + Details(2) + "tree " + Info + "xinXi\n");
+            "click " + Main + "DealSystem/HorseList/Viewport/Horse_Content/102/Horse_HeadPortrait\n" +
+            Details(2).Replace("\"generation\": 1,", "\"generation\": 3,") + "tree " + Info + "xinXi\n");
         Assert.Contains("[server] Account.reqGetSingleTradeHorseInfo(104)", output);
         string info = output.Substring(output.IndexOf("> tree " + Info + "xinXi"));
         // Gene 3 (burst +20 %) and the race's talent gene 6 (stamina +5 %) with gene 1 (stamina +10 %).
@@ -193,6 +194,8 @@ public class MarketTests
         Assert.Contains("  saiScroll\n", tabs);
         Assert.DoesNotContain("xinXi", tabs.Substring(0, tabs.IndexOf("\n> ")));
         Assert.Contains("[server] Account.reqGetSingleTradeHorseInfo(102)", output);
+        // The row's details come back as a third-generation mare, with her own breeding count.
+        Assert.Contains("fynum\n    number [Text \"0/5\"]\n", After(output, "tree " + Info + "xinXi"));
         Assert.Contains("tili\n    number [Text \"90\"]", After(output, "tree " + Info + "xinXi"));
     }
 

@@ -218,7 +218,7 @@ public class StableTests
     public void RerollAttributesAndKeepTheResult()
     {
         string output = PlayerRun.Run(OpenAttributes().Replace(Pattern, "server prop give_prop 3\n" + Pattern) + "tree " + Attr + "\n" +
-            "click " + Attr + "/bg/button/xilian\n" + Reroll + "tree " + Attr + "/bg\n" +
+            "click " + Attr + "/bg/button/xilian\n" + Reroll.Replace("\"type\":1", "\"type\":3,\"newid\":14") + "tree " + Attr + "/bg\n" +
             "click " + Attr + "/bg/button/add/goumai\nserver call onReqSaveorCanelAttribute [101]\nwait 1\ntree " + Attr + "/bg\n");
         Assert.Contains("[server] Account.reqGetSingleBusinessHorseInfo(101)", output);
         string bars = After(output, "tree " + Attr);
@@ -233,6 +233,8 @@ public class StableTests
         Assert.Contains("chongci\n      number [Text \"30/50\"]\n      jindutiao [Image fill 0.4]\n      jindutiaogreen [Image fill 0]\n      jindutiaored [Image fill 0.6]\n      add [Text \"-10\"]", preview);
         Assert.Contains("add [Text \"+5\"]", preview.Substring(preview.IndexOf("pingfeng")));
         Assert.DoesNotContain("xilian", preview);
+        // Type 3 also taught gene 14, a genre 1 (stamina) gene of level 4.
+        Assert.Contains("Text [Text \"<color=#00c6f0>阿拉伯马</color>学会了<color=#00c6f0>体力4级</color>基因\"]", preview);
         Assert.Contains("[server] Account.reqSaveorCanelAttribute(101, 1)", output);
         string kept = After(output, "tree " + Attr + "/bg", 2);
         foreach (string bar in new[] { "50/50", "20/50", "20/50", "13/50", "50/50" }) Assert.Contains("number [Text \"" + bar + "\"]", kept);
