@@ -135,13 +135,21 @@ public static class Program
     }
 
     // Parts of unwritten prefabs that the code finds by type, and the first values their scripts
-    // read before setting them: the sprite atlas's map, the city tabs' sprites (the deal tab and
-    // the card pattern chosen), the searches' "any" values and templates, the horse info tabs, the
-    // breeding selection's model view, and the parts hidden at first.
+    // read before setting them: the UI root's parts (its windows are loaded by WindowsManager), the
+    // sprite atlas's map, the city tabs' sprites (the deal tab and the card pattern chosen), the
+    // searches' "any" values and templates, the horse info tabs, the breeding selection's model
+    // view, and the parts hidden at first.
     static void PlaceholderParts(GameObject part)
     {
         string parent = part.transform.parent == null ? "" : part.transform.parent.name;
         if (part.name == "AtlasMaker") part.AddComponent<AtlasMap>();
+        if (part.name == "UIWindows" && part.transform.parent == null)
+        {
+            // The UI root holds the camera and the common parts; its windows come through WindowsManager's own load.
+            part.transform.Find("Camera");
+            part.transform.Find("Common");
+            Engine.KeepParts(part);
+        }
         string first = null;
         if (parent == "CutInterface")
             first = part.name == "Deal_Button" ? "ui_st_anniu" : part.name == "Breed_Button" ? "ui_st_anniu1" : part.name == "Pattern_Button" ? "ui_co_hb" : null;
@@ -181,11 +189,23 @@ public static class Program
     }
 
     // ---- commands ----
+    // Looks the path up among the active objects without creating any; "Name[2]" is the second
+    // active child called Name.
     static GameObject Target(string path)
     {
-        GameObject go = GameObject.Find(path);
-        if (go == null) throw new Exception("no active object at " + path);
-        return go;
+        Transform t = null;
+        foreach (string part in path.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
+        {
+            int n = 1, b = part.LastIndexOf('[');
+            string name = part;
+            if (b > 0 && part.EndsWith("]") && int.TryParse(part.Substring(b + 1, part.Length - b - 2), out int k)) { name = part.Substring(0, b); n = k; }
+            Transform next = null;
+            foreach (Transform c in t == null ? Engine.Roots().Select(r => r.transform) : t.Cast<Transform>())
+                if (c.name == name && c.gameObject.activeInHierarchy && --n == 0) { next = c; break; }
+            if (next == null) throw new Exception("no active object at " + path);
+            t = next;
+        }
+        return t.gameObject;
     }
 
     static GameObject hovered;
@@ -201,8 +221,12 @@ public static class Program
                 else foreach (GameObject r in Engine.Roots()) if (r.activeInHierarchy) Print(r.transform, 0);
                 break;
             case "click":
+                // A tap: the button is held over the object for a frame between pointer down and up.
                 GameObject t = Target(line.Substring(6).Trim());
+                Input.SetMouseButton(true);
                 foreach (IPointerDownHandler h in t.GetComponents<IPointerDownHandler>()) h.OnPointerDown(data);
+                Engine.RunFrame();
+                Input.SetMouseButton(false);
                 foreach (IPointerUpHandler h in t.GetComponents<IPointerUpHandler>()) h.OnPointerUp(data);
                 foreach (IPointerClickHandler h in t.GetComponents<IPointerClickHandler>()) h.OnPointerClick(data);
                 break;
@@ -217,10 +241,18 @@ public static class Program
                 Target(w[1]).GetComponent<InputField>().Type(w.Length > 2 ? w[2] : "");
                 break;
             case "drag":
+                // The finger goes down on the object, moves by dx, dy (or dy alone) held for a frame, and lifts.
                 GameObject d = Target(w[1]);
-                data.delta = new Vector2(0, float.Parse(w[2], CultureInfo.InvariantCulture));
+                float[] by = w[2].Split(' ').Select(v => float.Parse(v, CultureInfo.InvariantCulture)).ToArray();
+                data.delta = by.Length > 1 ? new Vector2(by[0], by[1]) : new Vector2(0, by[0]);
+                Input.SetMouseButton(true);
+                foreach (IPointerDownHandler h in d.GetComponents<IPointerDownHandler>()) h.OnPointerDown(data);
                 foreach (IBeginDragHandler h in d.GetComponents<IBeginDragHandler>()) h.OnBeginDrag(data);
+                Input.mousePosition += (Vector3)data.delta;
                 foreach (IDragHandler h in d.GetComponents<IDragHandler>()) h.OnDrag(data);
+                Engine.RunFrame();
+                Input.SetMouseButton(false);
+                foreach (IPointerUpHandler h in d.GetComponents<IPointerUpHandler>()) h.OnPointerUp(data);
                 foreach (IEndDragHandler h in d.GetComponents<IEndDragHandler>()) h.OnEndDrag(data);
                 break;
             case "pick":
@@ -259,6 +291,8 @@ public static class Program
             else if (c is CanvasGroup g) parts.Add("alpha " + g.alpha.ToString("0.##", CultureInfo.InvariantCulture));
             else if (c is Slider s) parts.Add("Slider " + s.value.ToString("0.##", CultureInfo.InvariantCulture));
         }
+        int turn = (int)Math.Round(t.localEulerAngles.y) % 360;   // a model turned about the vertical axis
+        if (turn != 0) parts.Add("turned " + turn);
         Console.WriteLine(new string(' ', depth * 2) + t.name + (parts.Count > 0 ? " [" + string.Join(", ", parts) + "]" : ""));
         foreach (Transform c in t) if (c.gameObject.activeSelf) Print(c, depth + 1);
     }

@@ -73,9 +73,7 @@ public class AccountTests
     public void LoginRefusesShortPasswordsAndWrongPasswords()
     {
         string output = PlayerRun.Run(PlayerRun.Login("tester", "12345") + Tip +
-            PlayerRun.Login("tester", "secret123") +
-            "click /UIWindows/UIHorseCityMain/Root_Anchors/Top_Anchors/HeadPortrait\n" +
-            "wait 1\n");
+            PlayerRun.Login("tester", "secret123"));
         Assert.Contains("biaoti [Text \"账号或者密码错误，密码长度必须大于5!\"]", output);
         Assert.DoesNotContain("[server] login tester ok", output.Substring(0, output.IndexOf("> wait 6", 10)));
         string wrong = PlayerRun.Run(PlayerRun.LoginToCity("tester", "secret123") +

@@ -232,13 +232,16 @@ public class MarketTests
             "click /UIWindows/HorseBuy/return\nwait 1\n" + Models +
             "click " + Top + "CutInterface/Pattern_Button/P_Button\nwait 1\n" + Models +
             "click " + Top + "CutInterface/Pattern_Button/P_Button\n" + Page(1, 5, 6) + Models +
-            "click " + Cards + "TowLine/Horse_3D\nwait 1\n");
+            "drag " + Cards + "TowLine/Horse_3D 40 0\n" + Models + "click " + Cards + "TowLine/Horse_3D\nwait 1\n");
         int[] counts = Regex.Split(output, @"> tree /GameRunningManager/ModelCamera\n").Skip(1)
             .Select(t => Regex.Matches(t.Substring(0, t.IndexOf("\n> ")), @"heji_1001001").Count).ToArray();
         // Four cards; paging swaps their models; the buy window adds one; the list view shows none.
-        Assert.Equal(new[] { 4, 4, 5, 4, 0, 4 }, counts);
+        Assert.Equal(new[] { 4, 4, 5, 4, 0, 4, 4 }, counts);
         Assert.DoesNotContain("chao guo", output);
-        // A tap on a card's model (no drag) still opens the horse's details.
+        // A sideways drag of 40 px turns the card's model by 40 degrees and opens nothing; a tap then opens the details.
+        string dragged = After(output, "drag " + Cards + "TowLine/Horse_3D");
+        Assert.Single(Regex.Matches(dragged.Substring(0, dragged.IndexOf("> click")), @"heji_1001001\(Clone\)\(Clone\) \[turned 87\]"));
+        Assert.DoesNotContain("reqGetSingleTradeHorseInfo", dragged.Substring(0, dragged.IndexOf("> click")));
         Assert.Contains("[server] Account.reqGetSingleTradeHorseInfo(103)", After(output, "click " + Cards + "TowLine/Horse_3D"));
     }
 

@@ -32,6 +32,7 @@ public class ShopTests
     {
         string output = PlayerRun.Run(OpenTopUp("tree " + Top + "Bg_Anchors\n" +
             "click " + Pack + "\ntree " + Top + "BJ\nclick " + Top + "BJ/WXPay_Button\n" +
+            "click " + Pack + "[2]\nclick " + Top + "BJ/WXPay_Button\n" +
             "type " + Top + "Bg_Anchors/Background/InputField 15\nclick " + Top + "Bg_Anchors/Background/Task_Button\n" +
             "tree " + Top + "BJ\nclick " + Top + "BJ/WXPay_Button\n" +
             Order(1, 1, 1, "<p>") + Order(1, 2, 1, "pay</p>") + Order(1, 1, 2, "wx") +
@@ -40,6 +41,7 @@ public class ShopTests
         Assert.Matches("QiShiBi_Text \\[Text \"300\"\\]\n *Price_Text \\[Text \"30\"\\]", output);
         Assert.Contains("MoneyNum [Text \"6\"]\n  LastMoney [Text \"60\"]\n  UserAccount [Text \"tester\"]", output);
         Assert.Contains("[server] Account.reqAddVbc(6, 2)", output);
+        Assert.Contains("[server] Account.reqAddVbc(30, 2)", output);   // the second pack
         Assert.Contains("MoneyNum [Text \"15\"]\n  LastMoney [Text \"150\"]", output);
         Assert.Contains("[server] Account.reqAddVbc(15, 2)", output);
         // Payway 1: the page's two pieces are joined into the web view; payway 2 goes to the device.

@@ -47,6 +47,9 @@ namespace UnityEngine
             return go;
         }
 
+        /// <summary>Host use: a blank prefab whose parts are all made; Find creates no more children on it (its parts still do).</summary>
+        public static void KeepParts(GameObject go) { go.placeholder = false; }
+
         internal static bool IsEngineType(Type t) { return t.Assembly == typeof(Engine).Assembly; }
         internal static void Register(GameObject go)
         {
