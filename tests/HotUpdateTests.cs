@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using Xunit;
 
 public class HotUpdateTests
@@ -41,14 +42,42 @@ public class HotUpdateTests
         Assert.Contains("[server] Account.reqBuyBusinessHorse(101)", output);
     }
 
-    [Fact]
-    public void WithoutTheResourceServerTheDialogSaysSoAndItsButtonQuits()
+    // A copy of the resource server without one bundle; with row, without its line in the resource table too.
+    static string ServerWithout(string bundle, bool row)
     {
-        string output = PlayerRun.Run("wait 8\ntree\nclick /res_init_dialog/panel/btn_ok\ntree\n", null,
-            "--hotfix", "--files", "file://" + Path.Combine(PlayerRun.Root, "no-such-server") + "/");
-        Assert.Contains("res_init_dialog\n  panel\n    text_info [Text \"资源下载失败，请检查网络\"]\n    btn_ok [Button, Text \"退出\"]", output);
-        Assert.DoesNotContain("UIWindows", output.Substring(output.IndexOf("> tree")));
-        Assert.Contains("Application.Quit", output);
-        Assert.Single(System.Text.RegularExpressions.Regex.Matches(output, "> tree"));
+        string src = Path.Combine(PlayerRun.Root, "001_Alnotro", "StreamingAssets"), dir = PlayerRun.NewDataDir();
+        foreach (string f in Directory.GetFiles(src, "*", SearchOption.AllDirectories))
+        {
+            string to = Path.Combine(dir, Path.GetRelativePath(src, f));
+            Directory.CreateDirectory(Path.GetDirectoryName(to));
+            File.Copy(f, to);
+        }
+        File.Delete(Path.Combine(dir, bundle));
+        string table = Path.Combine(dir, "ResInfos.csv");
+        if (row) File.WriteAllLines(table, File.ReadAllLines(table).Where(l => !l.Contains("," + bundle + ",")));
+        return "file://" + dir + "/";
+    }
+
+    [Fact]
+    public void WithoutTheResourceServerOrItsUiRootTheDialogSaysSoAndItsButtonQuits()
+    {
+        foreach (string files in new[] { "file://" + Path.Combine(PlayerRun.Root, "no-such-server") + "/", ServerWithout("res/ui/UIWindows.unity3d", false) })
+        {
+            string output = PlayerRun.Run("wait 8\ntree\nclick /res_init_dialog/panel/btn_ok\ntree\n", null, "--hotfix", "--files", files);
+            Assert.Contains("res_init_dialog\n  panel\n    text_info [Text \"资源下载失败，请检查网络\"]\n    btn_ok [Button, Text \"退出\"]", output);
+            Assert.DoesNotContain("UIWindows", output.Substring(output.IndexOf("> tree")));
+            Assert.Contains("Application.Quit", output);
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(output, "> tree"));
+        }
+    }
+
+    [Fact]
+    public void AWindowMissingFromTheResourceServerDoesNotOpen()
+    {
+        string output = PlayerRun.Run("wait 8\ntree /UIWindows\n", null, "--hotfix", "--files", ServerWithout("res/ui/UIAccountEnter.unity3d", true));
+        Assert.Contains("UI/Enter/UIAccountEnter Windows is null", output);
+        string tree = output.Substring(output.IndexOf("> tree /UIWindows"));
+        Assert.StartsWith("> tree /UIWindows\nUIWindows\n  Camera\n  Common\n", tree);
+        Assert.DoesNotContain("UIAccountEnter", tree);
     }
 }

@@ -153,6 +153,12 @@ public class PrefabsManager : Singleton
         }
     }
 
+    // 这个名字的预制是否已加载
+    public bool HasPrefab(string strName)
+    {
+        return mdicResourceName.ContainsKey(strName);
+    }
+
     public void GetGameObjById(int resId, GetObj  call)
     {
         if (dicAssetBundle.ContainsKey(resId))

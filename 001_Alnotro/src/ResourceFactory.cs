@@ -82,12 +82,6 @@ public class ResourceFactory : Singleton
         return LoadResource(info, resLoad, resCancel);
     }
 
-    // 资源表里是否有这个名字
-    public bool HasResource(string strName)
-    {
-        return m_dicResName.ContainsKey(strName);
-    }
-
     private Resource LoadResource(ResInfo info, ResourceLoaded resLoad, ResourceCancel resCancel)
     {
         ResourceManager manager;

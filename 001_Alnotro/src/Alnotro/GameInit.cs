@@ -62,7 +62,7 @@ namespace Alnotro
         {
             m_loading = null;
             UIPanelResInit.Inst().gameObject.SetActive(false);
-            if (!ResourceFactory.Inst.HasResource("UIWindows"))
+            if (!PrefabsManager.Inst.HasPrefab("UIWindows"))
             {
                 UIPanelResInitDialog.Inst().SetOkBtnInfo("退出", "资源下载失败，请检查网络", Application.Quit);
                 return;
