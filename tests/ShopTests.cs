@@ -110,9 +110,9 @@ public class ShopTests
         MatchCollection windows = Regex.Matches(output, "> tree /UIWindows\n(.*?)(?=\n> |$)", RegexOptions.Singleline);
         Assert.Equal(2, windows.Count);
         foreach (Match m in windows) Assert.DoesNotContain("UIShareInterface", m.Groups[1].Value);
-        // WeChat is there: the screen capture goes to the device and the window closes.
+        // WeChat is there: the screen capture, a picture, goes to the device and the window closes.
         Assert.Contains("AndroidJava java.lang.Object.Call isExistWX()", output);
-        Assert.Matches(@"AndroidJava java\.lang\.Object\.Call SdkScreenshot\(\d+ bytes, 1\)\n> tree /UIWindows\n", output);
+        Assert.Matches(@"AndroidJava java\.lang\.Object\.Call SdkScreenshot\([1-9]\d* bytes, 1\)\n> tree /UIWindows\n", output);
         Assert.DoesNotContain("微信未安装", output);
     }
 

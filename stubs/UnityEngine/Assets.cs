@@ -3,15 +3,18 @@
 // GameObject named after the asset, textures, sprites, materials and clips as blank objects.
 // WWW reads plain paths and file:// URLs from disk and http:// URLs over the network, in the
 // background. PlayerPrefs persist in a file in persistentDataPath. Renderer, Camera, Animator
-// and audio are plain stand-ins: nothing is drawn or played. AndroidJavaClass/Object stand in
+// and audio are plain stand-ins: nothing is drawn or played, so a screen capture (ReadPixels,
+// then EncodeToPNG) is a blank PNG of the screen's size. AndroidJavaClass/Object stand in
 // for the device, a phone with WeChat installed: they log each call (a byte array as its count)
 // and return defaults, except that isExistWX answers true and TakePhoto saves a 1x1 PNG of its
 // own as Image_headPortrait.png in persistentDataPath and, in the next frame, sends messgae with
 // that name to the Android_IOS_Interface object.
 using System;
+using System.Buffers.Binary;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
 using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
@@ -41,7 +44,40 @@ namespace UnityEngine
         public bool LoadImage(byte[] bytes) { data = bytes; return bytes != null && bytes.Length > 0; }
         public void ReadPixels(Rect source, int destX, int destY) { }
         public void Apply() { }
-        public byte[] EncodeToPNG() { return data ?? new byte[0]; }
+        /// <summary>The bytes LoadImage kept; else a PNG of this size with blank pixels, since nothing is drawn.</summary>
+        public byte[] EncodeToPNG()
+        {
+            if (data != null) return data;
+            var idat = new MemoryStream();
+            using (var z = new ZLibStream(idat, CompressionLevel.Optimal, true))
+            {
+                var row = new byte[1 + width * 3];
+                for (int y = 0; y < height; y++) z.Write(row, 0, row.Length);
+            }
+            var ihdr = new byte[13];
+            BinaryPrimitives.WriteInt32BigEndian(ihdr, width);
+            BinaryPrimitives.WriteInt32BigEndian(ihdr.AsSpan(4), height);
+            ihdr[8] = 8; ihdr[9] = 2;
+            var png = new MemoryStream();
+            png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 }, 0, 8);
+            Chunk(png, "IHDR", ihdr); Chunk(png, "IDAT", idat.ToArray()); Chunk(png, "IEND", new byte[0]);
+            return png.ToArray();
+        }
+        static void Chunk(Stream png, string type, byte[] body)
+        {
+            var b = new byte[12 + body.Length];
+            BinaryPrimitives.WriteInt32BigEndian(b, body.Length);
+            Encoding.ASCII.GetBytes(type, 0, 4, b, 4);
+            body.CopyTo(b, 8);
+            uint crc = 0xFFFFFFFF;
+            for (int i = 4; i < 8 + body.Length; i++)
+            {
+                crc ^= b[i];
+                for (int k = 0; k < 8; k++) crc = (crc & 1) != 0 ? (crc >> 1) ^ 0xEDB88320 : crc >> 1;
+            }
+            BinaryPrimitives.WriteUInt32BigEndian(b.AsSpan(8 + body.Length), ~crc);
+            png.Write(b, 0, b.Length);
+        }
         public Rect[] PackTextures(Texture2D[] textures, int padding, int maxSize = 2048)
         {
             var r = new Rect[textures.Length];
