@@ -502,16 +502,7 @@ namespace KBEngineServer
             Bundle b = new Bundle();
             b.newMessage(Messages.RemoteMethodCall);
             b.writeInt32(p.entityId);
-            if (module.useMethodDescrAlias)
-            {
-                b.writeUint8(0);
-                b.writeUint8((byte)m.aliasID);
-            }
-            else
-            {
-                b.writeUint16(0);
-                b.writeUint16((ushort)m.aliasID);
-            }
+            WriteHeader(b, module.useMethodDescrAlias, m.aliasID);
             List<string> shown = new List<string>();
             for (int i = 0; i < m.args.Count; i++)
             {
@@ -560,19 +551,25 @@ namespace KBEngineServer
             return ps;
         }
 
-        /// <summary>A property entry as onUpdatePropertys reads it: header, then the value.</summary>
-        static void WriteProp(Bundle b, ScriptModule module, Property p, object v)
+        /// <summary>A method's or property's header: component 0, then the alias id, a byte each with aliases.</summary>
+        static void WriteHeader(Bundle b, bool alias, int id)
         {
-            if (module.usePropertyDescrAlias)
+            if (alias)
             {
                 b.writeUint8(0);
-                b.writeUint8((byte)p.aliasID);
+                b.writeUint8((byte)id);
             }
             else
             {
                 b.writeUint16(0);
-                b.writeUint16((ushort)p.aliasID);
+                b.writeUint16((ushort)id);
             }
+        }
+
+        /// <summary>A property entry as onUpdatePropertys reads it: header, then the value.</summary>
+        static void WriteProp(Bundle b, ScriptModule module, Property p, object v)
+        {
+            WriteHeader(b, module.usePropertyDescrAlias, p.aliasID);
             // The value's type is the property's default value type (strings are UNICODE).
             if (v is byte) b.writeUint8((byte)v);
             else if (v is sbyte) b.writeInt8((sbyte)v);
