@@ -80,4 +80,12 @@ public class HotUpdateTests
         Assert.StartsWith("> tree /UIWindows\nUIWindows\n  Camera\n  Common\n", tree);
         Assert.DoesNotContain("UIAccountEnter", tree);
     }
+
+    [Fact]
+    public void ATableMissingFromTheResourceServerIsReported()
+    {
+        string output = PlayerRun.Run(PlayerRun.Login("tester", "secret123").Replace("wait 6", "wait 9"), null,
+            "--hotfix", "--files", ServerWithout("Configure/D_random_horses.py.datas.json", false));
+        Assert.Matches(@"ERROR: error : file://\S+/Configure/D_random_horses\.py\.datas\.json", output);
+    }
 }

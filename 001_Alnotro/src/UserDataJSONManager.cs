@@ -69,21 +69,24 @@ public class UserDataJSONManager
 
         WWW t_WWW = new WWW(txtPath);
 
+        while (!t_WWW.isDone)
+        {
+            //may check progress value
+        }
+
         // On a reported error this returns string.Empty, not null. The loaders then skip parsing
         // because the length is not above 2, and the table stays empty.
         if (t_WWW.error != null)
         {
             Debug.LogError("error : " + txtPath);
+            t_WWW.Dispose();
             return string.Empty;
-        }
-
-        while (!t_WWW.isDone)
-        {
-            //may check progress value
         }
         Debug.Log("t_WWW.text=  " + t_WWW.text);
 
-        return t_WWW.text;
+        result = t_WWW.text;
+        t_WWW.Dispose();
+        return result;
     }
 
     /// <summary>
