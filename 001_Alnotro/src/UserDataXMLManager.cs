@@ -53,12 +53,6 @@ public class UserDataXMLManager
         t_FullPath = Application.streamingAssetsPath + path;
 
         WWW t_WWW = new WWW(t_FullPath);//这样就不用协程了，但是好像WWW会比较耗时
-        // On error this returns an empty string, and LoadXml then throws.
-        if (t_WWW.error != null)
-        {
-            Debug.Log("error  "+ t_FullPath);
-            return string.Empty;
-        }
 
         //必须等待，不然不可能有数据
         while (true)
@@ -69,9 +63,19 @@ public class UserDataXMLManager
             }
         }
 
+        // On error this returns an empty string, and LoadXml then throws.
+        if (t_WWW.error != null)
+        {
+            Debug.Log("error  "+ t_FullPath);
+            t_WWW.Dispose();
+            return string.Empty;
+        }
+
         Debug.Log("t_WWW.text=  "+ t_WWW.text);
 
-       return t_WWW.text;
+       string t_Text = t_WWW.text;
+       t_WWW.Dispose();
+       return t_Text;
     }
 
     //获取所有商品包的信息
