@@ -21,8 +21,15 @@ public class WindowsBase : MonoBehaviour
         if (transform.GetComponent<Canvas>() != null)
         {
             // Later windows get a higher sorting order, in steps of 3, so they draw above earlier
-            // ones; the count includes this window, for example the 4th gives 12.
-            transform.GetComponent<Canvas>().sortingOrder =( WindowsManager.getManager().all_win.Count )* 3;
+            // ones; the count includes this window, for example the 4th gives 12, or 3 above the
+            // highest open window when an earlier one has closed.
+            int sortingOrder = ( WindowsManager.getManager().all_win.Count )* 3;
+            foreach (WindowsBase win in WindowsManager.getManager().all_win)
+            {
+                if (win != null && win != this && win.GetComponent<Canvas>() != null && win.GetComponent<Canvas>().sortingOrder >= sortingOrder)
+                    sortingOrder = win.GetComponent<Canvas>().sortingOrder + 3;
+            }
+            transform.GetComponent<Canvas>().sortingOrder = sortingOrder;
         }
     }
     /// <summary>
