@@ -228,9 +228,14 @@ public class WindowsManager : MonoBehaviour
 
     public void DeleteAllWin()
     {
-        // Unlike the other loops this has no null check, so a destroyed entry throws.
+        // A window already destroyed by another path is only dropped from the list.
         for (int i = all_win.Count - 1; i >= 0; --i)
         {
+            if (all_win[i] == null)
+            {
+                all_win.RemoveAt(i);
+                continue;
+            }
             GameObject win = all_win[i].gameObject;
             all_win.RemoveAt(i);
             GameObject.Destroy(win);
@@ -262,7 +267,11 @@ public class WindowsManager : MonoBehaviour
         for (int i = all_win.Count - 1; i >= 0; --i)
         {
 
-            // Throws on a destroyed entry, because there is no null check.
+            // A destroyed entry is skipped.
+            if (all_win[i] == null)
+            {
+                continue;
+            }
             GameObject win = all_win[i].gameObject;
             if (win.name.Equals(name))
             {
