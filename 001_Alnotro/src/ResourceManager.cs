@@ -199,6 +199,7 @@ public class ResourceManager
                 m_mapUnLoad[item.Key] = item.Value;
                 item.Value.SetCacheTime(item.Value.GetCacheTime());
             }
+            m_mapResource.Clear();
         }
     }
 
