@@ -163,11 +163,12 @@ public class PrefabsManager : Singleton
     {
         if (dicAssetBundle.ContainsKey(resId))
         {
+            this.dicCall[dicAssetBundle[resId].GetResInfo().strName] = call;
             Save(dicAssetBundle[resId]);
         }
         else
         {
-            ResourceFactory.Inst.LoadResource((uint)resId, OnLoadFinish);
+            ResourceFactory.Inst.LoadResource((uint)resId, (re) => { this.dicCall[re.GetResInfo().strName] = call; OnLoadFinish(re); });
         }
     }
 
