@@ -63,11 +63,11 @@ public class JsonDataManager : Singleton
     }
     
     /// <summary>
-    /// Lookup lower-cases the name, while keys are stored exactly as the resource reports them.
+    /// Exact name match: keys are stored exactly as the resource reports them.
     /// </summary>
     public string GetJsonData(string res)
     {
-        string strLowerTexName = res.ToLower();
+        string strLowerTexName = res;
         if (!m_data.ContainsKey(strLowerTexName))
         {
             return null;
