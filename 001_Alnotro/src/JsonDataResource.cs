@@ -10,11 +10,12 @@ public class JsonDataResource : Resource
     public override bool SetResource(ref WWW www)
     {
         base.SetResource(ref www);
-        // The TextAsset named strName supplies the bytes; IsLoad stays false until they are
-        // non-empty.
-        m_byte = m_assertBundle.LoadAsset<TextAsset>(m_resInfo.strName).bytes;
+        // The TextAsset named strName supplies the bytes and the text; IsLoad stays false until
+        // they are non-empty.
+        TextAsset textAsset = m_assertBundle.LoadAsset<TextAsset>(m_resInfo.strName);
+        m_byte = textAsset.bytes;
 
-        wwwText = www.text;
+        wwwText = textAsset.text;
         return true;
     }
 
