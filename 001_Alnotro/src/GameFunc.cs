@@ -355,7 +355,8 @@ public static class GameFunc
 
 
     /// <summary>
-    /// Only acts in hot-fix mode; otherwise the callback is never called.
+    /// In hot-fix mode the atlas manager calls back once the sprite has loaded; otherwise the
+    /// callback gets the sprite from the atlas prefab at once.
     /// </summary>
     public  static  void SetSpriteByName(string spriteName,OnLoadSpriteEnd onLoadSpriteEnd)
     {
@@ -363,6 +364,10 @@ public static class GameFunc
         {
             Debug.Log("获取sprite="+spriteName);
             AtlasResManager.Inst.GetSpriteByName(spriteName, onLoadSpriteEnd);
+        }
+        else if (onLoadSpriteEnd != null)
+        {
+            onLoadSpriteEnd(GetSpriteByTypeAndName("Texture2D/AtlasMaker", spriteName));
         }
     }
 
@@ -460,8 +465,7 @@ public static class GameFunc
 
 
     /// <summary>
-    /// Callback form of GetIconSprite; uses the same naming and falls back to the same icon, and
-    /// only loads in hot-fix mode.
+    /// Callback form of GetIconSprite; uses the same naming and falls back to the same icon.
     /// </summary>
     public static void GetIconSprite(HorseData horse,OnLoadSpriteEnd loadEnd)
     {
