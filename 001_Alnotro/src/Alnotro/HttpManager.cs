@@ -87,9 +87,9 @@ namespace Alnotro
                 while (reLength > 0)
                 {
                     fs.Write(btt, 0, reLength);
-                    reLength = requestStream.Read(btt, 0, 512);
                     curProg = curProg + reLength;
                     progress = (int)(curProg / (double)fileTotleLen * 100f);
+                    reLength = requestStream.Read(btt, 0, 512);
                 }
                 fs.Close();
                 requestStream.Close();
