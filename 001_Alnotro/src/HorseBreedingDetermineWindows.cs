@@ -285,10 +285,12 @@ public class HorseBreedingDetermineWindows : WindowsBase
 
         for (int i = 0; i < jy.Length; i++)
         {
-            // Each summed genre score is looked up directly as a key in the gene-tier table. Any
-            // sum with no row, including 0 for a genre neither parent has, throws
-            // KeyNotFoundException.
-            int tir = Jsontier[jy[i]].maxlevel;
+            // Each summed genre score is looked up as a key in the gene-tier table. A sum with no
+            // row, such as 0 for a genre neither parent has, shows no icon for that genre.
+            D_genedate tier;
+            if (!Jsontier.TryGetValue(jy[i], out tier))
+                continue;
+            int tir = tier.maxlevel;
             D_gene content = null;
             foreach (KeyValuePair<int, D_gene> jiyingKVP in D_Genejson)
             {
