@@ -332,12 +332,13 @@ public class UIStableList : MonoBehaviour {
         Set_Image(hmm, false, string.Empty, string.Empty, string.Empty);
     }
     /// <summary>
-    /// Removes the row only. The placeholder state is read from HorseDataManage, which is expected
-    /// to have dropped the horse already.
+    /// Removes the row, if one is shown (a search may have left it out). The placeholder state is
+    /// read from HorseDataManage, which is expected to have dropped the horse already.
     /// </summary>
     public void onRemoveBusinessHorse(ulong horseID) {
-        GameObject horse = horse_Content.Find("" + horseID).gameObject;
-        GameObject.Destroy(horse);
+        Transform horse = horse_Content.Find("" + horseID);
+        if (horse != null)
+            GameObject.Destroy(horse.gameObject);
         Show_Kong();
     }
     /// <summary>
@@ -354,8 +355,10 @@ public class UIStableList : MonoBehaviour {
 
         UIOneselfHorseModule hmm = UIOneselfHorseModule.GetInstance(horse.transform);
 
-        // Uses the last index. If the horse was not appended to meHorseList before this event, the
-        // row shows another horse's data.
+        // Uses the last index. HorseDataManage has appended the horse to its list; a search result
+        // shown instead of that list gets the horse appended here.
+        if (meHorseList != HorseDataManage.Instance.meHorseList)
+            meHorseList.Add(HorseMarketDataManager.Instance.m_MeHorseData[horseID]);
         System.Int32 m_Num = meHorseList.Count - 1;
         // This path loads the portrait synchronously even in hot-fix mode.
         hmm.headPortrait_Image.sprite = GameFunc.GetIconSprite(meHorseList[m_Num]);
