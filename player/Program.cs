@@ -281,7 +281,7 @@ public static class Program
         var parts = new List<string>();
         foreach (Component c in t.gameObject.GetComponents<Component>())
         {
-            if (c is Text tx) parts.Add("Text \"" + tx.text + "\"");
+            if (c is Text tx) parts.Add("Text \"" + (tx.enabled ? tx.text : "") + "\"");   // a disabled Text shows nothing
             else if (c is InputField f) parts.Add("InputField \"" + f.text + "\"");
             else if (c is Toggle tg) parts.Add("Toggle " + (tg.isOn ? "on" : "off"));
             else if (c is Button) parts.Add("Button");

@@ -301,6 +301,8 @@ public class UICub : WindowsBase
 		int num = (int)((int)(hd.waittime * 3600) - timeSpan.TotalSeconds);
 		if (num > 0)
 		{
+			// A row that showed a grown foal had its text hidden.
+			m_CoudowntText.enabled = true;
 			m_CountBuffTime = new CountDownManager(num, m_CoudowntText, TimeFormat.None_H_M_S, CoutTomeCall, 0);
 			m_CountBuffTime.RegisterTriggerTime(1f);
 			CDM_list.Add(m_CountBuffTime);
