@@ -345,6 +345,9 @@ public class HorseInfoWindows : WindowsBase
         l_ptimeStr = l_ptimeStr.Replace(" ", "-");
         l_ptimeStr = l_ptimeStr.Replace(":", "-");
         List<int> time = GameFunc.getIntListWithChar(l_ptimeStr, "-");
+        // A redraw (onGeneCode) stops the countdown it started before.
+        if (m_CountBuffTime != null)
+            m_CountBuffTime.UnRegisterTriggerTime();
         if (m_type != 3)
         {
             // Fewer than six parsed numbers means ptime could not be read, so the countdown is
@@ -534,10 +537,10 @@ public class HorseInfoWindows : WindowsBase
             else
             {
                 TimeSpan topLimitTime = GameFunc.CoutTimeNumber(l_procreateStr);
-                // restTime is in hours and is turned into seconds before the elapsed time since
+                // restTime is in seconds, as in the branches above; the elapsed time since
                 // procreate_time is subtracted. The result is shown in hours and never goes below
                 // 0.1h.
-                int substractSeconds = (int)((int)((int)m_SeleteData.restTime * 3600) - topLimitTime.TotalSeconds);
+                int substractSeconds = (int)((int)m_SeleteData.restTime - topLimitTime.TotalSeconds);
                 float num = 0.1f;
                 num = (substractSeconds / 3600f);
                 xiuxi.color = Color.green;
@@ -753,8 +756,8 @@ public class HorseInfoWindows : WindowsBase
             loneGo = Instantiate<Transform>(ziScroll, grid);
             loneGo.gameObject.SetActive(true);
             loneGo.name = i.ToString();
-            // The StringBuilder is built from race and severalGenerations.
-            StringBuilder tStrBuilder = new StringBuilder(ConsanguinityDate[i].race, ConsanguinityDate[i].severalGenerations);
+            // Each row reads like the parents above, race then generation, e.g. "阿拉伯马 2代".
+            StringBuilder tStrBuilder = new StringBuilder(ConsanguinityDate[i].race).Append(" ").Append(ConsanguinityDate[i].severalGenerations).Append("代");
             loneGo.Find("name").GetComponent<Text>().text = tStrBuilder.ToString();
         }
     }
