@@ -158,6 +158,21 @@ public class BreedTests
     }
 
     [Fact]
+    public void ParentsWhoseGeneScoreTheTierTableLacksStillShowTheirModels()
+    {
+        string output = PlayerRun.Run(City() +
+            "click " + Cut + "Breed_Button\nclick " + Cards + "OneLine/BuyHorse_Button\nwait 1\n" +
+            "server call onReqGetSingleProcreateHorseInfo [" + Mare + "]\nwait 1\n" +
+            "click " + Select + "bg/HorseList/group/6001/6001\nwait 1\n" +
+            "server call onReqGetSingleProcreateHorseInfo [" + Mare.Replace("'11'", "'14'") + "]\n" +
+            "server call onReqGetSingleBusinessHorseInfo [" + OwnStallion.Replace("{'22'}", "{'13','14'}") + "]\nwait 1\ntree " + Determine + "bg\n");
+        // Stamina sums 4 + 3 + 4 = 11, past the table; sprint 1 shows its gene.
+        string shown = Section(output, "tree " + Determine + "bg");
+        Assert.Contains("21 [Image ui_co_gene_21]", shown);
+        Assert.Contains("HorseMeid [Text \"EF34567\"]", shown);
+    }
+
+    [Fact]
     public void BreedingFromTheStableWithASearchAndTooLittleGoldOffersATopUp()
     {
         const string O = "/UIWindows/UIOneselfSearchInterface/Root_Anchors/SearchPage/";
@@ -213,7 +228,7 @@ public class BreedTests
     public void AFoalBornOnAPartialLastPageFillsOnlyItsRowsWithTheQualityOfItsSprite()
     {
         string foals = "";
-        for (int i = 1; i <= 5; i++) foals += (i > 1 ? "," : "") + Foal(7100 + i, "MN1111" + i, "2026-12-13 09:00:00", 48);
+        for (int i = 1; i <= 5; i++) foals += (i > 1 ? "," : "") + Foal(7100 + i, "MN1111" + i, i == 1 ? "2026-01-01 09:00:00" : "2026-12-13 09:00:00", 48);
         string output = PlayerRun.Run(City(2, foals, 5) +
             "click /UIWindows/UIHorseCityMain/Bottom_Button/Notice_Button\nwait 1\n" +
             "click " + StableCut + "Cub_Button\nwait 1\n" +
@@ -222,7 +237,8 @@ public class BreedTests
             "tree /UIWindows/UIStable/CubSystem/CubInterface\n");
         string page = Section(output, "tree /UIWindows/UIStable/CubSystem/CubInterface");
         Assert.DoesNotContain("ERROR", output.Substring(output.IndexOf("NextPage_Button")));
-        Assert.Contains("HorseID [Text \"7105\"]", page);
+        // The row showed the grown foal 7101 on page 1; 7105 still waits and shows its countdown.
+        Assert.Matches("TiShi_Text \\[Text \"\\d+:\\d\\d:\\d\\d\"\\]\n *HorseID \\[Text \"7105\"\\]", page);
         Assert.Contains("Type_Image [Image ui_h01_hanjian]\n      HorseType [Text \"罕见\"]", page);
         Assert.DoesNotContain("ThreeLine", page);
         Assert.Contains("CurPage [Text \"2/2\"]", page);

@@ -145,7 +145,8 @@ public class StableTests
             "click " + Top + "Gender_Text/Woman_Toggle\nclick " + Find + "Bottom_Anchors/Affirm_Button\nwait 1\n" + Tip + "tree " + Rows + "\n" +
             "click " + Stable + "Root_Anchors/Top_Anchors/CutInterface/Search_Button\nwait 1\n" +
             "click " + Top + "QualityCheck/PuTong_Toggle\nclick " + Find + "Bottom_Anchors/ScrollView/Viewport/Content/1002\n" +
-            "click " + Find + "Bottom_Anchors/Affirm_Button\nwait 1\ntree " + Rows + "\n");
+            "click " + Find + "Bottom_Anchors/Affirm_Button\nwait 1\ntree " + Rows + "\n" +
+            "server call onReqBuyBusinessHorse [" + Horse(104) + ", 0]\nwait 1\ntree " + Rows + "\n");
         // Ascending grade: 103 (80), 102 (90), 101 (120).
         string cards = After(output, "tree " + Cards);
         Assert.True(cards.IndexOf("\"103\"") < cards.IndexOf("\"102\"") && cards.IndexOf("\"102\"") < cards.IndexOf("\"101\""), cards);
@@ -163,6 +164,8 @@ public class StableTests
         string breed = After(output, "tree " + Rows, 3);
         Assert.Contains("\n  102\n", breed);
         Assert.DoesNotContain("\n  101\n", breed);
+        // A horse bought while the search shows: its own row.
+        Assert.Contains("HorseID [Text \"104\"]", After(output, "tree " + Rows, 4));
     }
 
     [Fact]
@@ -187,8 +190,9 @@ public class StableTests
     {
         const string Info = "/UIWindows/HorseInfo/bg/xxGrid/";
         string output = PlayerRun.Run(OpenStable(Horse(101), Horse(102, more: ",\"state\":1")) +
-            "click " + Cards + "/TowLine/Horse_3D\nserver call onReqGetSingleBusinessHorseInfo [" + Horse(102, more: ",\"state\":1") + "]\nwait 1\n" +
-            "tree " + Info.TrimEnd('/') + "\nclick " + Info + "xiajia\nwait 1\n" +
+            "click " + Cards + "/TowLine/Horse_3D\nserver call onReqGetSingleBusinessHorseInfo [" + Horse(102, more: ",\"state\":1,\"rstate\":1,\"rtime\":7200,\"procreate_time\":\"" +
+                System.DateTime.Now.AddHours(-1).ToString("yyyy-MM-dd HH:mm:ss") + "\"") + "]\nwait 1\n" +
+            "tree " + Info.TrimEnd('/') + "\ntree /UIWindows/HorseInfo/bg/info/xinXi/xiuxi\nclick " + Info + "xiajia\nwait 1\n" +
             "click " + Cards + "/OneLine/Horse_3D\nserver call onReqGetSingleBusinessHorseInfo [" + Horse(101, more: Bars) + "]\nwait 1\n" +
             "click " + Info + "xilian\nwait 1\ntree " + Attr + "/bg/xinXi/tili\nclick " + Attr + "/Image/return\nwait 1\n" +
             "click " + Info + "chushou\nwait 1\ntree /UIWindows\n");
@@ -197,6 +201,8 @@ public class StableTests
         string grid = After(output, "tree " + Info.TrimEnd('/'));
         Assert.Contains("xiajia", grid);
         Assert.DoesNotContain("chushou", grid);
+        // Resting for 7200 s since an hour ago: an hour left.
+        Assert.Contains("number [Text \"1.0h\"]", After(output, "tree /UIWindows/HorseInfo/bg/info/xinXi/xiuxi"));
         Assert.Contains("[server] Account.reqRemoveBusinessHorse(102)", output);
         // The reroll opened from the details shows the horse at once, without asking the server.
         Assert.Contains("number [Text \"40/50\"]", After(output, "tree " + Attr + "/bg/xinXi/tili"));
