@@ -144,23 +144,24 @@ public class CountDownManager
     //intervalTime 时间倍率
     public void RegisterTriggerTime(string key, float intervalTime)
     {
-        // A fractional interval is truncated, for example 1.5 becomes a step of 1 each tick.
-        m_intervalTime = (int)intervalTime;
+        // The step is whole seconds, at least 1, and the timer ticks at that step, for example 1.5
+        // and 0.5 both become a step of 1 each second.
+        m_intervalTime = System.Math.Max(1, (int)intervalTime);
 
         SwitchTimeFormat();
 
-        TimeManager.GetManager().RegisterTriggerTime(key, intervalTime, true, CountDown, false);
+        TimeManager.GetManager().RegisterTriggerTime(key, m_intervalTime, true, CountDown, false);
     }
 
     //开始倒计时
     //intervalTime 时间倍率
     public void RegisterTriggerTime(float intervalTime)
     {
-        m_intervalTime = (int)intervalTime;
+        m_intervalTime = System.Math.Max(1, (int)intervalTime);
 
         SwitchTimeFormat();
 
-        TimeManager.GetManager().RegisterTriggerTime(intervalTime, true, CountDown, false);
+        TimeManager.GetManager().RegisterTriggerTime(m_intervalTime, true, CountDown, false);
     }
 
     //精确时间计时器
@@ -258,13 +259,13 @@ public class CountDownManager
     //设置显示label值
     private void SetLabelValue(StringBuilder sb)
     {
-        // With no single label set, the timer unregisters itself on its first draw, even when a
-        // label list is in use.
+        // With neither a single label nor a label list (the label is gone), the timer unregisters
+        // itself.
         if (m_text != null)
         {
             m_text.text = string.Format(m_StrFormat, sb.ToString());
         }
-        else
+        else if (m_textList == null)
         {
             UnRegisterTriggerTime();
         }
