@@ -94,6 +94,7 @@ public class HorseDataManage : MonoSingleton<HorseDataManage>
             if (meHorseList[i].horseUID.Equals(horseID))
             {
                 meHorseList.RemoveAt(i);
+                i--;
             }
         }
     }
