@@ -483,9 +483,9 @@ public class UISelectHorseList : MonoBehaviour, IDragHandler, IEndDragHandler
             {        
                 // 拿服务器的数据
                 UserDataJSONManager.GetManager().m_IsNoList = false;
-                // Asks for the next page starting at the current count; the byte casts cap the
-                // offsets at 255.
-                KBEngine.Event.fireIn("reqGetBusinessHorse", new object[] { 0, (byte)horseList.Count, (byte)(horseList.Count + 8) });
+                // Asks for the next page starting at the current count; the offsets are capped at
+                // 255, the most a byte holds.
+                KBEngine.Event.fireIn("reqGetBusinessHorse", new object[] { 0, (byte)Math.Min(horseList.Count, 255), (byte)Math.Min(horseList.Count + 8, 255) });
                 NoticeManager.Instance.ShowLoadNotice("reqGetBusinessHorseList", 1f);
             }
 
