@@ -14,6 +14,8 @@ public class HorseCameraManger : MonoBehaviour
     Dictionary<int, Vector3> m_Vector3List = new Dictionary<int, Vector3>();
     Dictionary<int, bool> m_Pos = new Dictionary<int, bool>();
     Dictionary<int, Transform> m_Trans = new Dictionary<int, Transform>();
+    // The per-renderer material copies of each costumed model, destroyed with it.
+    Dictionary<int, List<Material>> m_Materials = new Dictionary<int, List<Material>>();
     public string[] Random_horse = GameFunc.Random_horse;
 
 
@@ -160,6 +162,7 @@ public class HorseCameraManger : MonoBehaviour
                         dic[key] = count[i];
                     }
                     SkinnedMeshRenderer[] items = horse_Model.GetComponentsInChildren<SkinnedMeshRenderer>();
+                    m_Materials[kv.Key] = new List<Material>();
 
                     for (int i = 0; i < items.Length; i++)
                     {
@@ -171,6 +174,7 @@ public class HorseCameraManger : MonoBehaviour
                         // Renderer.materials returns per-renderer copies, so the edits below do
                         // not change the shared material assets.
                         Material[] materials = GetMaterial(item);
+                        m_Materials[kv.Key].AddRange(materials);
                         // This renderer needs at least 7 material slots, in this order: colour,
                         // ds, figure, left1, left2, right1, right2. Example: id 1001005 with
                         // colour 3 loads "Model3d/new/shader/1001005_shader/colour/colour3".
@@ -283,6 +287,12 @@ public class HorseCameraManger : MonoBehaviour
         m_Trans.Remove(key);
         m_Pos[key] = true;
         GameObject.Destroy(temp.gameObject);
+        if (m_Materials.ContainsKey(key))
+        {
+            foreach (Material material in m_Materials[key])
+                GameObject.Destroy(material);
+            m_Materials.Remove(key);
+        }
     }
 
     /// <summary>
