@@ -100,6 +100,19 @@ public class BreedTests
     }
 
     [Fact]
+    public void AWithdrawalOnALaterCardPageCountsThePagesOfTheWholeMarket()
+    {
+        string page2 = "";
+        for (int u = 5005; u <= 5008; u++) page2 += (u > 5005 ? "," : "") + Stallion.Replace("5002", u.ToString()).Replace("CD23456", "CD2" + u);
+        string output = PlayerRun.Run(City(10) +
+            "click " + Cut + "Breed_Button\nwait 1\nclick " + Cards + "NextPage_Button\n" +
+            "server call onReqGetProcreateHorseInfo [{\"values\": [" + page2 + "]}, 10]\nwait 1\n" +
+            "server call onReqRemoveProcreateHorse [5006]\nwait 1\ntree " + Cards + "CurPage\n");
+        // Nine horses are left: page 2 of 3.
+        Assert.Contains("CurPage [Text \"2/3\"]", After(output, "tree " + Cards + "CurPage"));
+    }
+
+    [Fact]
     public void BreedSearchSendsTheFiltersAndFindsAWellFormedId()
     {
         const string S = "/UIWindows/UIBreedSearchInterface/Root_Anchors/SearchPage/";

@@ -92,7 +92,8 @@ public class MarketTests
             "click " + Cards + "NextPage_Button\n" + Page(5, 7, 6) + "tree " + Cards + "\n" +
             "click " + Cards + "PreviousPage_Button\n" + Page(1, 5, 6) + "tree " + Cards + "CurPage\n" +
             "click " + Top + "CutInterface/Pattern_Button/P_Button\n" +
-            "drag " + Main + "DealSystem/HorseList -300\n" + Page(5, 7, 6) + "tree " + Main + "DealSystem/HorseList\n");
+            "drag " + Main + "DealSystem/HorseList -300\n" + Page(5, 7, 6) + "tree " + Main + "DealSystem/HorseList\n" +
+            "click " + Top + "HeadPortrait\nwait 1\nclick " + Top + "CutInterface/Pattern_Button/P_Button\nwait 1\ntree " + Cards + "FourLine\n");
         Assert.Contains("CurPage [Text \"1/2\"]", After(output, "tree " + Cards + "CurPage"));
         Assert.Contains("[server] Account.reqGetBusinessHorseInfo(4, 8)", output);
         // Page 2 holds the two last horses (sorted by costume, the highest first) in the top rows.
@@ -109,6 +110,19 @@ public class MarketTests
         Assert.Equal(new[] { "104", "103", "102", "101", "106", "105" },
             Regex.Matches(list, @"\n      (\d+)\n").Select(m => m.Groups[1].Value).ToArray());
         Assert.Contains("GeneImage2 [Image ui_co_gene_3]", list);
+        // The head portrait redraws the hidden cards from the six loaded horses: page 1 fills all four rows.
+        Assert.Contains("hid [Text \"AB00001\"]", After(output, "tree " + Cards + "FourLine"));
+    }
+
+    [Fact]
+    public void APublishOnALaterCardPageKeepsItsRowsAndTheServerPageCount()
+    {
+        string output = PlayerRun.Run(Market(4, 8, "[" + Horse(9) + "], 1") + "click " + Cards + "NextPage_Button\n" + Page(5, 9, 8) +
+            "server call onReqPublishBusinessHorse [109]\nwait 1\ntree " + Cards + "\n");
+        // Page 2 keeps its four horses; the ninth horse makes a third page.
+        string page = After(output, "tree " + Cards + "\n");
+        Assert.Matches(@"FourLine\n(.*\n)*? +hid \[Text ""AB00005""\]", page);
+        Assert.Contains("CurPage [Text \"2/3\"]", page);
     }
 
     [Fact]

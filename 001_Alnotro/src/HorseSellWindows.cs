@@ -129,8 +129,9 @@ public class HorseSellWindows : WindowsBase
             NoticeManager.Instance.ShowTipsNotice("请输入价格");
             return;
         }
-        // float.Parse throws on text that is not a number, and any price below 10 is rejected.
-        if (float.Parse(m_jiageInput.text) < 10)
+        // Text that is not a number, and any price below 10, is rejected.
+        float price;
+        if (!float.TryParse(m_jiageInput.text, out price) || price < 10)
         {
             NoticeManager.Instance.ShowTipsNotice("价格不能少于10");
             return;
@@ -181,8 +182,9 @@ public class HorseSellWindows : WindowsBase
                 data.backtime = (ulong)time * 3600;
                 if (data.isshangjia == 1)
                 {
-                    // An already listed horse returns here before YanShi starts, so shangjia_onoff
-                    // stays false and later presses do nothing.
+                    // An already listed horse returns here before YanShi starts, so submitting is
+                    // turned back on here.
+                    shangjia_onoff = true;
                     return;
                 }
                 KBEngine.Event.fireIn("reqPublishBusinessHorse", data);
@@ -196,6 +198,7 @@ public class HorseSellWindows : WindowsBase
                 data.backtime = (ulong)time * 3600;
                 if (data.isshangjia == 1)
                 {
+                    shangjia_onoff = true;
                     return;
                 }
                 KBEngine.Event.fireIn("reqPublishProcreateHorse", data);

@@ -175,7 +175,7 @@ public static class ServerManager {
     /// <summary>
     /// 75请求自己单匹出售的马返回
     /// </summary>
-    public const string onReqGetSingleBusinessHorseInfo = "onReqGetSingleBusinessHorseInfo ";
+    public const string onReqGetSingleBusinessHorseInfo = "onReqGetSingleBusinessHorseInfo";
     #endregion
 
     #region reqHorseSort

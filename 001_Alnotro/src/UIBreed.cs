@@ -307,9 +307,9 @@ public class UIBreed : MonoBehaviour {
 
     void Show_Kong()
     {
-        // This checks the manager's cached list, not breed_HorseList, which onBreedSearch may have
+        // This checks breed_HorseList, the list the slots show, which onBreedSearch may have
         // replaced.
-        if (MonoSingleton<HorseDataManage>.Instance.breed_HorseList.Count == 0)
+        if (breed_HorseList.Count == 0)
         {
             kong.gameObject.SetActive(true);
         }
@@ -481,19 +481,20 @@ public class UIBreed : MonoBehaviour {
         //对当前页码显示处理
         if (breed_HorseList.Count > 0)
         {
-            if (breed_HorseList.Count % 4 > 0)
+            int num = HorseMarketDataManager.Instance.breed_HorseMarketNumber;
+            if (num % 4 > 0)
             {
-                sumPage = breed_HorseList.Count / 4 + 1;
+                sumPage = num / 4 + 1;
             }
             else
             {
-                sumPage = breed_HorseList.Count / 4;
+                sumPage = num / 4;
             }
 
             if (breed_HorseList.Count > 3)
             {
-                // Page count here comes from the local list, not the server total. If the current
-                // page no longer exists, step back one.
+                // Page count here comes from the server total, as in the page reply, since the
+                // list holds one page. If the current page no longer exists, step back one.
                 if (curNum > sumPage)
                 {
                     curNum--;
@@ -544,13 +545,14 @@ public class UIBreed : MonoBehaviour {
             //对当前页码显示处理
             if (breed_HorseList.Count > 0)
             {
-                if (breed_HorseList.Count % 4 > 0)
+                int num = HorseMarketDataManager.Instance.breed_HorseMarketNumber;
+                if (num % 4 > 0)
                 {
-                    sumPage = breed_HorseList.Count / 4 + 1;
+                    sumPage = num / 4 + 1;
                 }
                 else
                 {
-                    sumPage = breed_HorseList.Count / 4;
+                    sumPage = num / 4;
                 }
 
                 if (breed_HorseList.Count > 3)

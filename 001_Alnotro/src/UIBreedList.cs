@@ -370,14 +370,13 @@ public class UIBreedList : MonoBehaviour, IEndDragHandler
     }
 
     /// <summary>
-    /// Unlike Remove_horseID, this does not check that the row exists, so a missing horseID makes
-    /// .gameObject throw.
+    /// Like Remove_horseID, a horseID without a row destroys nothing.
     /// </summary>
     public void noticeProcreateState(ulong horseID)
     {
         UpdataHorseList(0, horseID);
 
-        if (breed_HorseList.Count < 20)
+        if (breed_HorseList.Count < 20 && transform.Find("Viewport/Horse_Content/" + horseID) != null)
         {
             GameObject game = transform.Find("Viewport/Horse_Content/" + horseID).gameObject;
             list.Remove(game.GetComponent<UIBreedMessageModule>());
@@ -470,7 +469,7 @@ public class UIBreedList : MonoBehaviour, IEndDragHandler
     public void onReqGetProcreateHorseInfo()
     {
         NoticeManager.Instance.CloseLoadNotice("reqGetProcreateHorseList");
-        if (list.Count == 20)
+        if (list.Count == 20 && MonoSingleton<HorseDataManage>.Instance.breed_HorseList.Count >= 20)
         {
             breed_HorseList = MonoSingleton<HorseDataManage>.Instance.breed_HorseList;
             // Window start. For example, 28 loaded gives dnum 8, so rows show entries 8 to 27.

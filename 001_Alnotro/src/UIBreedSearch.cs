@@ -259,6 +259,7 @@ public class UIBreedSearch : WindowsBase
        
 
         ScreenRace();
+        raceName = string.Empty;
         if (listGame.Count > 0)
         {
             for (int i = 0; i < listGame.Count; i++)

@@ -292,7 +292,12 @@ public class UIExamineBuyHorse : MonoBehaviour {
             sumPage = 1;
         }
 
-        if (HorseDataManage.Instance.horseList.Count > 0)
+        // Page 1 of a longer local list shows and fills four rows, from the front of the list.
+        if (HorseDataManage.Instance.horseList.Count > 4)
+        {
+            On_Off(true, fourLineTran, threeLineTran, towLineTran, oneLineTran);
+        }
+        else if (HorseDataManage.Instance.horseList.Count > 0)
         {
             LastPageShow();
         }
@@ -301,8 +306,7 @@ public class UIExamineBuyHorse : MonoBehaviour {
             On_Off(false, fourLineTran, threeLineTran, towLineTran, oneLineTran);
         }
 
-        // Only counts 1 to 4 fill rows. A larger local list leaves every row with its old content.
-        GetLastPageValue(HorseDataManage.Instance.horseList.Count);
+        GetLastPageValue(System.Math.Min(HorseDataManage.Instance.horseList.Count, 4));
         curPage.text = curNum.ToString() + "/" + sumPage;
 
         Show_Kong();//判断是否没有数据
@@ -559,13 +563,14 @@ public class UIExamineBuyHorse : MonoBehaviour {
             horseList = HorseDataManage.Instance.horseList;
             if (horseList.Count > 0)
             {
-                if (horseList.Count % 4 > 0)
+                int temp = HorseMarketDataManager.Instance.m_HorseMarketNumber;
+                if (temp % 4 > 0)
                 {
-                    sumPage = horseList.Count / 4 + 1;
+                    sumPage = temp / 4 + 1;
                 }
                 else
                 {
-                    sumPage = horseList.Count / 4;
+                    sumPage = temp / 4;
                 }
                 // With four or more local horses, a partial last page shows only its remainder.
                 // Any other page fills all four rows from the front of the list.
@@ -650,8 +655,16 @@ public class UIExamineBuyHorse : MonoBehaviour {
                     sumPage = horseList.Count / 4;
                 }
 
-                LastPageShow();
-                GetLastPageValue(horseList.Count % 4);
+                if (horseList.Count > 3)
+                {
+                    GetFourHorseValue(curNum);
+                    On_Off(true, fourLineTran, threeLineTran, towLineTran, oneLineTran);
+                }
+                else
+                {
+                    LastPageShow();
+                    GetLastPageValue(horseList.Count % 4);
+                }
                 curPage.text = curNum.ToString() + "/" + sumPage;
             }
 

@@ -211,10 +211,9 @@ public class UISearch : WindowsBase {
 
     private void sel_Condition() {
         ScreenRace();
+        raceName = string.Empty;
 
         // Checked race names are joined with commas and no trailing comma, for example "A,B,C".
-        // raceName is appended to rather than reset, so this relies on each dialog sending only
-        // once.
         if (listGame.Count > 0) {
             for (int i = 0; i < listGame.Count; i++) {
                 if ((i + 1) < listGame.Count) {

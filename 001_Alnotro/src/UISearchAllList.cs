@@ -153,6 +153,7 @@ public class UISearchAllList : MonoBehaviour
             if (counter == 0)
             {
                 end_num = 0;
+                backFristPage = false;
             }
 
             Debug.Log("aaaa" + scrollbar_Vertical.value);
