@@ -37,9 +37,10 @@ public class AccountTests
         Assert.Contains("Account_InputField [InputField \"newbie\"]", output);
         Assert.Contains("[server] createAccount newbie action 2: 7", output);
         Assert.Contains("biaoti [Text \"账号已存在\"]", output);
-        // The next start pre-fills the remembered account and password.
+        // The next start pre-fills the remembered account, not the password.
         string next = PlayerRun.Run("wait 6\ntree /UIWindows/UIAccountEnter\n", data);
-        Assert.Contains("Password_InputField [InputField \"secret123\"]", next);
+        Assert.Contains("Account_InputField [InputField \"newbie\"]", next);
+        Assert.Contains("Password_InputField [InputField \"\"]", next);
     }
 
     [Fact]
@@ -57,8 +58,13 @@ public class AccountTests
     [Fact]
     public void LoginRunsTheDataChainAndOpensTheCity()
     {
+        string data = PlayerRun.NewDataDir();
         string output = PlayerRun.Run(PlayerRun.LoginToCity("tester", "secret123") + Tip +
-            "tree /UIWindows\n");
+            "tree /UIWindows\n", data);
+        // The account is remembered on the device, the password is not.
+        string prefs = System.IO.File.ReadAllText(System.IO.Path.Combine(data, "PlayerPrefs.txt"));
+        Assert.Contains("tester", prefs);
+        Assert.DoesNotContain("secret123", prefs);
         Assert.Contains("[server] Account.reqGetNewProcreateHorseList()", output);
         Assert.Contains("biaoti [Text \"登入成功\"]", output);
         string city = output.Substring(output.LastIndexOf("> tree /UIWindows\n"));

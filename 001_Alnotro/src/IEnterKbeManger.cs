@@ -9,7 +9,7 @@ public class IEnterKbeManger : MonoBehaviour {
 	int ui_state;
 	int m_iModel;
 	string m_account;
-	string m_password;
+	public string m_password;
 	
 	public class YanZhen
 	{
@@ -213,7 +213,7 @@ public class IEnterKbeManger : MonoBehaviour {
 	public void InitHorseKbeData() {
 		m_progress = 20;
 		PlayerPrefs.SetString("stringAccount", m_account);
-		PlayerPrefs.SetString("stringPasswd", m_password);
+		PlayerPrefs.DeleteKey("stringPasswd");
 		ui_state = 1;
 		NoticeManager.Instance.CloseLoadNotice("dengru");
 		UnityEngine.Debug.Log("初始化马匹数据");
@@ -235,7 +235,7 @@ public class IEnterKbeManger : MonoBehaviour {
 		if(retcode== 0)
 		{
 			PlayerPrefs.SetString("stringAccount", m_account);
-			PlayerPrefs.SetString("stringPasswd", m_password);
+			PlayerPrefs.DeleteKey("stringPasswd");
 			KBEngine.Event.fireOut("onAccountResult", (int)retcode);
 			NoticeManager.Instance.ShowTipsNotice("注册成功");
 			return;
@@ -245,7 +245,7 @@ public class IEnterKbeManger : MonoBehaviour {
 		}
 		if(retcode == 303){
 			PlayerPrefs.SetString("stringAccount", m_account);
-			PlayerPrefs.SetString("stringPasswd", m_password);
+			PlayerPrefs.DeleteKey("stringPasswd");
 			KBEngine.Event.fireOut("onAccountResult", (int)retcode);
 		}
 		NoticeManager.Instance.ShowTipsNotice(KBEngine.KBEngineApp.app.serverErr(retcode));

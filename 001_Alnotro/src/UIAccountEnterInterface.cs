@@ -53,7 +53,7 @@ public class UIAccountEnterInterface : WindowsBase {
 		weibo.onClick.AddListener(WeiBoCall);
 
 		account_Text.text = PlayerPrefs.GetString("stringAccount", string.Empty);
-		password_Text.text = PlayerPrefs.GetString("stringPasswd", string.Empty);
+		password_Text.text = IEnterKbeManger.Instance.m_password;
 		btn_tuichi = transform.Find("banben/tuichi").GetComponent<Button>();
 		btn_tuichi.onClick.AddListener(TuiChu);	
 		btn_xiazai = transform.Find("banben/xiazai").GetComponent<Button>();
