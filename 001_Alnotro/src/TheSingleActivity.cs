@@ -48,10 +48,10 @@ public class TheSingleActivity : MonoBehaviour
     {
 
 
-        // The sprite is only loaded on Android, and theSingleSprite is never assigned in the code
-        // shown.
+        // The sprite is only loaded on Android, into the entry's own image.
         if (Application.platform == RuntimePlatform.Android)
         {
+            theSingleSprite = transform.GetComponent<Image>();
             GameFunc.SetSpriteByName(GetTheListSpriteName(), sp =>
             {
                 theSingleSprite.sprite = sp;
