@@ -80,7 +80,10 @@ public class UIShare : WindowsBase {
     //调用入口
     public void FenXiang()
     {
-        StartCoroutine(FX());
+        if (Application.platform == RuntimePlatform.IPhonePlayer)
+            StartCoroutine(FX_IOS());
+        else
+            StartCoroutine(FX());
     }
 
     /// <summary>
@@ -94,6 +97,7 @@ public class UIShare : WindowsBase {
         yield return new WaitForSeconds(0.3f);
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
+        jc.Dispose();
 
         // Asks the Android activity whether WeChat is available; when it is not, nothing is
         // captured.
@@ -117,9 +121,11 @@ public class UIShare : WindowsBase {
 
             // 将图片信息编码为字节信息  
             buffer = texture1.EncodeToPNG();
+            Destroy(texture1);
 
             //调用Android的方法
             jo.Call("SdkScreenshot", buffer, 1);
+            jo.Dispose();
 
             // Closing the window removes the share image overlay, so it appears only in the
             // capture.
@@ -130,6 +136,7 @@ public class UIShare : WindowsBase {
             // Hides the share image again so the window returns to its normal look when sharing is
             // not possible.
             share_Image.gameObject.SetActive(false);
+            jo.Dispose();
             KBEngine.Event.fireOut("onServerCode", "微信未安装/打开");
             yield break;
         }
@@ -153,6 +160,7 @@ public class UIShare : WindowsBase {
         yield return null;
         // 将图片信息编码为字节信息  
         buffer = texture1.EncodeToPNG();
+        Destroy(texture1);
         // The length is passed separately because native code receives only a pointer to the
         // bytes.
         _iosWXShareImage(buffer, buffer.Length);
