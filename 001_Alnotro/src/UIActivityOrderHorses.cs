@@ -601,6 +601,8 @@ public class UIActivityOrderHorses : WindowsBase
 
                 NoticeManager.Instance.ShowTipsNotice("成功领取" + jd["count"].ToString() + "匹马");
                 obj_First_MsgShow.SetActive(true);
+                SetBtnState_Order(m_OrderLeft.ToString(), "1");
+                m_Status = 1;
                 Debug.Log("UIActivityOrderHorses-3-领取成功");
 
                 break;
@@ -612,8 +614,9 @@ public class UIActivityOrderHorses : WindowsBase
     //服务器返回活动的结果
     public void onReqActivity(UInt32 activityID, string content)
     {
-        // Every activity reply goes into InitTheOnReq, whatever its ID.
+        // Only this activity's replies go into InitTheOnReq.
         Debug.Log("UIActivityOrderHorse:" + "活动ID:" + activityID + "type" + activityID.GetType() + "content:" + content);
+        if (activityID != m_ID_Activity) return;
         InitTheOnReq(content);
     }
 }
