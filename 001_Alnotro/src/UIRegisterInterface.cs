@@ -155,6 +155,7 @@ public class UIRegisterInterface : WindowsBase
     {
         if (!termsService_Toggle.isOn)
         {
+            NoticeManager.Instance.ShowTipsNotice("请先阅读服务条款");
             return;
         }
         //两次输入的密码是否相同
@@ -180,7 +181,11 @@ public class UIRegisterInterface : WindowsBase
         //向服务器提交
         if (account_Text.text.Length > 0 && password_Text.text.Length > 5)
         {
-            IEnterKbeManger.Instance.CreateAccount(account_Text.text, password_Text.text, authCode_Text.text, GetDeviceID());
+            // On iOS the native side answers with GetUUIDFromIOS, which sends the request.
+            if (Application.platform == RuntimePlatform.IPhonePlayer)
+                _ReqUUIDFromUnity();
+            else
+                IEnterKbeManger.Instance.CreateAccount(account_Text.text, password_Text.text, authCode_Text.text, GetDeviceID());
         }
         else
         {
@@ -290,9 +295,11 @@ public class UIRegisterInterface : WindowsBase
         {
             AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
+            jc.Dispose();
             // Calls a Java method named GetId on the current activity, so that method must exist
             // on the Android side or this call fails.
             string uniqueID = jo.Call<string>("GetId");
+            jo.Dispose();
             return uniqueID.ToString();
         }
         else
