@@ -47,10 +47,15 @@ public class AccountTests
     public void ForgotPasswordResetsIt()
     {
         // The terms toggle is hidden in this mode; the one in the terms panel is ticked instead.
+        // A first confirm without a code shows the tip and sends nothing.
         string output = PlayerRun.Run("wait 6\n" + Register("CreateAccount_Button", "tester", false, "oldpass1") +
-            Register("ForgetPassword_Button", "tester", true).Replace("wait 1\n", "wait 1\ntree " + Reg + "Register_Button\n") +
+            Register("ForgetPassword_Button", "tester", true).Replace("wait 1\n", "wait 1\ntree " + Reg + "Register_Button\n")
+                .Replace("type " + Reg + "AuthCode_InputField 1234\n", "").Replace("click " + Reg + "Register_Button\n",
+                "click " + Reg + "Register_Button\n" + Tip + "type " + Reg + "AuthCode_InputField 1234\nclick " + Reg + "Register_Button\n") +
             PlayerRun.Login("tester", "secret123").Substring(7));
         Assert.Contains("Register_Button [Button]\n  Text [Text \"确       定\"]", output);
+        Assert.Contains("biaoti [Text \"请输入验证码\"]", output);
+        Assert.DoesNotContain("Exception", output);
         Assert.Contains("[server] createAccount tester action 3: 303", output);
         Assert.Contains("[server] login tester ok", output);
     }
