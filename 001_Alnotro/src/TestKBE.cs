@@ -72,6 +72,11 @@ public class TestKBE : MonoBehaviour
         }
     }
 
+    void OnDestroy()
+    {
+        KBEngine.Event.deregisterOut(this);
+    }
+
     private void  InitEvent(Transform item)
     {
         Button btn = item.GetComponent<Button>();
@@ -235,6 +240,8 @@ public class TestKBE : MonoBehaviour
             // above 254 wrap.
             KBEngine.Event.fireIn("reqBuildTestBusinessHorse", (Byte)(sk.horse[i].horse_type + 1));
         }
+        // With no horses to build no reply comes, so the chain moves on at once.
+        if (sk.horse.Count == 0) onReqBuildBusinessHorse(0);
     }
 
     public void onLoginFailed(UInt16 failedcode)
@@ -262,8 +269,8 @@ public class TestKBE : MonoBehaviour
     public void onReqBuildBusinessHorse(ulong arg1)
     {
         onReq++;
-        // The next account starts only after one reply per horse; an account with no horses never
-        // gets here and the chain stops.
+        // The next account starts only after one reply per horse; an account with no horses comes
+        // here once from onLoginSuccessfully.
         if (onReq >= m_str_D_attribut[str_jer].horse.Count)
         {
             onReq = 0;
