@@ -284,7 +284,9 @@ public class UITopUpInterface : WindowsBase {
             Debug.Log("WXjson:" + infos.pageHtml);
             AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
             AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
+            jc.Dispose();
             jo.Call("WxPay", infos.pageHtml);
+            jo.Dispose();
         }
     }
     #endregion
