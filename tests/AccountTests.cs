@@ -37,19 +37,25 @@ public class AccountTests
         Assert.Contains("Account_InputField [InputField \"newbie\"]", output);
         Assert.Contains("[server] createAccount newbie action 2: 7", output);
         Assert.Contains("biaoti [Text \"账号已存在\"]", output);
-        // The next start pre-fills the remembered account and password.
+        // The next start pre-fills the remembered account, not the password.
         string next = PlayerRun.Run("wait 6\ntree /UIWindows/UIAccountEnter\n", data);
-        Assert.Contains("Password_InputField [InputField \"secret123\"]", next);
+        Assert.Contains("Account_InputField [InputField \"newbie\"]", next);
+        Assert.Contains("Password_InputField [InputField \"\"]", next);
     }
 
     [Fact]
     public void ForgotPasswordResetsIt()
     {
         // The terms toggle is hidden in this mode; the one in the terms panel is ticked instead.
+        // A first confirm without a code shows the tip and sends nothing.
         string output = PlayerRun.Run("wait 6\n" + Register("CreateAccount_Button", "tester", false, "oldpass1") +
-            Register("ForgetPassword_Button", "tester", true).Replace("wait 1\n", "wait 1\ntree " + Reg + "Register_Button\n") +
+            Register("ForgetPassword_Button", "tester", true).Replace("wait 1\n", "wait 1\ntree " + Reg + "Register_Button\n")
+                .Replace("type " + Reg + "AuthCode_InputField 1234\n", "").Replace("click " + Reg + "Register_Button\n",
+                "click " + Reg + "Register_Button\n" + Tip + "type " + Reg + "AuthCode_InputField 1234\nclick " + Reg + "Register_Button\n") +
             PlayerRun.Login("tester", "secret123").Substring(7));
         Assert.Contains("Register_Button [Button]\n  Text [Text \"确       定\"]", output);
+        Assert.Contains("biaoti [Text \"请输入验证码\"]", output);
+        Assert.DoesNotContain("Exception", output);
         Assert.Contains("[server] createAccount tester action 3: 303", output);
         Assert.Contains("[server] login tester ok", output);
     }
@@ -57,8 +63,13 @@ public class AccountTests
     [Fact]
     public void LoginRunsTheDataChainAndOpensTheCity()
     {
+        string data = PlayerRun.NewDataDir();
         string output = PlayerRun.Run(PlayerRun.LoginToCity("tester", "secret123") + Tip +
-            "tree /UIWindows\n");
+            "tree /UIWindows\n", data);
+        // The account is remembered on the device, the password is not.
+        string prefs = System.IO.File.ReadAllText(System.IO.Path.Combine(data, "PlayerPrefs.txt"));
+        Assert.Contains("tester", prefs);
+        Assert.DoesNotContain("secret123", prefs);
         Assert.Contains("[server] Account.reqGetNewProcreateHorseList()", output);
         Assert.Contains("biaoti [Text \"登入成功\"]", output);
         string city = output.Substring(output.LastIndexOf("> tree /UIWindows\n"));
