@@ -117,9 +117,8 @@ public class ModelManager : Singleton
     public void GetModelByName(string strName, GetModel  call)
     {
         mGetObj = call;
-        // Names are lower-cased before lookup, while stored keys keep the case the resource
-        // reports.
-        string strLowerTexName = strName.ToLower();
+        // Exact name match: stored keys keep the case the resource reports.
+        string strLowerTexName = strName;
         Debug.Log("获取模型=" + strName);
         if (mdicResourceName.ContainsKey(strLowerTexName))
         {

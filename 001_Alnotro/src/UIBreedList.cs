@@ -511,8 +511,8 @@ public class UIBreedList : MonoBehaviour, IEndDragHandler
             if (breed_HorseList.Count < globeNumber)
             {
                 UserDataJSONManager.GetManager().m_IsNoList = false;
-                // Offsets are cast to byte, so they wrap once 256 or more are loaded.
-                KBEngine.Event.fireIn("reqGetProcreateHorse", 0, (byte)breed_HorseList.Count, (byte)(breed_HorseList.Count + 8));
+                // The offsets are capped at 255, the most a byte holds.
+                KBEngine.Event.fireIn("reqGetProcreateHorse", 0, (byte)System.Math.Min(breed_HorseList.Count, 255), (byte)System.Math.Min(breed_HorseList.Count + 8, 255));
                 NoticeManager.Instance.ShowLoadNotice("reqGetProcreateHorseList");
             }
         }
