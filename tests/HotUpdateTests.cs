@@ -5,7 +5,7 @@ using Xunit;
 public class HotUpdateTests
 {
     // The resource server: the project's StreamingAssets folder (resource table, bundles, Configure tables).
-    static readonly string Files = "file://" + Path.Combine(PlayerRun.Root, "001_Alnotro", "StreamingAssets") + "/";
+    static readonly string Files = "file://" + Path.Combine(PlayerRun.Root, "Alnotro", "StreamingAssets") + "/";
     const string Card = "/UIWindows/UIHorseCityMain/DealSystem/DealInterface/OneLine/";
 
     static string Horse(string more = "")
@@ -45,7 +45,7 @@ public class HotUpdateTests
     // A copy of the resource server without one bundle; with row, without its line in the resource table too.
     static string ServerWithout(string bundle, bool row)
     {
-        string src = Path.Combine(PlayerRun.Root, "001_Alnotro", "StreamingAssets"), dir = PlayerRun.NewDataDir();
+        string src = Path.Combine(PlayerRun.Root, "Alnotro", "StreamingAssets"), dir = PlayerRun.NewDataDir();
         foreach (string f in Directory.GetFiles(src, "*", SearchOption.AllDirectories))
         {
             string to = Path.Combine(dir, Path.GetRelativePath(src, f));

@@ -13,7 +13,7 @@ public static class PlayerRun
         get
         {
             for (string d = AppContext.BaseDirectory; d != null; d = Path.GetDirectoryName(d))
-                if (Directory.Exists(Path.Combine(d, "001_Alnotro"))) return d;
+                if (Directory.Exists(Path.Combine(d, "Alnotro"))) return d;
             throw new DirectoryNotFoundException("project root");
         }
     }

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: assets and services. Resources reads text assets from
-// 001_Alnotro/Resources; a prefab that is not written comes back as a blank placeholder
+// Alnotro/Resources; a prefab that is not written comes back as a blank placeholder
 // GameObject named after the asset, textures, sprites, materials and clips as blank objects.
 // WWW reads plain paths and file:// URLs from disk and http:// URLs over the network, in the
 // background. PlayerPrefs persist in a file in persistentDataPath. Renderer, Camera, Animator

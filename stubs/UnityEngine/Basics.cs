@@ -178,14 +178,14 @@ namespace UnityEngine
     public static class Application
     {
         static string persistent;
-        /// <summary>The project folder that holds 001_Alnotro (found from the working directory up).</summary>
+        /// <summary>The project folder that holds Alnotro (found from the working directory up).</summary>
         public static string ProjectRoot = FindRoot();
         public static RuntimePlatform platform { get { return RuntimePlatform.LinuxEditor; } }
         public static bool isEditor { get { return true; } }
         public static int targetFrameRate;
         public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
-        public static string streamingAssetsPath { get { return Path.Combine(ProjectRoot, "001_Alnotro", "StreamingAssets"); } }
-        public static string dataPath { get { return Path.Combine(ProjectRoot, "001_Alnotro"); } }
+        public static string streamingAssetsPath { get { return Path.Combine(ProjectRoot, "Alnotro", "StreamingAssets"); } }
+        public static string dataPath { get { return Path.Combine(ProjectRoot, "Alnotro"); } }
         public static string persistentDataPath
         {
             get { return persistent ?? Path.Combine(Path.GetTempPath(), "horsegame-data"); }
@@ -197,9 +197,9 @@ namespace UnityEngine
         static string FindRoot()
         {
             for (string d = Directory.GetCurrentDirectory(); d != null; d = Path.GetDirectoryName(d))
-                if (Directory.Exists(Path.Combine(d, "001_Alnotro"))) return d;
+                if (Directory.Exists(Path.Combine(d, "Alnotro"))) return d;
             for (string d = AppContext.BaseDirectory; d != null; d = Path.GetDirectoryName(d))
-                if (Directory.Exists(Path.Combine(d, "001_Alnotro"))) return d;
+                if (Directory.Exists(Path.Combine(d, "Alnotro"))) return d;
             return Directory.GetCurrentDirectory();
         }
     }
