@@ -161,7 +161,7 @@ namespace KBEngine
             // no default, so an id not listed here invokes nothing.
             switch (memberMethod.methodUtype)
             {
-                #region Method::AccountBase::Addprocreatehorse
+                #region Method::AccountBase::addProcreateHorse
                 case 53:
                     {
                         // Structured arguments are decoded by the data type stored in
@@ -173,7 +173,7 @@ namespace KBEngine
                     break;
                 #endregion
 
-                #region Method::AccountBase::Flushhorseceststate
+                #region Method::AccountBase::flushHorseRestState
                 case 54:
                     {
                         ulong arg1 = stream.readUint64();  // UINT64
@@ -182,7 +182,7 @@ namespace KBEngine
                     break;
                 #endregion
 
-                #region Method::AccountBase::Flushparentsinfo
+                #region Method::AccountBase::flushParentsInfo
                 case 55:
                     {
                         HORSE_INFOS arg1 = ((DATATYPE_HORSE_INFOS)memberMethod.args[0]).createFromStreamEx(stream);  // HORSE_INFOS
@@ -191,7 +191,7 @@ namespace KBEngine
                     break;
                 #endregion
 
-                #region Method::AccountBase::Noticeprocreatemsg
+                #region Method::AccountBase::noticeProcreateMsg
                 case 24:
                     {
                         ulong arg1 = stream.readUint64();  // UINT64
@@ -200,7 +200,7 @@ namespace KBEngine
                     break;
                 #endregion
 
-                #region Method::AccountBase::NoticeProcreateState
+                #region Method::AccountBase::noticeProcreateState
                 case 23:
                     {
                         ulong arg1 = stream.readUint64();  // UINT64
@@ -209,7 +209,7 @@ namespace KBEngine
                     break;
                 #endregion
 
-                #region Method::AccountBase::Notictimeoutdropstate
+                #region Method::AccountBase::noticeTimeOutDropState
                 case 22:
                     {
                         ulong arg1 = stream.readUint64();  // UINT64
@@ -218,7 +218,7 @@ namespace KBEngine
                     break;
                 #endregion
 
-                #region Method::AccountBase::Notifyreadmessage
+                #region Method::AccountBase::notifyReadMessage
                 case 66:
                     {
                         ulong arg1 = stream.readUint64();  // UINT64
@@ -227,7 +227,7 @@ namespace KBEngine
                     break;
                 #endregion
 
-                #region Method::AccountBase::Notifytaskfinish
+                #region Method::AccountBase::notifyTaskFinish
                 case 74:
                     {
                         uint arg1 = stream.readUint32();  // UINT32
@@ -236,7 +236,7 @@ namespace KBEngine
                     break;
                 #endregion
 
-                #region Method::AccountBase::Onnotice
+                #region Method::AccountBase::onNotice
                 case 67:
                     {
                         byte arg1 = stream.readUint8();  // UINT8
@@ -248,7 +248,7 @@ namespace KBEngine
                     break;
                 #endregion
 
-                #region Method::AccountBase::Onremovebusinesshorse
+                #region Method::AccountBase::onRemoveBusinessHorse
                 case 47:
                     {
                         ulong arg1 = stream.readUint64();  // UINT64
@@ -267,7 +267,7 @@ namespace KBEngine
                     break;
                 #endregion
 
-                #region Method::AccountBase::Onreqaddpurifyprop
+                #region Method::AccountBase::onReqAddPurifyProp
                 case 85:
                     {
                         byte arg1 = stream.readUint8();  // UINT8
@@ -315,7 +315,7 @@ namespace KBEngine
                     break;
                 #endregion
 
-                #region Method::AccountBase::Onreqbuybusinesshorse
+                #region Method::AccountBase::onReqBuyBusinessHorse
                 case 46:
                     {
                         HORSE_INFOS arg1 = ((DATATYPE_HORSE_INFOS)memberMethod.args[0]).createFromStreamEx(stream);  // HORSE_INFOS
@@ -325,7 +325,7 @@ namespace KBEngine
                     break;
                 #endregion
 
-                #region Method::AccountBase::Onreqcreatehorse
+                #region Method::AccountBase::onReqCreateHorse
                 case 39:
                     {
                         byte arg1 = stream.readUint8();  // UINT8
@@ -337,7 +337,7 @@ namespace KBEngine
                     break;
                 #endregion
 
-                #region Method::AccountBase::OnreqFindprocreatehorseinfo
+                #region Method::AccountBase::onReqFindProcreateHorseInfo
                 case 81:
                     {
                         PROCREATE_HORSE_INFO arg1 = ((DATATYPE_PROCREATE_HORSE_INFO)memberMethod.args[0]).createFromStreamEx(stream);  // PROCREATE_HORSE_INFO
@@ -346,7 +346,7 @@ namespace KBEngine
                     break;
                 #endregion
 
-                #region Method::AccountBase::Onreqfindtradehorseinfo
+                #region Method::AccountBase::onReqFindTradeHorseInfo
                 case 80:
                     {
                         PUBLISH_HORSE_INFO arg1 = ((DATATYPE_PUBLISH_HORSE_INFO)memberMethod.args[0]).createFromStreamEx(stream);  // PUBLISH_HORSE_INFO
@@ -354,7 +354,7 @@ namespace KBEngine
                     }
                     break;
                 #endregion
-                #region Method::AccountBase::Onreqgetbusinesshorseinfo
+                #region Method::AccountBase::onReqGetBusinessHorseInfo
                 case 16:
                     {
                         LIST_HORSE_RANGE_INFOS arg1 = ((DATATYPE_LIST_HORSE_RANGE_INFOS)memberMethod.args[0]).createFromStreamEx(stream);  // LIST_HORSE_RANGE_INFOS
@@ -364,7 +364,7 @@ namespace KBEngine
                     break;
                 #endregion
 
-                #region Method::AccountBase::Onreqgetnewprocreatehorselist
+                #region Method::AccountBase::onReqGetNewProcreateHorseList
                 case 56:
                     {
                         System.Collections.Generic.List<NEW_PROCREATE_INFO> arg1 = ((DATATYPE_AnonymousArray_54)memberMethod.args[0]).createFromStreamEx(stream);  // NEW_PROCREATE_INFO[]
@@ -374,7 +374,7 @@ namespace KBEngine
                     break;
                 #endregion
 
-                #region Method::AccountBase::Onreqgetprocreatehorseinfo
+                #region Method::AccountBase::onReqGetProcreateHorseInfo
                 case 19:
                     {
                         LIST_HORSE_RANGE_INFOS arg1 = ((DATATYPE_LIST_HORSE_RANGE_INFOS)memberMethod.args[0]).createFromStreamEx(stream);  // LIST_HORSE_RANGE_INFOS
@@ -384,7 +384,7 @@ namespace KBEngine
                     break;
                 #endregion
 
-                #region Method::AccountBase::Onreqgetsinglebusinesshorseinfo
+                #region Method::AccountBase::onReqGetSingleBusinessHorseInfo
                 case 41:
                     {
                         HORSE_INFOS arg1 = ((DATATYPE_HORSE_INFOS)memberMethod.args[0]).createFromStreamEx(stream);  // HORSE_INFOS
@@ -393,7 +393,7 @@ namespace KBEngine
                     break;
                 #endregion
 
-                #region Method::AccountBase::Onreqgetsingleprocreatehorseinfo
+                #region Method::AccountBase::onReqGetSingleProcreateHorseInfo
                 case 20:
                     {
                         PROCREATE_HORSE_INFO arg1 = ((DATATYPE_PROCREATE_HORSE_INFO)memberMethod.args[0]).createFromStreamEx(stream);  // PROCREATE_HORSE_INFO
@@ -402,7 +402,7 @@ namespace KBEngine
                     break;
                 #endregion
 
-                #region Method::AccountBase::Onreqgetsingletradehorseinfo
+                #region Method::AccountBase::onReqGetSingleTradeHorseInfo
                 case 21:
                     {
                         PUBLISH_HORSE_INFO arg1 = ((DATATYPE_PUBLISH_HORSE_INFO)memberMethod.args[0]).createFromStreamEx(stream);  // PUBLISH_HORSE_INFO
@@ -411,7 +411,7 @@ namespace KBEngine
                     break;
                 #endregion
 
-                #region Method::AccountBase::Onreqgettaskidlist
+                #region Method::AccountBase::onReqGetTaskIdList
                 case 72:
                     {
                         LIST_TASK_INFO arg1 = ((DATATYPE_LIST_TASK_INFO)memberMethod.args[0]).createFromStreamEx(stream);  // LIST_TASK_INFO
@@ -420,7 +420,7 @@ namespace KBEngine
                     break;
                 #endregion
 
-                #region Method::AccountBase::Onreqgettaskreward
+                #region Method::AccountBase::onReqGetTaskReward
                 case 73:
                     {
                         byte arg1 = stream.readUint8();  // UINT8
@@ -429,7 +429,7 @@ namespace KBEngine
                     break;
                 #endregion
 
-                #region Method::AccountBase::Onreqhorselist
+                #region Method::AccountBase::onReqHorseList
                 case 40:
                     {
                         LIST_HORSE_SUB_INFO arg1 = ((DATATYPE_LIST_HORSE_SUB_INFO)memberMethod.args[0]).createFromStreamEx(stream);  // LIST_HORSE_SUB_INFO
@@ -438,7 +438,7 @@ namespace KBEngine
                     break;
                 #endregion
 
-                #region Method::AccountBase::Onreqhorsesort
+                #region Method::AccountBase::onReqHorseSort
                 case 79:
                     {
                         // Three arguments in the order list, UINT32, UINT8. The scalars follow the
@@ -451,7 +451,7 @@ namespace KBEngine
                     break;
                 #endregion
 
-                #region Method::AccountBase::Onreqmessagenotifylist
+                #region Method::AccountBase::onReqMessageNotifyList
                 case 64:
                     {
                         System.Collections.Generic.List<MESSAGE_NOTIFY_INFO> arg1 = ((DATATYPE_AnonymousArray_55)memberMethod.args[0]).createFromStreamEx(stream);  // MESSAGE_NOTIFY_INFO[]
@@ -461,7 +461,7 @@ namespace KBEngine
                     break;
                 #endregion
 
-                #region Method::AccountBase::Onreqmodifyname
+                #region Method::AccountBase::onReqModifyNickName
                 case 26:
                     {
                         byte arg1 = stream.readUint8();  // UINT8
@@ -470,7 +470,7 @@ namespace KBEngine
                     break;
                 #endregion
 
-                #region Method::AccountBase::Onreqprocreatehorse
+                #region Method::AccountBase::onReqProcreateHorse
                 case 52:
                     {
                         HORSE_INFOS arg1 = ((DATATYPE_HORSE_INFOS)memberMethod.args[0]).createFromStreamEx(stream);  // HORSE_INFOS
@@ -479,7 +479,7 @@ namespace KBEngine
                     }
                     break;
                 #endregion
-                #region Method::AccountBase::Onreqpublishbusinesshorse
+                #region Method::AccountBase::onReqPublishBusinessHorse
                 case 14:
                     {
                         ulong arg1 = stream.readUint64();  // UINT64
@@ -488,7 +488,7 @@ namespace KBEngine
                     break;
                 #endregion
 
-                #region Method::AccountBase::Onreqpublishprocreatehorse
+                #region Method::AccountBase::onReqPublishProcreateHorse
                 case 17:
                     {
                         ulong arg1 = stream.readUint64();  // UINT64
@@ -508,7 +508,7 @@ namespace KBEngine
 
                 #endregion
 
-                #region Method::AccountBase::Onreqreadmessagenotify
+                #region Method::AccountBase::onReqReadMessageNotify
                 case 65:
                     {
                         byte arg1 = stream.readUint8();  // UINT8
@@ -518,7 +518,7 @@ namespace KBEngine
 
                 #endregion
 
-                #region Method::AccountBase::Onreqremovebusinesshorse
+                #region Method::AccountBase::onReqRemoveBusinessHorse
                 case 15:
                     {
                         ulong arg1 = stream.readUint64();  // UINT64
@@ -528,7 +528,7 @@ namespace KBEngine
 
                 #endregion
 
-                #region Method::AccountBase::Onreqremoveprocreatehorse
+                #region Method::AccountBase::onReqRemoveProcreateHorse
                 case 18:
                     {
                         ulong arg1 = stream.readUint64();  // UINT64
@@ -538,7 +538,7 @@ namespace KBEngine
 
                 #endregion
 
-                #region Method::AccountBase::OnreqsaveorCanelAttribute
+                #region Method::AccountBase::onReqSaveorCanelAttribute
                 case 60:
                     {
                         ulong arg1 = stream.readUint64();  // UINT64
@@ -548,7 +548,7 @@ namespace KBEngine
 
                 #endregion
 
-                #region Method::AccountBase::Onreqselecthorsegame
+                #region Method::AccountBase::onReqSelectHorseGame
                 case 38:
                     {
                         byte arg1 = stream.readUint8();  // UINT8
@@ -557,7 +557,7 @@ namespace KBEngine
                     break;
 
                 #endregion
-                #region Method::AccountBase::OnServerCode
+                #region Method::AccountBase::onServerCode
                 case 45:
                     {
                         // The only signed integer argument in this dispatcher. Reading it as
