@@ -18,8 +18,7 @@ public struct TIME
 	}
 
 	public static implicit operator TIME(uint value) {
-		uint t = (uint)value;
-		return new TIME(t);
+		return new TIME(value);
 	}
 
 	/// <summary>
@@ -52,8 +51,7 @@ public struct SPACE_TYPE
 	}
 
 	public static implicit operator SPACE_TYPE(byte value) {
-		byte t = (byte)value;
-		return new SPACE_TYPE(t);
+		return new SPACE_TYPE(value);
 	}
 
 	public static byte MaxValue
@@ -83,8 +81,7 @@ public struct SPACE_KEY
 	}
 
 	public static implicit operator SPACE_KEY(ulong value) {
-		ulong t = (ulong)value;
-		return new SPACE_KEY(t);
+		return new SPACE_KEY(value);
 	}
 
 	public static ulong MaxValue
@@ -113,8 +110,7 @@ public struct VBCMONEY
 	}
 
 	public static implicit operator VBCMONEY(uint value) {
-		uint t = (uint)value;
-		return new VBCMONEY(t);
+		return new VBCMONEY(value);
 	}
 
 	public static uint MaxValue
@@ -143,8 +139,7 @@ public struct UUID
 	}
 
 	public static implicit operator UUID(ulong value) {
-		ulong t = (ulong)value;
-		return new UUID(t);
+		return new UUID(value);
 	}
 
 	public static ulong MaxValue
@@ -174,8 +169,7 @@ public struct STATE
 	}
 
 	public static implicit operator STATE(byte value) {
-		byte t = (byte)value;
-		return new STATE(t);
+		return new STATE(value);
 	}
 
 	public static byte MaxValue
@@ -205,8 +199,7 @@ public struct HORSE_ID
 	}
 
 	public static implicit operator HORSE_ID(string value) {
-		string t = (string)value;
-		return new HORSE_ID(t);
+		return new HORSE_ID(value);
 	}
 
 }

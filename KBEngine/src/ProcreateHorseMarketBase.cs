@@ -114,13 +114,13 @@ namespace KBEngine
                 UInt16 _t_childutype = 0;
                 if(sm.usePropertyDescrAlias)
                 {
-                    _t_utype = (UInt16)stream.readUint8();
-                    _t_childutype = (UInt16)stream.readUint8();
+                    _t_utype = stream.readUint8();
+                    _t_childutype = stream.readUint8();
                 }
                 else
                 {
-                    _t_utype = (UInt16)stream.readUint16();
-                    _t_childutype = (UInt16)stream.readUint16();
+                    _t_utype = stream.readUint16();
+                    _t_childutype = stream.readUint16();
                 }
 
                 Property _t_prop = null;

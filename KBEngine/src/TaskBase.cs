@@ -111,7 +111,7 @@ namespace KBEngine
 				
 				switch(propertydescription.properUtype)
 				{
-					case (ushort)40001:
+					case 40001:
 						// Kept so the handler receives the value from before this update.
 						Vector3 old_direction = direction;
 						direction = stream.readVector3();
@@ -129,7 +129,7 @@ namespace KBEngine
 						}
 						
 						break;
-					case (ushort)40000:
+					case 40000:
 						Vector3 old_position = position;
 						position = stream.readVector3();
 						if(propertydescription.isBase())
@@ -144,7 +144,7 @@ namespace KBEngine
 						}
 						
 						break;
-					case (ushort)40002:
+					case 40002:
 						// Read and dropped so the next entry header starts at the right byte.
 						stream.readUint32();
 						break;
