@@ -12,7 +12,7 @@ public class AtlasMap : MonoBehaviour
     // 找不到时返回 null
     public Sprite GetSpriteByName(string name)
     {
-        // A blank atlas (its art is not written) holds each sprite as a blank one of that name.
+        // With an empty sprite list the sprite is loaded by name from Texture2D instead.
         if (m_sprites.Count == 0)
             return Resources.Load<Sprite>("Texture2D/" + name);
         for (int i = 0; i < m_sprites.Count; i++)

@@ -2,8 +2,8 @@ using System;
 
 /// <summary>
 /// Reader for the masked bundle bytes that PrefabsManager.LoadSource hands over.
-/// By the project owner's rule this port decodes no hidden bundles or strings of the game, so this
-/// class only compiles: Read refuses with an exception. Nothing calls LoadSource.
+/// Decoding is not implemented, so this class only compiles: Read refuses with an exception.
+/// Nothing calls LoadSource.
 /// </summary>
 public class EvnonorStream
 {

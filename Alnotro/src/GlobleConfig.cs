@@ -5,7 +5,7 @@ public class GlobleConfig
 {
     /// <summary>
     /// Base address of the hot-update file server, ending in '/', e.g. "http://127.0.0.1:8000/".
-    /// The host sets it at start-up.
+    /// It is set at start-up.
     /// </summary>
     public static string m_fileServerPath = string.Empty;
 

@@ -196,7 +196,7 @@ public class UIStableList : MonoBehaviour {
     /// <summary>
     /// tran entries must be Transforms, and genes[i] pairs with tran[i]. When showing, genes must
     /// have at least tran.Length entries. Every shown gene id must be a key of gene_Data, because
-    /// line 175 uses the indexer.
+    /// the lookup below uses the indexer.
     /// </summary>
     void On_Off(bool off, System.Int32[] genes, params object[] tran) {
         if (off) {
