@@ -173,8 +173,7 @@ public static class GameFunc
         TimeSpan currentTime = new TimeSpan(dt.Ticks);
         TimeSpan createTime = new TimeSpan(DateCreateTime.Ticks);
         // Duration() drops the sign, so past and future stamps give the same span.
-        TimeSpan sub = currentTime.Subtract(createTime).Duration();
-        return sub;
+        return currentTime.Subtract(createTime).Duration();
     }
 
     /// <summary>

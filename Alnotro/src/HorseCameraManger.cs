@@ -398,8 +398,8 @@ public class HorseCameraManger : MonoBehaviour
             {
                 // Maps each UV into its packed rect. Example: with a rect of xMin 0.5 and xMax 1,
                 // a uv.x of 0.2 becomes 0.6.
-                uvs[index2].x = Mathf.Lerp((float)rectList[i].xMin, (float)rectList[i].xMax, uv.x);
-                uvs[index2].y = Mathf.Lerp((float)rectList[i].yMin, (float)rectList[i].yMax, uv.y);
+                uvs[index2].x = Mathf.Lerp(rectList[i].xMin, rectList[i].xMax, uv.x);
+                uvs[index2].y = Mathf.Lerp(rectList[i].yMin, rectList[i].yMax, uv.y);
                 index2++;
             }
         }

@@ -426,14 +426,14 @@ public class IEnterKbeManger : MonoBehaviour {
 		{
 			m_progress += 3;
 			string modelName = "heji_" + item.Key;
-			GameObject go = GameObject.Instantiate(Resources.Load("Model3d/new/" + modelName) as GameObject) as GameObject;
+			GameObject go = GameObject.Instantiate(Resources.Load("Model3d/new/" + modelName) as GameObject);
 			go.SetActive(false);
 			HorseMarketDataManager.Instance.m_HorseObject[item.Key.ToString()] = go;
 			yield return new WaitForSeconds(0.1f);
 		}
 		
 		//加载阉马模型
-		GameObject xmClone = GameObject.Instantiate(Resources.Load("Model3d/new/heji_xm") as GameObject) as GameObject;
+		GameObject xmClone = GameObject.Instantiate(Resources.Load("Model3d/new/heji_xm") as GameObject);
 		xmClone.SetActive(false);
 		HorseMarketDataManager.Instance.m_HorseObject["heji_xm"] = xmClone;
 		m_iModel = 2;
@@ -526,7 +526,7 @@ public class IEnterKbeManger : MonoBehaviour {
 		skinMesh.sharedMesh.uv = finalUVs;
 		
 		sampleObjectPrefab.SetActive(false);
-		HorseMarketDataManager.Instance.m_HorseObject[type.ToString()] = sampleObjectPrefab as GameObject;
+		HorseMarketDataManager.Instance.m_HorseObject[type.ToString()] = sampleObjectPrefab;
 	}
 
 	/**

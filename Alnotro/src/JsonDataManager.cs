@@ -72,7 +72,7 @@ public class JsonDataManager : Singleton
         {
             return null;
         }
-        string json = m_data[strLowerTexName] as string;
+        string json = m_data[strLowerTexName];
 
         if (json == null)
         {

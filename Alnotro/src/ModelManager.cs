@@ -47,7 +47,7 @@ public class ModelManager : Singleton
     /// </summary>
     private void Save(Resource res)
     {
-        GameObject obj = res.InstantiateGameObject() as GameObject;
+        GameObject obj = res.InstantiateGameObject();
         obj.name = res.GetResInfo().strName;
         if (mGetObj != null)
             mGetObj(obj);

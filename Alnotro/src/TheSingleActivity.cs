@@ -68,8 +68,7 @@ public class TheSingleActivity : MonoBehaviour
     {
         // The sprite name comes from the activity ID, for example ID 3001001 gives
         // "ui_ac_3001001_singleList".
-        string msgTypeId = "ui_ac_" + m_SingleActivity.ID.ToString() + "_singleList";
-        return (msgTypeId);
+        return "ui_ac_" + m_SingleActivity.ID.ToString() + "_singleList";
     }
     void AddClick()
     {
@@ -116,8 +115,7 @@ public class TheSingleActivity : MonoBehaviour
 
     string CombineWithString(string str)
     {
-        string combineStr = "<color=#00c6f0>" + str + "</color>";
-        return combineStr;
+        return "<color=#00c6f0>" + str + "</color>";
     }
 
 
@@ -138,8 +136,6 @@ public class TheSingleActivity : MonoBehaviour
             // Values are stored as long because LitJson JsonData has no uint conversion.
             gjson[_ticket.Key] = (long)_ticket.Value;
         }
-        string strTempJson = gjson.ToJson();
-
-        return strTempJson;
+        return gjson.ToJson();
     }
 }

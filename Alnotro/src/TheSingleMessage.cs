@@ -238,8 +238,7 @@ public class TheSingleMessage : MonoBehaviour
 
     string CombineWithString(string str)
     {
-        string combineStr = "<color=#00c6f0>" + str + "</color>";
-        return combineStr;
+        return "<color=#00c6f0>" + str + "</color>";
     }
 
 }

@@ -250,10 +250,9 @@ public class UIActivityManage : WindowsBase
             JsonData thekey = new JsonData();
             foreach (KeyValuePair<string, uint> kvp in dic)
             {
-                thekey[kvp.Key] = (uint)kvp.Value;
+                thekey[kvp.Key] = kvp.Value;
             }
-            string json = thekey.ToJson();
-            return json;
+            return thekey.ToJson();
         }
     }
 

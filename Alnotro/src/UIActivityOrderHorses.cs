@@ -271,9 +271,7 @@ public class UIActivityOrderHorses : WindowsBase
     //-----------------发送请求马类数据------------
     private void AddHorseNum()
     {
-        string m_temp = text_Scened_NumCount.text;
-
-        int m_numOrder = Convert.ToInt32(m_temp);
+        int m_numOrder = Convert.ToInt32(text_Scened_NumCount.text);
 
         // Clamps to m_OrderLeft. For example, with left 2, repeated clicks give 2, 2, 2.
         if (m_numOrder >= m_OrderLeft)
@@ -293,9 +291,7 @@ public class UIActivityOrderHorses : WindowsBase
 
     private void ReduceHorseNum()
     {
-        string m_temp = text_Scened_NumCount.text;
-
-        int m_numOrder = Convert.ToInt32(m_temp);
+        int m_numOrder = Convert.ToInt32(text_Scened_NumCount.text);
 
         // The floor is 0. A quantity of 0 costs 0, which PayTheHorse treats as not payable, so it
         // shows the top-up prompt.
@@ -317,8 +313,7 @@ public class UIActivityOrderHorses : WindowsBase
     private void ChangeBtnText(int count)
     {
         // For example, 3 × 1280 = 3840.
-        string temp = (count * m_price).ToString();
-        text_Secend_BtnSure.text = temp;
+        text_Secend_BtnSure.text = (count * m_price).ToString();
     }
     #endregion
 
@@ -331,13 +326,13 @@ public class UIActivityOrderHorses : WindowsBase
         {
             if (item.Key == m_ID_Activity)
             {
-                m_D_Activity = (D_Activity)item.Value;
+                m_D_Activity = item.Value;
             }
         }
         Debug.Log(m_D_Activity.endtime);
         // reserve is shown as the maximum, and gold becomes the unit price.
-        SetTheMaxCount((int)m_D_Activity.reserve);
-        SetThePrice((int)m_D_Activity.gold);
+        SetTheMaxCount(m_D_Activity.reserve);
+        SetThePrice(m_D_Activity.gold);
         text_First_OrderContent.text = m_D_Activity.text;
     }
 
@@ -448,7 +443,7 @@ public class UIActivityOrderHorses : WindowsBase
             JsonData thekey = new JsonData();
             foreach (KeyValuePair<string, uint> kvp in dic)
             {
-                thekey[kvp.Key] = (uint)kvp.Value;
+                thekey[kvp.Key] = kvp.Value;
             }
             string json = thekey.ToJson();
             Debug.Log("Json:" + json);

@@ -190,7 +190,7 @@ public class UIBreedSearch : WindowsBase
         {
             // Each breed row's root Text holds the breed name, and sel_Condition reads from it.
             // All rows share one ToggleGroup, so at most one is on.
-            GameObject toggle = (GameObject)Instantiate(toggle1.gameObject);
+            GameObject toggle = Instantiate(toggle1.gameObject);
             toggle.SetActive(true);
             toggle.name = race.Key.ToString();
             toggle.transform.SetParent(content);

@@ -63,7 +63,7 @@ public class UICubList : MonoBehaviour
         {
             for (int i = 0; i < cubHorseData.Count; i++)
             {
-                GameObject item = Instantiate(oneself) as GameObject;
+                GameObject item = Instantiate(oneself);
                 item.SetActive(true);
                 // Row name is the UID so addProcreateHorse can find it by path.
                 item.name = cubHorseData[i].horseUID.ToString();
@@ -149,9 +149,7 @@ public class UICubList : MonoBehaviour
     private string GetHeadImage(uint i)
     {
         // The indexer throws KeyNotFoundException when i is not in the table.
-        string url = attributie_Data[(int)i].portrait.ToString();
-
-        return url;
+        return attributie_Data[(int)i].portrait.ToString();
     }
 
 
@@ -208,7 +206,7 @@ public class UICubList : MonoBehaviour
     public void onReqProcreateHorseCub(ulong horseID)
     {
 
-        GameObject item = Instantiate(oneself) as GameObject;
+        GameObject item = Instantiate(oneself);
         item.SetActive(true);
         item.name = horseID.ToString();
         item.transform.SetParent(horse_Content);

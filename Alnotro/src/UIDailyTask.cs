@@ -84,7 +84,7 @@ public class UIDailyTask : WindowsBase
         //初始化页面
         for (int i = 0; i < m_DailyTaskLists.Count; i++)
         {
-            GameObject newObj = Instantiate(obj_SingleTask, Vector3.zero, Quaternion.identity) as GameObject;
+            GameObject newObj = Instantiate(obj_SingleTask, Vector3.zero, Quaternion.identity);
             newObj.SetActive(true);
             newObj.transform.SetParent(rectT_ParentLists);
             newObj.transform.localScale = new Vector3(1, 1, 1);      //变换边框  

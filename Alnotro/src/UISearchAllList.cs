@@ -84,7 +84,7 @@ public class UISearchAllList : MonoBehaviour
             for (int i = 0; i < breed_HorseList.Count; i++)
             {
                 //繁殖市场
-                GameObject horse = GameObject.Instantiate(horse_MessageModule) as GameObject;
+                GameObject horse = GameObject.Instantiate(horse_MessageModule);
                 horse.SetActive(true);
                 horse.name = breed_HorseList[i].horseUID.ToString();
                 horse.transform.SetParent(horse_Content);
@@ -103,7 +103,7 @@ public class UISearchAllList : MonoBehaviour
             for (int i = 0; i < 20; i++)
             {
                 //繁殖市场
-                GameObject horse = GameObject.Instantiate(horse_MessageModule) as GameObject;
+                GameObject horse = GameObject.Instantiate(horse_MessageModule);
                 horse.SetActive(true);
                 horse.name = breed_HorseList[i].horseUID.ToString();
                 horse.transform.SetParent(horse_Content);
@@ -491,7 +491,7 @@ public class UISearchAllList : MonoBehaviour
                 for (int i = 0; i < breed_HorseList.Count; i++)
                 {
                     //繁殖市场
-                    GameObject horse = GameObject.Instantiate(horse_MessageModule) as GameObject;
+                    GameObject horse = GameObject.Instantiate(horse_MessageModule);
                     horse.SetActive(true);
                     horse.name = breed_HorseList[i].horseUID.ToString();
                     horse.transform.SetParent(horse_Content);
@@ -510,7 +510,7 @@ public class UISearchAllList : MonoBehaviour
                 for (int i = 0; i < 20; i++)
                 {
                     //繁殖市场
-                    GameObject horse = GameObject.Instantiate(horse_MessageModule) as GameObject;
+                    GameObject horse = GameObject.Instantiate(horse_MessageModule);
                     horse.SetActive(true);
                     horse.name = breed_HorseList[i].horseUID.ToString();
                     horse.transform.SetParent(horse_Content);
@@ -562,7 +562,7 @@ public class UISearchAllList : MonoBehaviour
                 Destroy(horse_Content.GetChild(j).gameObject);
             }
             //繁殖市场
-            GameObject horse = GameObject.Instantiate(horse_MessageModule) as GameObject;
+            GameObject horse = GameObject.Instantiate(horse_MessageModule);
             horse.SetActive(true);
             horse.name = breed_HorseList[0].horseUID.ToString();
             horse.transform.SetParent(horse_Content);
@@ -598,7 +598,7 @@ public class UISearchAllList : MonoBehaviour
                 Destroy(horse_Content.GetChild(j).gameObject);
             }
             //繁殖市场
-            GameObject horse = GameObject.Instantiate(horse_MessageModule) as GameObject;
+            GameObject horse = GameObject.Instantiate(horse_MessageModule);
             horse.SetActive(true);
             horse.name = breed_HorseList[0].horseUID.ToString();
             horse.transform.SetParent(horse_Content);

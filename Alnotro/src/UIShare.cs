@@ -101,8 +101,7 @@ public class UIShare : WindowsBase {
 
         // Asks the Android activity whether WeChat is available; when it is not, nothing is
         // captured.
-        bool b = jo.Call<bool>("isExistWX");
-        if (b)
+        if (jo.Call<bool>("isExistWX"))
         {
             // ReadPixels must run after rendering finishes, otherwise it reads a partly drawn
             // frame.

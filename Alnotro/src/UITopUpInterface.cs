@@ -134,7 +134,7 @@ public class UITopUpInterface : WindowsBase {
 
         if (_webView == null)
         {
-            _webView = obj_webView.AddComponent<UniWebView>() as UniWebView;
+            _webView = obj_webView.AddComponent<UniWebView>();
         }
         rect_Show = transform.Find("PayInterface/Img_Show").GetComponent<RectTransform>();
         _webView.ReferenceRectTransform = rect_Show;

@@ -40,8 +40,7 @@ namespace Alnotro
             {
                 return 0;
             }
-            Int32 result = m_activity.Call<Int32>("BatteryN");
-            return result;
+            return m_activity.Call<Int32>("BatteryN");
         }
         public static string GetTime()
         {
@@ -85,8 +84,7 @@ namespace Alnotro
             {
                 return 0;
             }
-            Int32 result = m_activity.Call<Int32>("BatteryV");
-            return result;
+            return m_activity.Call<Int32>("BatteryV");
         }
         public static string GetDeviceId()
         {
@@ -94,8 +92,7 @@ namespace Alnotro
             {
                 return string.Empty;
             }
-            string result = m_activity.Call<string>("GetDevideId");
-            return result;
+            return m_activity.Call<string>("GetDevideId");
         }
         public static string GetMacAddress()
         {
@@ -103,8 +100,7 @@ namespace Alnotro
             {
                 return string.Empty;
             }
-            string result = m_activity.Call<string>("GetMacAddress");
-            return result;
+            return m_activity.Call<string>("GetMacAddress");
         }
     }
 }

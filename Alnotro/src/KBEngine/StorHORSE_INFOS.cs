@@ -13,14 +13,14 @@ namespace KBEngine
 		public int Compare(HORSE_INFOS hero1,HORSE_INFOS hero2)
 		{
             if (hero1.buy_time!=string.Empty && hero2.buy_time!=string.Empty)
-                return string.Compare((string)hero1.buy_time,(string)hero2.buy_time);
+                return string.Compare(hero1.buy_time,hero2.buy_time);
             if (hero1.buy_time != string.Empty && hero2.buy_time == string.Empty)
-                return string.Compare((string)hero1.buy_time,(string)hero2.createtime);
+                return string.Compare(hero1.buy_time,hero2.createtime);
             if (hero1.buy_time == string.Empty && hero2.buy_time != string.Empty)
-                return string.Compare((string)hero1.createtime, (string)hero2.buy_time);
+                return string.Compare(hero1.createtime, hero2.buy_time);
 
             //buy_time都为string.Empty
-            return string.Compare((string)hero1.createtime, (string)hero2.createtime);
+            return string.Compare(hero1.createtime, hero2.createtime);
         }
 	}
 }
