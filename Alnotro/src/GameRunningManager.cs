@@ -17,7 +17,7 @@ public class GameRunningManager : MonoBehaviour
     float m_lastClick = 0f;
     int countClick;
     [HideInInspector]
-    public int m_3DTouchType = 1;
+    public int m_3DTouchType = (int)Touch3DType.UI;
 
     /// <summary>
     /// Values of m_3DTouchType: HorseInfo once a drag has turned a horse model, so the tap that
@@ -140,7 +140,7 @@ public class GameRunningManager : MonoBehaviour
     }
     void OpenWindows()
     {
-        GameObject go = GameObject.Instantiate(m_Window) as GameObject;
+        GameObject go = GameObject.Instantiate(m_Window);
         go.name = m_Window.name;
         go.transform.SetParent(m_gameCamera.transform.parent);
         go.transform.position = Vector3.zero;

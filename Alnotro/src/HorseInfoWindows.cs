@@ -210,17 +210,17 @@ public class HorseInfoWindows : WindowsBase
     private void GetSeleteData()
     {
         /*            1 为交易所跳转   2为个人信息  3, 为境内 4 为繁殖  */
-        if (m_type == 1)
+        if (m_type == (int)TargetPanelName.马市)
         {
             // The trailing 1 is passed with every request. Type 2 sends no request at all, so that
             // screen closes when the two-second timer ends.
             Event.fireIn("reqGetSingleTradeHorseInfo", m_horseUId, 1);
         }
-        else if (m_type == 3)
+        else if (m_type == (int)TargetPanelName.遍历其他)
         {
             Event.fireIn("reqGetSingleBusinessHorseInfo", m_horseUId, 1);
         }
-        else if (m_type == 4)
+        else if (m_type == (int)TargetPanelName.繁殖)
         {
             Event.fireIn("reqGetSingleProcreateHorseInfo", m_horseUId, 1);
         }
@@ -256,11 +256,11 @@ public class HorseInfoWindows : WindowsBase
         AwakeInit();
         m_horseUId = horseid;
         m_type = type;
-        transform.Find("bg/buttonGou").gameObject.SetActive(type == 1 || type == 4 ? true : false);
+        transform.Find("bg/buttonGou").gameObject.SetActive(type == (int)TargetPanelName.马市 || type == (int)TargetPanelName.繁殖 ? true : false);
         // Type 1 (exchange) and type 4 (breeding) show the buy button. Type 3 (own horse) shows
         // the action grid. Type 2 shows no countdown.
-        transform.Find("bg/xxGrid").gameObject.SetActive(type == 3 ? true : false);
-        m_CoudowntText.gameObject.SetActive(type != 2 ? true: false);
+        transform.Find("bg/xxGrid").gameObject.SetActive(type == (int)TargetPanelName.遍历其他 ? true : false);
+        m_CoudowntText.gameObject.SetActive(type != (int)TargetPanelName.其他 ? true: false);
     }
 
     //信息
@@ -331,7 +331,7 @@ public class HorseInfoWindows : WindowsBase
     {
         HorseInfoWindows win = _win as HorseInfoWindows;
         // Opens a sample window with a fixed id in type 2 mode, which has no countdown.
-        win.InitData(1001ul, 2);
+        win.InitData(1001ul, (int)TargetPanelName.其他);
     }
 
     //基本的显示
@@ -348,7 +348,7 @@ public class HorseInfoWindows : WindowsBase
         // A redraw (onGeneCode) stops the countdown it started before.
         if (m_CountBuffTime != null)
             m_CountBuffTime.UnRegisterTriggerTime();
-        if (m_type != 3)
+        if (m_type != (int)TargetPanelName.遍历其他)
         {
             // Fewer than six parsed numbers means ptime could not be read, so the countdown is
             // hidden instead of building a DateTime.
@@ -541,14 +541,14 @@ public class HorseInfoWindows : WindowsBase
                 // procreate_time is subtracted. The result is shown in hours and never goes below
                 // 0.1h.
                 int substractSeconds = (int)((int)m_SeleteData.restTime - topLimitTime.TotalSeconds);
-                float num = 0.1f;
-                num = (substractSeconds / 3600f);
+                float restHours = 0.1f;
+                restHours = (substractSeconds / 3600f);
                 xiuxi.color = Color.green;
-                if (num <= 0.1f)
+                if (restHours <= 0.1f)
                 {
-                    num = 0.1f;
+                    restHours = 0.1f;
                 }
-                xiuxi.text = num.ToString("f1") + "h";
+                xiuxi.text = restHours.ToString("f1") + "h";
             }
         }
 
@@ -772,7 +772,7 @@ public class HorseInfoWindows : WindowsBase
             //购买
             case 1:
                 {
-                    if (m_type == 1)
+                    if (m_type == (int)TargetPanelName.马市)
                     {
                         // A horse found among the player's own horses cannot be bought or bred
                         // from the market.
@@ -783,7 +783,7 @@ public class HorseInfoWindows : WindowsBase
                         }
                         WindowsManager.getManager().openWindows("UI/HorseInfo/HorseBuy", typeof(HorseBuyWindows), OpenWinCallBackBuy, "HorseBuy");
                     }
-                    else if (m_type == 4)
+                    else if (m_type == (int)TargetPanelName.繁殖)
                     {
                         if (HorseMarketDataManager.Instance.m_MeHorseData.ContainsKey(m_horseUId))
                         {

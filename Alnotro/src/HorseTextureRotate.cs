@@ -64,7 +64,7 @@ public class HorseTextureRotate : MonoBehaviour
         EventTriggerListener.Get(this.transform).onUp += (GameObject go) => {
 
             m_xz = false;
-            if (m_qieHuan && GameRunningManager.Instance.m_3DTouchType == 1)
+            if (m_qieHuan && GameRunningManager.Instance.m_3DTouchType == (int)GameRunningManager.Touch3DType.UI)
             {
                 m_Horse.GetComponent<AniEvent>().SetAnimation(-1);
             }
@@ -117,12 +117,11 @@ public class HorseTextureRotate : MonoBehaviour
         }
         // Slots are laid out 3 per row in the shared render texture, each 0.333 wide and 0.2 high.
         // For example, key 4 gives x 0 and y 0.6.
-        float left = 0.8f - (m_key - 1) / 3 * 0.2f;
-        float up = (m_key - 1) % 3 * 0.333f;
-        Rect mrect = new Rect(up, left, 0.333f, 0.2f);
+        float up = 0.8f - (m_key - 1) / 3 * 0.2f;
+        float left = (m_key - 1) % 3 * 0.333f;
+        Rect mrect = new Rect(left, up, 0.333f, 0.2f);
         m_rawImage.uvRect = mrect;
-        float f = 0.1f;
-        Invoke("DeTime", f);
+        Invoke("DeTime", 0.1f);
     }
 
     void OnEnable()
@@ -140,12 +139,11 @@ public class HorseTextureRotate : MonoBehaviour
             {
                 m_rawImage.texture = Client.Inst().horseTexture;
             }
-            float left = 0.8f - (m_key - 1) / 3 * 0.2f;
-            float up = (m_key - 1) % 3 * 0.333f;
-            Rect mrect = new Rect(up, left, 0.333f, 0.2f);
+            float up = 0.8f - (m_key - 1) / 3 * 0.2f;
+            float left = (m_key - 1) % 3 * 0.333f;
+            Rect mrect = new Rect(left, up, 0.333f, 0.2f);
             m_rawImage.uvRect = mrect;
-            float f = Random.Range(0, 20) / 10.0f;
-            Invoke("DeTime", f);
+            Invoke("DeTime", Random.Range(0, 20) / 10.0f);
         }
     }
 
@@ -177,11 +175,11 @@ public class HorseTextureRotate : MonoBehaviour
                 m_Horse.Rotate(0, -xiangliang, 0);
                 if (_chazhi > 20f)
                 {
-                    GameRunningManager.Instance.m_3DTouchType = 2;
+                    GameRunningManager.Instance.m_3DTouchType = (int)GameRunningManager.Touch3DType.HorseInfo;
                 }
                 else
                 {
-                    GameRunningManager.Instance.m_3DTouchType = 1;
+                    GameRunningManager.Instance.m_3DTouchType = (int)GameRunningManager.Touch3DType.UI;
                 }
             }
         }

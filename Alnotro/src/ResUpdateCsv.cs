@@ -73,9 +73,9 @@ public class ResUpdateCsv : CsvExWrapper
         foreach (ResUpdateCsvData rd in rlist)
         {
             int row = m_csv.AddRow();
-            m_csv.SetData(row, 0, rd.ResID.ToString());
-            m_csv.SetData(row, 1, rd.ResName);
-            m_csv.SetData(row, 2, rd.LocalExist.ToString());
+            m_csv.SetData(row, (int)eResUpdateCsv.ResID, rd.ResID.ToString());
+            m_csv.SetData(row, (int)eResUpdateCsv.ResName, rd.ResName);
+            m_csv.SetData(row, (int)eResUpdateCsv.LocalExist, rd.LocalExist.ToString());
         }
     }
     protected override void _Load()
@@ -83,9 +83,9 @@ public class ResUpdateCsv : CsvExWrapper
         for (int i = 0; i < m_csv.GetRows(); ++i)
         {
             ResUpdateCsvData rdata = new ResUpdateCsvData();
-            rdata.ResID = (uint)m_csv.GetIntData(i, 0);
-            rdata.ResName = m_csv.GetData(i, 1);
-            rdata.LocalExist = m_csv.GetIntData(i, 2);
+            rdata.ResID = (uint)m_csv.GetIntData(i, (int)eResUpdateCsv.ResID);
+            rdata.ResName = m_csv.GetData(i, (int)eResUpdateCsv.ResName);
+            rdata.LocalExist = m_csv.GetIntData(i, (int)eResUpdateCsv.LocalExist);
             // Add throws on a ResID repeated in the file or already in the dictionary.
             m_dicData.Add(rdata.ResID, rdata);
         }

@@ -91,7 +91,7 @@ public class UIBreedInterfaceData : MonoBehaviour
 
     void OneselfMassege()
     {
-        if(GameRunningManager.Instance.m_3DTouchType == 2)
+        if(GameRunningManager.Instance.m_3DTouchType == (int)GameRunningManager.Touch3DType.HorseInfo)
         {
             return;
         }
@@ -108,7 +108,7 @@ public class UIBreedInterfaceData : MonoBehaviour
         HorseInfoWindows win = _win as HorseInfoWindows;
         // The horse ID comes from the slot's ID text, so that text must hold only the number
         // written by Set_HorseValue.
-        win.InitData(ulong.Parse(horseUID.text), 4);
+        win.InitData(ulong.Parse(horseUID.text), (int)HorseInfoWindows.TargetPanelName.繁殖);
     }
 
     void BuyHorse()

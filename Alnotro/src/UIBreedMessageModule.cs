@@ -94,7 +94,7 @@ public class UIBreedMessageModule : MonoBehaviour
         var temp = _win as HorseInfoWindows;
         // The horse id is parsed back from the row text, so horseUID.text must hold a plain ulong;
         // ulong.Parse throws otherwise.
-        temp.InitData(ulong.Parse(horseUID.text), 4);
+        temp.InitData(ulong.Parse(horseUID.text), (int)HorseInfoWindows.TargetPanelName.繁殖);
     }
 
     //购买

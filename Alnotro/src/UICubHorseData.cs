@@ -56,7 +56,7 @@ public class UICubHorseData : MonoBehaviour
     {
         Debug.Log(race_num.text + horseUID.text + horseType.text);
         /********点拍卖行界面********/
-        if (GameRunningManager.Instance.m_3DTouchType == 2)
+        if (GameRunningManager.Instance.m_3DTouchType == (int)GameRunningManager.Touch3DType.HorseInfo)
         {
             return;
         }
@@ -73,6 +73,6 @@ public class UICubHorseData : MonoBehaviour
         HorseInfoWindows horseInfoWindows = _win as HorseInfoWindows;
         // horseUID.text must hold a plain unsigned number or UInt64.Parse throws; 3 is passed
         // through as the info window's mode.
-        horseInfoWindows.InitData(UInt64.Parse(horseUID.text), 3);
+        horseInfoWindows.InitData(UInt64.Parse(horseUID.text), (int)HorseInfoWindows.TargetPanelName.遍历其他);
     }
 }

@@ -81,7 +81,7 @@ public class UIHorseInterfaceData : MonoBehaviour
     private void OneselfMassege()
     {
         Debug.Log(race_num.text + horseUID.text + horseType.text);
-        if (GameRunningManager.Instance.m_3DTouchType == 2)
+        if (GameRunningManager.Instance.m_3DTouchType == (int)GameRunningManager.Touch3DType.HorseInfo)
             return;
         WindowsManager.getManager().openWindows("UI/HorseInfo/HorseInfo",
         typeof(HorseInfoWindows),
@@ -94,7 +94,7 @@ public class UIHorseInterfaceData : MonoBehaviour
         HorseInfoWindows win = _win as HorseInfoWindows;
         // The uid is re-read from the row's text when the window opens. Text that is not numeric
         // throws here.
-        win.InitData(ulong.Parse(horseUID.text), 1);
+        win.InitData(ulong.Parse(horseUID.text), (int)HorseInfoWindows.TargetPanelName.马市);
     }
     /// <summary>
     /// 购买马匹

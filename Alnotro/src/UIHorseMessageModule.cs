@@ -105,7 +105,7 @@ public class UIHorseMessageModule : MonoBehaviour
     private void OpenWinCallBackHorseInfo(WindowsBase _win)
     {
         HorseInfoWindows win = _win as HorseInfoWindows;
-        win.InitData(ulong.Parse(horseUID.text), 1);
+        win.InitData(ulong.Parse(horseUID.text), (int)HorseInfoWindows.TargetPanelName.马市);
     }
     /// <summary>
     /// 购买马匹
