@@ -70,8 +70,8 @@ public class AniEvent : MonoBehaviour
             // access throws, which is logged and rethrown.
             if (type == -1)
             {
-                int count = UnityEngine.Random.Range(0, m_nameAnimator.Length);
-                string name = m_nameAnimator[count];
+                int index = UnityEngine.Random.Range(0, m_nameAnimator.Length);
+                string name = m_nameAnimator[index];
                 m_animator.SetTrigger(name);
 
             }

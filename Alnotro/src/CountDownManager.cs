@@ -288,15 +288,15 @@ public class CountDownManager
         int S = m_allTime % 60;
 
         string hour = (H > 9 ? H.ToString() : ("0" + H));
-        string second = (M > 9 ? M.ToString() : ("0" + M));
-        string minute = (S > 9 ? S.ToString() : ("0" + S));
+        string minute = (M > 9 ? M.ToString() : ("0" + M));
+        string second = (S > 9 ? S.ToString() : ("0" + S));
 
         StringBuilder sb = new StringBuilder();
         sb.Append(hour);
         sb.Append(":");
-        sb.Append(second);
-        sb.Append(":");
         sb.Append(minute);
+        sb.Append(":");
+        sb.Append(second);
 
         SetLabelValue(sb);
     }
@@ -308,13 +308,13 @@ public class CountDownManager
         int M = m_allTime / 60;
         int S = m_allTime % 60;
 
-        string second = (M > 9 ? M.ToString() : ("0" + M));
-        string minute = (S > 9 ? S.ToString() : ("0" + S));
+        string minute = (M > 9 ? M.ToString() : ("0" + M));
+        string second = (S > 9 ? S.ToString() : ("0" + S));
 
         StringBuilder sb = new StringBuilder();
-        sb.Append(second);
-        sb.Append(":");
         sb.Append(minute);
+        sb.Append(":");
+        sb.Append(second);
 
         SetLabelValue(sb);
     }

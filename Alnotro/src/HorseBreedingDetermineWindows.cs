@@ -148,17 +148,17 @@ public class HorseBreedingDetermineWindows : WindowsBase
 
         if (m_type == 0)
         {
-            int num = 10;
-            // This check never passes while num is the constant 10; it only matters if num is
+            int price = 10;
+            // This check never passes while price is the constant 10; it only matters if price is
             // later read from data.
-            if (num == 0)
+            if (price == 0)
             {
-                num = 1;
+                price = 1;
             }
-            transform.Find("bg/jiage/number").GetComponent<Text>().text = num.ToString();
+            transform.Find("bg/jiage/number").GetComponent<Text>().text = price.ToString();
             // Tax is a percentage of the price, truncated and at least 1. For example, price 10
             // with a tax of 5 gives 0.5, which truncates to 0 and becomes 1.
-            int shuishou = (int)(num * UserDataJSONManager.GetManager().LoadJsonD_globaldata().transactiontax / 100f);
+            int shuishou = (int)(price * UserDataJSONManager.GetManager().LoadJsonD_globaldata().transactiontax / 100f);
             if (shuishou < 1)
             {
                 shuishou = 1;
@@ -213,39 +213,37 @@ public class HorseBreedingDetermineWindows : WindowsBase
             transform.Find("bg/zhongzu/group/sex2").GetComponent<Image>().sprite = GameFunc.Get_SexImage(meHorse.sex);
         }
         //数值
-        int meId = (int)youHorse.confid;
-        // The names are swapped: meId belongs to youHorse and youId to meHorse. Both are used
-        // symmetrically below, so the shown ranges are not affected.
-        int youId = (int)meHorse.confid;
+        int youId = (int)youHorse.confid;
+        int meId = (int)meHorse.confid;
         // Each attribute range covers both parents: the lower of the two minimums up to the higher
         // of the two maximums. For example, 20~40 and 30~60 show 20~60. A missing confid in the
         // attribute table throws KeyNotFoundException.
-        int start = m_D_attribute[meId].inistr[0] < m_D_attribute[youId].inistr[0] ? (int)m_D_attribute[meId].inistr[0] : (int)m_D_attribute[youId].inistr[0];
-        int end = m_D_attribute[meId].inistr[1] > m_D_attribute[youId].inistr[1] ? (int)m_D_attribute[meId].inistr[1] : (int)m_D_attribute[youId].inistr[1];
+        int start = m_D_attribute[youId].inistr[0] < m_D_attribute[meId].inistr[0] ? (int)m_D_attribute[youId].inistr[0] : (int)m_D_attribute[meId].inistr[0];
+        int end = m_D_attribute[youId].inistr[1] > m_D_attribute[meId].inistr[1] ? (int)m_D_attribute[youId].inistr[1] : (int)m_D_attribute[meId].inistr[1];
         StringBuilder sb = new StringBuilder();
         sb.AppendFormat("{0}~{1}", start, end);
         m_shuxin.Find("tili/number").GetComponent<Text>().text = sb.ToString();
 
-        start = m_D_attribute[meId].iniacc[0] < m_D_attribute[youId].iniacc[0] ? (int)m_D_attribute[meId].iniacc[0] : (int)m_D_attribute[youId].iniacc[0];
-        end = m_D_attribute[meId].iniacc[1] > m_D_attribute[youId].iniacc[1] ? (int)m_D_attribute[meId].iniacc[1] : (int)m_D_attribute[youId].iniacc[1];
+        start = m_D_attribute[youId].iniacc[0] < m_D_attribute[meId].iniacc[0] ? (int)m_D_attribute[youId].iniacc[0] : (int)m_D_attribute[meId].iniacc[0];
+        end = m_D_attribute[youId].iniacc[1] > m_D_attribute[meId].iniacc[1] ? (int)m_D_attribute[youId].iniacc[1] : (int)m_D_attribute[meId].iniacc[1];
         sb = new StringBuilder();
         sb.AppendFormat("{0}~{1}", start, end);
         m_shuxin.Find("chongci/number").GetComponent<Text>().text = sb.ToString();
 
-        start = m_D_attribute[meId].inista[0] < m_D_attribute[youId].inista[0] ? (int)m_D_attribute[meId].inista[0] : (int)m_D_attribute[youId].inista[0];
-        end = m_D_attribute[meId].inista[1] > m_D_attribute[youId].inista[1] ? (int)m_D_attribute[meId].inista[1] : (int)m_D_attribute[youId].inista[1];
+        start = m_D_attribute[youId].inista[0] < m_D_attribute[meId].inista[0] ? (int)m_D_attribute[youId].inista[0] : (int)m_D_attribute[meId].inista[0];
+        end = m_D_attribute[youId].inista[1] > m_D_attribute[meId].inista[1] ? (int)m_D_attribute[youId].inista[1] : (int)m_D_attribute[meId].inista[1];
         sb = new StringBuilder();
         sb.AppendFormat("{0}~{1}", start, end);
         m_shuxin.Find("zhuangtai/number").GetComponent<Text>().text = sb.ToString();
 
-        start = m_D_attribute[meId].inipow[0] < m_D_attribute[youId].inipow[0] ? (int)m_D_attribute[meId].inipow[0] : (int)m_D_attribute[youId].inipow[0];
-        end = m_D_attribute[meId].inipow[1] > m_D_attribute[youId].inipow[1] ? (int)m_D_attribute[meId].inipow[1] : (int)m_D_attribute[youId].inipow[1];
+        start = m_D_attribute[youId].inipow[0] < m_D_attribute[meId].inipow[0] ? (int)m_D_attribute[youId].inipow[0] : (int)m_D_attribute[meId].inipow[0];
+        end = m_D_attribute[youId].inipow[1] > m_D_attribute[meId].inipow[1] ? (int)m_D_attribute[youId].inipow[1] : (int)m_D_attribute[meId].inipow[1];
         sb = new StringBuilder();
         sb.AppendFormat("{0}~{1}", start, end);
         m_shuxin.Find("baofa/number").GetComponent<Text>().text = sb.ToString();
 
-        start = m_D_attribute[meId].iniski[0] < m_D_attribute[youId].iniski[0] ? (int)m_D_attribute[meId].iniski[0] : (int)m_D_attribute[youId].iniski[0];
-        end = m_D_attribute[meId].iniski[1] > m_D_attribute[youId].iniski[1] ? (int)m_D_attribute[meId].iniski[1] : (int)m_D_attribute[youId].iniski[1];
+        start = m_D_attribute[youId].iniski[0] < m_D_attribute[meId].iniski[0] ? (int)m_D_attribute[youId].iniski[0] : (int)m_D_attribute[meId].iniski[0];
+        end = m_D_attribute[youId].iniski[1] > m_D_attribute[meId].iniski[1] ? (int)m_D_attribute[youId].iniski[1] : (int)m_D_attribute[meId].iniski[1];
         sb = new StringBuilder();
         sb.AppendFormat("{0}~{1}", start, end);
         m_shuxin.Find("jiqiao/number").GetComponent<Text>().text = sb.ToString();

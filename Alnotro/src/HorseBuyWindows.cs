@@ -66,10 +66,10 @@ public class HorseBuyWindows : WindowsBase
 
         // Tax is price times the global transactiontax percent, truncated and at least 1. Example:
         // price 250 at 3 percent gives 7.5, shown as 7; price 20 gives 0.6, raised to 1.
-        int temp = (int)(tradeHorseDataBag.price * UserDataJSONManager.GetManager().LoadJsonD_globaldata().transactiontax / 100d);
-        if (temp < 1)
-            temp = 1;
-        gameObject.transform.Find("bg/shui").GetComponent<Text>().text = temp.ToString();
+        int tax = (int)(tradeHorseDataBag.price * UserDataJSONManager.GetManager().LoadJsonD_globaldata().transactiontax / 100d);
+        if (tax < 1)
+            tax = 1;
+        gameObject.transform.Find("bg/shui").GetComponent<Text>().text = tax.ToString();
         //上架时间
         m_time = gameObject.transform.Find("bg/time").GetComponent<Text>();
         string HorsePTime = tradeHorseDataBag.ptime;

@@ -111,9 +111,7 @@ public class TheSingleNotice : MonoBehaviour
         // Duration makes the span absolute, so a timestamp in the future also yields a positive
         // day count.
         TimeSpan timeSpan=timeNow.Subtract(timeT).Duration();
-        int timeDays=timeSpan.Days;
-
-        return timeDays;
+        return timeSpan.Days;
     }
 
     private void WriteTextLastTime(int dayLast)
@@ -159,7 +157,7 @@ public class TheSingleNotice : MonoBehaviour
         string str_AllMessage = string.Empty;
         string str_ID = CombineWithString(dataSelected.hid);
         string str_Race=CombineWithString(dataSelected.race);
-        string str_Rank=CombineWithString(dataSelected.vbc.ToString());
+        string str_VBC=CombineWithString(dataSelected.vbc.ToString());
         // Spaces become dashes so a date such as "2020-01-02 10:00:00" reads as
         // "2020-01-02-10:00:00" inside the message.
         string str_instime = CombineWithString(ReplaceSpace_Str(dataSelected.instime.ToString()));
@@ -174,7 +172,7 @@ public class TheSingleNotice : MonoBehaviour
         // more {n} slots than the arguments passed makes string.Format throw a FormatException.
         switch (dataSelected.msgId)
         {
-            case 3001001: str_AllMessage = string.Format(messageContent, str_ID, str_Race, str_Rank, str_instime, str_buyer);break;
+            case 3001001: str_AllMessage = string.Format(messageContent, str_ID, str_Race, str_VBC, str_instime, str_buyer);break;
             case 3001002: str_AllMessage = string.Format(messageContent, str_ID, str_Race, str_instime); break;
             case 3001003: str_AllMessage = string.Format(messageContent, str_ID, str_Race, str_instime); break;
             case 3002001: str_AllMessage = string.Format(messageContent, str_ID, str_Race, str_instime);break;
@@ -183,11 +181,9 @@ public class TheSingleNotice : MonoBehaviour
             case 3003001: str_AllMessage = string.Format(messageContent, str_ID, str_Race, str_instime);break;
             case 3004001: str_AllMessage = string.Format(messageContent, str_ID, str_Race, str_instime);break;
             case 3004002: str_AllMessage = string.Format(messageContent, str_ID, str_Race, str_stime); break;
-            // str_rank (from rank) and str_Rank (from vbc) are different fields despite the
-            // near-identical names.
-            case 3004003: str_AllMessage = string.Format(messageContent, str_ID, str_Race, str_rank, str_Rank); break;
+            case 3004003: str_AllMessage = string.Format(messageContent, str_ID, str_Race, str_rank, str_VBC); break;
             case 3004004: str_AllMessage = string.Format(messageContent, str_ID, str_Race, str_rank); break;
-            case 3005001: str_AllMessage = string.Format(messageContent, str_num1, str_num2, str_num3, str_Rank); break;
+            case 3005001: str_AllMessage = string.Format(messageContent, str_num1, str_num2, str_num3, str_VBC); break;
             case 3005002: str_AllMessage = string.Format(messageContent, str_num1, str_num2, str_num3); break;
             default: str_AllMessage = "unKnowMessageID:"+dataSelected.msgId;break;
         }

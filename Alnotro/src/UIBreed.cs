@@ -366,7 +366,7 @@ public class UIBreed : MonoBehaviour {
     {
         // Index into breed_HorseList, advanced once per slot. The list needs at least as many
         // entries as slots passed, or indexing throws.
-        int horseManData = 0;
+        int index = 0;
         // curnum is only a zero guard and never picks an offset.
         if (curnum == 0)
         {
@@ -374,33 +374,33 @@ public class UIBreed : MonoBehaviour {
         }
         foreach (object uhd in tran)
         {
-            (uhd as UIBreedInterfaceData).price.text = breed_HorseList[horseManData].price.ToString();
-            (uhd as UIBreedInterfaceData).horseUID.text = breed_HorseList[horseManData].horseUID.ToString();
-            (uhd as UIBreedInterfaceData).hid.text = breed_HorseList[horseManData].hid.ToString();
-            (uhd as UIBreedInterfaceData).horseType.text = GetTypeString(breed_HorseList[horseManData].horseType, breed_HorseList[horseManData].sex);
-            (uhd as UIBreedInterfaceData).race_num.text = breed_HorseList[horseManData].race + "·" + breed_HorseList[horseManData].severalGenerations + "代";
-            (uhd as UIBreedInterfaceData).Show3DModel(breed_HorseList[horseManData]);
+            (uhd as UIBreedInterfaceData).price.text = breed_HorseList[index].price.ToString();
+            (uhd as UIBreedInterfaceData).horseUID.text = breed_HorseList[index].horseUID.ToString();
+            (uhd as UIBreedInterfaceData).hid.text = breed_HorseList[index].hid.ToString();
+            (uhd as UIBreedInterfaceData).horseType.text = GetTypeString(breed_HorseList[index].horseType, breed_HorseList[index].sex);
+            (uhd as UIBreedInterfaceData).race_num.text = breed_HorseList[index].race + "·" + breed_HorseList[index].severalGenerations + "代";
+            (uhd as UIBreedInterfaceData).Show3DModel(breed_HorseList[index]);
             // Hot-fix builds set sprites through callbacks. Each lambda captures its own foreach
             // variable (per iteration since C# 5), so each writes to its own slot.
             if (GameRunningManager.Instance.isHotFix)
             {
-                string name = GameFunc.GetHorseTypeImageName(breed_HorseList[horseManData].horseType, breed_HorseList[horseManData].sex);
+                string name = GameFunc.GetHorseTypeImageName(breed_HorseList[index].horseType, breed_HorseList[index].sex);
                 GameFunc.SetSpriteByName(name, (Sprite sp) =>
                 {
                     (uhd as UIBreedInterfaceData).type_Image.sprite = sp;
                 });
 
-                GameFunc.SetImageBySex(breed_HorseList[horseManData].sex, (Sprite sp) =>
+                GameFunc.SetImageBySex(breed_HorseList[index].sex, (Sprite sp) =>
                 {
                     (uhd as UIBreedInterfaceData).sex_Image.sprite = sp;
                 });
             }
             else
             {
-                (uhd as UIBreedInterfaceData).type_Image.sprite = GetTypeImage(breed_HorseList[horseManData].horseType, breed_HorseList[horseManData].sex);
-                (uhd as UIBreedInterfaceData).sex_Image.sprite = GameFunc.Get_SexImage(breed_HorseList[horseManData].sex);
+                (uhd as UIBreedInterfaceData).type_Image.sprite = GetTypeImage(breed_HorseList[index].horseType, breed_HorseList[index].sex);
+                (uhd as UIBreedInterfaceData).sex_Image.sprite = GameFunc.Get_SexImage(breed_HorseList[index].sex);
             }
-            horseManData++;
+            index++;
         }
     }
 

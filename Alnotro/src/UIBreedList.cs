@@ -207,10 +207,10 @@ public class UIBreedList : MonoBehaviour, IEndDragHandler
         hmm.name = breed_HorseList[i].horseUID.ToString();
         // Strips braces and quotes before splitting on commas. For example {'3','7'} becomes 3,7,
         // which becomes [3, 7].
-        string newGrade = breed_HorseList[i].gene.Replace("{", string.Empty);
-        newGrade = newGrade.Replace("}", string.Empty);
-        newGrade = newGrade.Replace("'", string.Empty);
-        List<int> gene = GameFunc.getIntListWithChar(newGrade, ",");
+        string geneStr = breed_HorseList[i].gene.Replace("{", string.Empty);
+        geneStr = geneStr.Replace("}", string.Empty);
+        geneStr = geneStr.Replace("'", string.Empty);
+        List<int> gene = GameFunc.getIntListWithChar(geneStr, ",");
         GetGeneImage(hmm, gene.ToArray());
     }
 
@@ -613,10 +613,10 @@ public class UIBreedList : MonoBehaviour, IEndDragHandler
             {
                 if (MonoSingleton<HorseDataManage>.Instance.horseList[i].horseUID.Equals( horse.horseUID))
                 {
-                    string newGrade = MonoSingleton<HorseDataManage>.Instance.horseList[i].gene.Replace("{", string.Empty);
-                    newGrade = newGrade.Replace("}", string.Empty);
-                    newGrade = newGrade.Replace("'", string.Empty);
-                    List<int> gene = GameFunc.getIntListWithChar(newGrade, ",");
+                    string geneStr = MonoSingleton<HorseDataManage>.Instance.horseList[i].gene.Replace("{", string.Empty);
+                    geneStr = geneStr.Replace("}", string.Empty);
+                    geneStr = geneStr.Replace("'", string.Empty);
+                    List<int> gene = GameFunc.getIntListWithChar(geneStr, ",");
                     GetGeneImage(hmm, gene.ToArray());
                 }
             }

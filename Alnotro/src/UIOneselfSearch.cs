@@ -285,34 +285,34 @@ public class UIOneselfSearch : WindowsBase
     private bool ScreenState(string stateName, HorseData hd) {
         // Only the state labels listed here are recognised. "赛马" and any other text match no
         // horse.
-        bool num = false;
+        bool match = false;
         switch (stateName) {
             case "繁殖":
                 if (hd.cstate == 1) {
-                    num = true;
+                    match = true;
                 }
                 break;
             case "交易":
                 if (hd.isshangjia == 1) {
-                    num = true;
+                    match = true;
                 }
                 break;
             case "全部":
-                num = true;
+                match = true;
                 break;
             case "休息":
                 if(hd.rstate == 1) {
-                    num = true;
+                    match = true;
                 }
                 break;
             case "赛马":
 
                 break;
             default:
-                num = false;
+                match = false;
                 break;
         }
-        return num;
+        return match;
     }
 
     /// <summary>

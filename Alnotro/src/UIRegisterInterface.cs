@@ -132,9 +132,9 @@ public class UIRegisterInterface : WindowsBase
     /// only raises onValueChanged when the value actually changes, so mirroring the value does not
     /// loop back into this method.
     /// </summary>
-    void YueDu(bool _obj)
+    void YueDu(bool isOn)
     {
-        if (_obj)
+        if (isOn)
         {
             m_Ison = true;
             termsService_Toggle.isOn = true;

@@ -195,11 +195,11 @@ public class UISelectHorseList : MonoBehaviour, IDragHandler, IEndDragHandler
         hmm.name = horseList[i].horseUID.ToString();
         // The gene text is stripped of braces and quotes before splitting, for example "{'3','7'}"
         // becomes "3,7" and then [3, 7].
-        string speed = horseList[i].gene.Replace("{", string.Empty);
-        speed = speed.Replace("}", string.Empty);
-        speed = speed.Replace("'", string.Empty);
-        List<int> sge = GameFunc.getIntListWithChar(speed, ",");
-        GetGeneImage(hmm, sge.ToArray());
+        string genestr = horseList[i].gene.Replace("{", string.Empty);
+        genestr = genestr.Replace("}", string.Empty);
+        genestr = genestr.Replace("'", string.Empty);
+        List<int> genes = GameFunc.getIntListWithChar(genestr, ",");
+        GetGeneImage(hmm, genes.ToArray());
     }
 
     void GetGeneImage(UIHorseMessageModule hmm, int[] genes)
@@ -559,11 +559,11 @@ public class UISelectHorseList : MonoBehaviour, IDragHandler, IEndDragHandler
                 if (Common.MonoSingleton<HorseDataManage>.Instance.horseList[i].horseUID.Equals(horse.horseUID))
                 {
 
-                    string speed = Common.MonoSingleton<HorseDataManage>.Instance.horseList[i].gene.Replace("{", string.Empty);
-                    speed = speed.Replace("}", string.Empty);
-                    speed = speed.Replace("'", string.Empty);
-                    List<int> sge = GameFunc.getIntListWithChar(speed, ",");
-                    GetGeneImage(module, sge.ToArray());
+                    string genestr = Common.MonoSingleton<HorseDataManage>.Instance.horseList[i].gene.Replace("{", string.Empty);
+                    genestr = genestr.Replace("}", string.Empty);
+                    genestr = genestr.Replace("'", string.Empty);
+                    List<int> genes = GameFunc.getIntListWithChar(genestr, ",");
+                    GetGeneImage(module, genes.ToArray());
                 }
             }
         }

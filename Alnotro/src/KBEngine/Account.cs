@@ -875,15 +875,15 @@ namespace KBEngine {
             Event.fireOut("onReqAddVbc", new object[] { orderInfoData });
         }
 
-        public override void onReqCreateHorse(byte arg1, HORSE_SUB_INFO arg21)
+        public override void onReqCreateHorse(byte arg1, HORSE_SUB_INFO arg2)
         {
             Debug.LogWarning("Account:onReqCreateHorse");
             // 0 means success. The new horse is then selected at once with its dbid, so
             // onReqSelectHorseGame follows without a UI request.
             if (arg1==0)
             {
-                Event.fireOut("onReqCreateHorse",new object[] { arg21 });
-                reqSelectHorseGame(arg21.dbid);
+                Event.fireOut("onReqCreateHorse",new object[] { arg2 });
+                reqSelectHorseGame(arg2.dbid);
             }
             else
             {
@@ -1310,10 +1310,10 @@ namespace KBEngine {
         }
         #endregion
 
-        public void reqBuildBusinessHorse(Int32 iNT32)
+        public void reqBuildBusinessHorse(Int32 arg1)
         {
-            Dbg.DEBUG_MSG("reqBuildBusinessHorse=" + iNT32);
-            baseEntityCall.reqBuildBusinessHorse(iNT32);
+            Dbg.DEBUG_MSG("reqBuildBusinessHorse=" + arg1);
+            baseEntityCall.reqBuildBusinessHorse(arg1);
         }
         public void reqBuildTestBusinessHorse(byte arg1)
         {
