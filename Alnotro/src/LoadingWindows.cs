@@ -43,8 +43,8 @@ public class LoadingWindows : MonoBehaviour
 	public void ShowLoading(string key, float time = -1f)
 	{
 		m_loadType[key] = new ShowData(time, -1f);
-		m_bg.SetActive(value: true);
-		m_ma.SetActive(value: true);
+		m_bg.SetActive(true);
+		m_ma.SetActive(true);
 	}
 
 	/// <summary>
@@ -54,8 +54,8 @@ public class LoadingWindows : MonoBehaviour
 	public void ShowInvokeLoading(string key, float zhuanqian, float time)
 	{
 		m_loadType[key] = new ShowData(time, zhuanqian);
-		m_bg.SetActive(value: true);
-		m_ma.SetActive(value: false);
+		m_bg.SetActive(true);
+		m_ma.SetActive(false);
 	}
 
 	public void CloseLoading(string key)
@@ -66,7 +66,7 @@ public class LoadingWindows : MonoBehaviour
 		}
 		if (m_loadType.Keys.Count <= 0)
 		{
-			m_bg.SetActive(value: false);
+			m_bg.SetActive(false);
 		}
 	}
 
@@ -76,24 +76,24 @@ public class LoadingWindows : MonoBehaviour
 		List<string> list = new List<string>(m_loadType.Keys);
 		for (int i = 0; i < list.Count; i++)
 		{
-			string text = list[i];
+			string key = list[i];
 			// Entries with time -1 are skipped entirely, so neither their timeout nor their
 			// spinner delay counts down.
-			if (!(m_loadType[text].time == -1f))
+			if (m_loadType[key].time != -1f)
 			{
-				if (m_loadType[text].showtime != -1f)
+				if (m_loadType[key].showtime != -1f)
 				{
-					m_loadType[text].showtime -= Time.deltaTime;
-					if (m_loadType[text].showtime <= 0f)
+					m_loadType[key].showtime -= Time.deltaTime;
+					if (m_loadType[key].showtime <= 0f)
 					{
-						m_loadType[text].showtime = -1f;
-						m_ma.SetActive(value: true);
+						m_loadType[key].showtime = -1f;
+						m_ma.SetActive(true);
 					}
 				}
-				m_loadType[text].time -= Time.deltaTime;
-				if (m_loadType[text].time <= 0f)
+				m_loadType[key].time -= Time.deltaTime;
+				if (m_loadType[key].time <= 0f)
 				{
-					CloseLoading(text);
+					CloseLoading(key);
 				}
 			}
 		}
@@ -101,7 +101,7 @@ public class LoadingWindows : MonoBehaviour
 
 	public void ShowLogin()
 	{
-		m_bg2.SetActive(value: true);
+		m_bg2.SetActive(true);
 		// Started by name so that CloseLogin can stop it by the same string.
 		StartCoroutine("LoginImage");
 	}
@@ -123,7 +123,7 @@ public class LoadingWindows : MonoBehaviour
 
 	public void CloseLogin()
 	{
-		m_bg2.SetActive(value: false);
+		m_bg2.SetActive(false);
 		StopCoroutine("LoginImage");
 	}
 

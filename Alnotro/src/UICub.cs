@@ -108,11 +108,11 @@ public class UICub : WindowsBase
 		// kong is the empty-list marker.
 		if (MonoSingleton<HorseDataManage>.Instance.meCubHorseData.Count == 0)
 		{
-			kong.gameObject.SetActive(value: true);
+			kong.gameObject.SetActive(true);
 		}
 		else
 		{
-			kong.gameObject.SetActive(value: false);
+			kong.gameObject.SetActive(false);
 		}
 		ShowOneselfHorseData();
 	}
@@ -127,13 +127,13 @@ public class UICub : WindowsBase
 	private void PreviousPage()
 	{
 		Debug.Log("上一页");
-		string[] array = curPage.text.Split('/');
-		if (!array[0].Equals("1"))
+		string[] pageParts = curPage.text.Split('/');
+		if (!pageParts[0].Equals("1"))
 		{
 			// Leaving the last page, where trailing rows may be hidden, shows all four rows again.
-			if (array[0].Equals(sumPage.ToString()))
+			if (pageParts[0].Equals(sumPage.ToString()))
 			{
-				On_Off(off: true, fourLineTran, threeLineTran, towLineTran, oneLineTran);
+				On_Off(true, fourLineTran, threeLineTran, towLineTran, oneLineTran);
 			}
 			curNum--;
 			curPage.text = curNum + "/" + sumPage;
@@ -143,19 +143,19 @@ public class UICub : WindowsBase
 
 	private void NextPage()
 	{
-		int num = 0;
+		int partialPage = 0;
 		Debug.Log("下一页");
-		string[] array = curPage.text.Split('/');
+		string[] pageParts = curPage.text.Split('/');
 		if (cubHorseData.Count % 4 != 0)
 		{
-			num = 1;
+			partialPage = 1;
 		}
 		// Advances only while another page exists. With 10 foals, 10/4 = 2 plus 1 for the partial
 		// page: moving on from page 2 passes (2 > 1), while page 3 is refused.
-		if (cubHorseData.Count / 4 > curNum - num && !array[0].Equals(sumPage.ToString()))
+		if (cubHorseData.Count / 4 > curNum - partialPage && !pageParts[0].Equals(sumPage.ToString()))
 		{
 			// Entering the last page hides the rows past the remainder before filling them.
-			if (array[0].Equals((sumPage - 1).ToString()))
+			if (pageParts[0].Equals((sumPage - 1).ToString()))
 			{
 				LastPageShow();
 			}
@@ -174,7 +174,7 @@ public class UICub : WindowsBase
 
 	private void ShowOneselfHorseData()
 	{
-		On_Off(off: true, fourLineTran, threeLineTran, towLineTran, oneLineTran);
+		On_Off(true, fourLineTran, threeLineTran, towLineTran, oneLineTran);
 		// Holds the manager's list reference itself, so the event handlers see its current count.
 		cubHorseData = MonoSingleton<HorseDataManage>.Instance.meCubHorseData;
 		if (cubHorseData.Count > 0)
@@ -201,7 +201,7 @@ public class UICub : WindowsBase
 		}
 		else
 		{
-			On_Off(off: false, fourLineTran, threeLineTran, towLineTran, oneLineTran);
+			On_Off(false, fourLineTran, threeLineTran, towLineTran, oneLineTran);
 		}
 		curPage.text = curNum + "/" + sumPage;
 	}
@@ -268,28 +268,27 @@ public class UICub : WindowsBase
 			}
 		}
 		CDM_list.Clear();
-		int num = 0;
-		object[] array = tran;
-		foreach (object obj in array)
+		int row = 0;
+		foreach (object obj in tran)
 		{
 			// The hot-fix path assigns the sprite later, from an atlas callback. The other path
 			// assigns it immediately.
 			if (GameRunningManager.Instance.isHotFix)
 			{
-				int typeName = cubHorseData[curnum * 4 - 4 + num].horseType;
+				int typeName = cubHorseData[curnum * 4 - 4 + row].horseType;
 				SetTypeImage(typeName, obj);
 			}
 			else
 			{
-				(obj as UICubHorseData).type_Image.sprite = GetTypeImage(cubHorseData[curnum * 4 - 4 + num].horseType);
+				(obj as UICubHorseData).type_Image.sprite = GetTypeImage(cubHorseData[curnum * 4 - 4 + row].horseType);
 			}
-			(obj as UICubHorseData).horseUID.text = cubHorseData[curnum * 4 - 4 + num].horseUID.ToString();
-			(obj as UICubHorseData).hid.text = cubHorseData[curnum * 4 - 4 + num].hid.ToString();
-			(obj as UICubHorseData).horseType.text = GetTypeString(cubHorseData[curnum * 4 - 4 + num].horseType);
-			(obj as UICubHorseData).race_num.text = cubHorseData[curnum * 4 - 4 + num].race + "·" + cubHorseData[curnum * 4 - 4 + num].severalGenerations + "代";
-			(obj as UICubHorseData).Show3DModel(cubHorseData[curnum * 4 - 4 + num]);
-			CountDown(cubHorseData[curnum * 4 - 4 + num], (obj as UICubHorseData).tiShi_Text);
-			num++;
+			(obj as UICubHorseData).horseUID.text = cubHorseData[curnum * 4 - 4 + row].horseUID.ToString();
+			(obj as UICubHorseData).hid.text = cubHorseData[curnum * 4 - 4 + row].hid.ToString();
+			(obj as UICubHorseData).horseType.text = GetTypeString(cubHorseData[curnum * 4 - 4 + row].horseType);
+			(obj as UICubHorseData).race_num.text = cubHorseData[curnum * 4 - 4 + row].race + "·" + cubHorseData[curnum * 4 - 4 + row].severalGenerations + "代";
+			(obj as UICubHorseData).Show3DModel(cubHorseData[curnum * 4 - 4 + row]);
+			CountDown(cubHorseData[curnum * 4 - 4 + row], (obj as UICubHorseData).tiShi_Text);
+			row++;
 		}
 	}
 
@@ -298,12 +297,12 @@ public class UICub : WindowsBase
 		TimeSpan timeSpan = GameFunc.CoutTimeNumber(hd.procreate_time);
 		// Remaining seconds are waittime hours minus the time elapsed since procreate_time. For
 		// example, waittime 2 with one hour elapsed leaves 3600.
-		int num = (int)((int)(hd.waittime * 3600) - timeSpan.TotalSeconds);
-		if (num > 0)
+		int time = (int)((int)(hd.waittime * 3600) - timeSpan.TotalSeconds);
+		if (time > 0)
 		{
 			// A row that showed a grown foal had its text hidden.
 			m_CoudowntText.enabled = true;
-			m_CountBuffTime = new CountDownManager(num, m_CoudowntText, TimeFormat.None_H_M_S, CoutTomeCall, 0);
+			m_CountBuffTime = new CountDownManager(time, m_CoudowntText, TimeFormat.None_H_M_S, CoutTomeCall, 0);
 			m_CountBuffTime.RegisterTriggerTime(1f);
 			CDM_list.Add(m_CountBuffTime);
 		}
@@ -326,19 +325,19 @@ public class UICub : WindowsBase
 		switch (cubHorseData.Count % 4)
 		{
 		case 0:
-			On_Off(off: true, fourLineTran, threeLineTran, towLineTran, oneLineTran);
+			On_Off(true, fourLineTran, threeLineTran, towLineTran, oneLineTran);
 			break;
 		case 1:
-			On_Off(off: true, fourLineTran, threeLineTran, towLineTran, oneLineTran);
-			On_Off(off: false, fourLineTran, threeLineTran, towLineTran);
+			On_Off(true, fourLineTran, threeLineTran, towLineTran, oneLineTran);
+			On_Off(false, fourLineTran, threeLineTran, towLineTran);
 			break;
 		case 2:
-			On_Off(off: true, fourLineTran, threeLineTran, towLineTran, oneLineTran);
-			On_Off(off: false, fourLineTran, threeLineTran);
+			On_Off(true, fourLineTran, threeLineTran, towLineTran, oneLineTran);
+			On_Off(false, fourLineTran, threeLineTran);
 			break;
 		case 3:
-			On_Off(off: true, fourLineTran, threeLineTran, towLineTran, oneLineTran);
-			On_Off(off: false, fourLineTran);
+			On_Off(true, fourLineTran, threeLineTran, towLineTran, oneLineTran);
+			On_Off(false, fourLineTran);
 			break;
 		}
 	}
@@ -349,8 +348,7 @@ public class UICub : WindowsBase
 	/// </summary>
 	private void On_Off(bool off, params object[] tran)
 	{
-		object[] array = tran;
-		foreach (object obj in array)
+		foreach (object obj in tran)
 		{
 			(obj as Transform).gameObject.SetActive(off);
 		}
@@ -413,11 +411,11 @@ public class UICub : WindowsBase
 	{
 		if (cubHorseData.Count == 0)
 		{
-			kong.gameObject.SetActive(value: true);
+			kong.gameObject.SetActive(true);
 		}
 		else
 		{
-			kong.gameObject.SetActive(value: false);
+			kong.gameObject.SetActive(false);
 		}
 		ShowOneselfHorseData();
 	}
@@ -426,11 +424,11 @@ public class UICub : WindowsBase
 	{
 		if (cubHorseData.Count == 0)
 		{
-			kong.gameObject.SetActive(value: true);
+			kong.gameObject.SetActive(true);
 		}
 		else
 		{
-			kong.gameObject.SetActive(value: false);
+			kong.gameObject.SetActive(false);
 		}
 		if (cubHorseData.Count > 0)
 		{
@@ -458,7 +456,7 @@ public class UICub : WindowsBase
 				if (curNum < sumPage)
 				{
 					GetFourHorseValue(curNum);
-					On_Off(off: true, fourLineTran, threeLineTran, towLineTran, oneLineTran);
+					On_Off(true, fourLineTran, threeLineTran, towLineTran, oneLineTran);
 				}
 			}
 			else
@@ -469,7 +467,7 @@ public class UICub : WindowsBase
 		}
 		else
 		{
-			On_Off(off: false, fourLineTran, threeLineTran, towLineTran, oneLineTran);
+			On_Off(false, fourLineTran, threeLineTran, towLineTran, oneLineTran);
 		}
 		curPage.text = curNum + "/" + sumPage;
 	}

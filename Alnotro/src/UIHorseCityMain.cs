@@ -85,9 +85,9 @@ public class UIHorseCityMain : WindowsBase
 		this.top_Anchors = base.transform.Find("Root_Anchors/Top_Anchors");
 		this.cutInterface = this.top_Anchors.Find("CutInterface");
 		this.return_Button = this.top_Anchors.Find("Return_Button").GetComponent<UnityEngine.UI.Button>();
-		this.return_Button.onClick.AddListener(new UnityAction(this.Close));
+		this.return_Button.onClick.AddListener(this.Close);
 		this.headPortrait = this.top_Anchors.Find("HeadPortrait").GetComponent<UnityEngine.UI.Button>();
-		this.headPortrait.onClick.AddListener(new UnityAction(this.OneselfMessage));
+		this.headPortrait.onClick.AddListener(this.OneselfMessage);
 		this.head_Raw = this.top_Anchors.Find("HeadPortrait").GetComponent<UnityEngine.UI.RawImage>();
 		this.obj_Head_AllRead = this.top_Anchors.Find("HeadPortrait/IsDone").gameObject;
 		this.obj_Task_AllRead = this.top_Anchors.Find("Task_Button/isDone").gameObject;
@@ -96,32 +96,32 @@ public class UIHorseCityMain : WindowsBase
 		this.ChangeState_Task(this.GetCurrentState_Task());
 		this.ChangeState_Notice(this.GetCurrentState_Notice());
 		this.task_Button = this.top_Anchors.Find("Task_Button").GetComponent<UnityEngine.UI.Button>();
-		this.task_Button.onClick.AddListener(new UnityAction(this.Task_Button));
+		this.task_Button.onClick.AddListener(this.Task_Button);
 		this.topUp_Button = this.top_Anchors.Find("Gold").GetComponent<UnityEngine.UI.Button>();
-		this.topUp_Button.onClick.AddListener(new UnityAction(this.TopUp));
+		this.topUp_Button.onClick.AddListener(this.TopUp);
 		this.share_button = this.top_Anchors.Find("Share_Button").GetComponent<UnityEngine.UI.Button>();
-		this.share_button.onClick.AddListener(new UnityAction(this.Share_Button));
+		this.share_button.onClick.AddListener(this.Share_Button);
 		this.deal_Button = this.top_Anchors.Find("CutInterface/Deal_Button").GetComponent<UnityEngine.UI.Button>();
-		this.deal_Button.onClick.AddListener(new UnityAction(this.Deal));
+		this.deal_Button.onClick.AddListener(this.Deal);
 		this.deal_Image = this.deal_Button.GetComponent<Image>();
 		this.deal_Text = this.deal_Button.GetComponentInChildren<Text>();
 		this.breed_Button = this.top_Anchors.Find("CutInterface/Breed_Button").GetComponent<UnityEngine.UI.Button>();
-		this.breed_Button.onClick.AddListener(new UnityAction(this.Breed));
+		this.breed_Button.onClick.AddListener(this.Breed);
 		this.breed_Image = this.breed_Button.GetComponent<Image>();
 		this.breed_Text = this.breed_Button.GetComponentInChildren<Text>();
 		this.search_Button = this.top_Anchors.Find("CutInterface/Search_Button").GetComponent<UnityEngine.UI.Button>();
-		this.search_Button.onClick.AddListener(new UnityAction(this.Search));
+		this.search_Button.onClick.AddListener(this.Search);
 		this.pattern_Button = this.top_Anchors.Find("CutInterface/Pattern_Button/P_Button").GetComponent<UnityEngine.UI.Button>();
-		this.pattern_Button.onClick.AddListener(new UnityAction(this.Pattern));
+		this.pattern_Button.onClick.AddListener(this.Pattern);
 		UIHorseCityMain.pattern_ButtonImage = this.top_Anchors.Find("CutInterface/Pattern_Button").GetComponent<Image>();
 		this.horseCityName = this.top_Anchors.Find("HorseCityName").GetComponent<Text>();
 		this.horseCity_Button = base.transform.Find("Bottom_Button/HorseCity_Button").GetComponent<UnityEngine.UI.Button>();
-		this.horseCity_Button.onClick.AddListener(new UnityAction(this.HorseCity));
+		this.horseCity_Button.onClick.AddListener(this.HorseCity);
 		this.raceCourse_trans = base.transform.Find("Bottom_Button/RaceCourse_Button");
 		this.raceCourse_Button = base.transform.Find("Bottom_Button/RaceCourse_Button").GetComponent<UnityEngine.UI.Button>();
-		this.raceCourse_Button.onClick.AddListener(new UnityAction(this.RaceCourse));
+		this.raceCourse_Button.onClick.AddListener(this.RaceCourse);
 		this.notice_Button = base.transform.Find("Bottom_Button/Notice_Button").GetComponent<UnityEngine.UI.Button>();
-		this.notice_Button.onClick.AddListener(new UnityAction(this.Notic));
+		this.notice_Button.onClick.AddListener(this.Notic);
 		this.dealSystem = base.transform.Find("DealSystem");
 		this.dealInterface = base.transform.Find("DealSystem/DealInterface");
 		this.horseList = base.transform.Find("DealSystem/HorseList");
@@ -210,7 +210,7 @@ public class UIHorseCityMain : WindowsBase
 		UIDailyTask.ResetTaskState -= new UIDailyTask.ResetTaskStateDelegate(this.ChangeState_Task);
 		UIActivityManage.resetActivityState -= new UIActivityManage.ResetActivityStateDelegate(this.ChangeState_Activity);
 		KBEngine.Event.deregisterOut(this);
-		// Mirrors the Delegate.Combine in Hourse_init so the static head_Action no longer points
+		// Mirrors the += in Hourse_init so the static head_Action no longer points
 		// at this instance.
 		AndriodGetImage.head_Action -= new System.Action(this.set_Head);
 	}
