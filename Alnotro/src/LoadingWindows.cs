@@ -21,10 +21,10 @@ public class LoadingWindows : MonoBehaviour
 
 	private void Start()
 	{
-		m_bg = base.transform.Find("bg").gameObject;
-		m_bg2 = base.transform.Find("bg2").gameObject;
-		m_LoadingImage = base.transform.Find("bg/hei/Image");
-		m_ma = base.transform.Find("bg/hei").gameObject;
+		m_bg = transform.Find("bg").gameObject;
+		m_bg2 = transform.Find("bg2").gameObject;
+		m_LoadingImage = transform.Find("bg/hei/Image");
+		m_ma = transform.Find("bg/hei").gameObject;
 		StartCoroutine(TotateImage());
 	}
 

@@ -18,10 +18,10 @@ public class NoticeBoard : WindowsBase
 	private void Start()
 	{
 		base.Start();
-		DontDestroyOnLoad(base.gameObject);
+		DontDestroyOnLoad(gameObject);
 		content_Num = new List<string>();
-		noticeContentTran = base.transform.Find("BG/NoticeContent");
-		noticeRect = base.transform.Find("BG/NoticeContent").GetComponent<RectTransform>();
+		noticeContentTran = transform.Find("BG/NoticeContent");
+		noticeRect = transform.Find("BG/NoticeContent").GetComponent<RectTransform>();
 		noticeContent_Text = noticeContentTran.GetComponent<Text>();
 		KBEngine.Event.registerOut("onNotice", this, "onNotice");
 	}

@@ -40,20 +40,20 @@ public class NoticeManager : MonoBehaviour
 		instance = this;
 		// Find returns null for a missing child, and .GetComponent on it would then throw. A child
 		// without the component gets one added.
-		m_notice_win_1 = base.transform.Find("FlyTips").GetComponent<FlyTipsWindows>();
+		m_notice_win_1 = transform.Find("FlyTips").GetComponent<FlyTipsWindows>();
 		if (m_notice_win_1 == null)
 		{
-			m_notice_win_1 = base.transform.Find("FlyTips").gameObject.AddComponent<FlyTipsWindows>();
+			m_notice_win_1 = transform.Find("FlyTips").gameObject.AddComponent<FlyTipsWindows>();
 		}
-		m_notice_win_2 = base.transform.Find("Loading").GetComponent<LoadingWindows>();
+		m_notice_win_2 = transform.Find("Loading").GetComponent<LoadingWindows>();
 		if (m_notice_win_2 == null)
 		{
-			m_notice_win_2 = base.transform.Find("Loading").gameObject.AddComponent<LoadingWindows>();
+			m_notice_win_2 = transform.Find("Loading").gameObject.AddComponent<LoadingWindows>();
 		}
-		testKBE = base.transform.Find("TestKBE").GetComponent<TestKBE>();
+		testKBE = transform.Find("TestKBE").GetComponent<TestKBE>();
 		if (testKBE == null)
 		{
-			testKBE = base.transform.Find("TestKBE").gameObject.AddComponent<TestKBE>();
+			testKBE = transform.Find("TestKBE").gameObject.AddComponent<TestKBE>();
 		}
 	}
 
@@ -65,7 +65,7 @@ public class NoticeManager : MonoBehaviour
 	public void ShowTipsNotice(string s_Tips)
 	{
 		// Unity's bool conversion is also false for a destroyed component.
-		if ((bool)m_notice_win_1)
+		if (m_notice_win_1)
 		{
 			m_notice_win_1.PaddingData(s_Tips);
 		}
@@ -78,7 +78,7 @@ public class NoticeManager : MonoBehaviour
 
 	public void ShowLoadNotice(string key, float time = -1f)
 	{
-		if ((bool)m_notice_win_2)
+		if (m_notice_win_2)
 		{
 			m_notice_win_2.ShowLoading(key, time);
 		}
@@ -86,7 +86,7 @@ public class NoticeManager : MonoBehaviour
 
 	public void ShowInvokeLoading(string key, float zhuanqian, float time = -1f)
 	{
-		if ((bool)m_notice_win_2)
+		if (m_notice_win_2)
 		{
 			m_notice_win_2.ShowInvokeLoading(key, zhuanqian, time);
 		}
@@ -94,7 +94,7 @@ public class NoticeManager : MonoBehaviour
 
 	public void CloseLoadNotice(string key)
 	{
-		if ((bool)m_notice_win_2)
+		if (m_notice_win_2)
 		{
 			m_notice_win_2.CloseLoading(key);
 		}
@@ -102,7 +102,7 @@ public class NoticeManager : MonoBehaviour
 
 	public void ShowLoginNotice()
 	{
-		if ((bool)m_notice_win_2)
+		if (m_notice_win_2)
 		{
 			m_notice_win_2.ShowLogin();
 		}
@@ -110,7 +110,7 @@ public class NoticeManager : MonoBehaviour
 
 	public void CloseLoginNotice()
 	{
-		if ((bool)m_notice_win_2)
+		if (m_notice_win_2)
 		{
 			m_notice_win_2.CloseLogin();
 		}

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
-public class ToolTipsItem : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler, IEventSystemHandler
+public class ToolTipsItem : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler
 {
 	public bool TakeFromImage;
 
@@ -40,12 +40,12 @@ public class ToolTipsItem : MonoBehaviour, IPointerEnterHandler, IPointerExitHan
 		{
 			m_Icon = GetComponent<Image>().sprite;
 		}
-		ToolTips.Instance.ShowToolTip(showTip: true, m_Icon, m_BiaoTi, m_NeiRong);
+		ToolTips.Instance.ShowToolTip(true, m_Icon, m_BiaoTi, m_NeiRong);
 	}
 
 	public void OnPointerExit(PointerEventData eventData)
 	{
 		// Leaving always hides the tip and clears its content.
-		ToolTips.Instance.ShowToolTip(showTip: false, null, string.Empty, string.Empty);
+		ToolTips.Instance.ShowToolTip(false, null, string.Empty, string.Empty);
 	}
 }

@@ -67,11 +67,11 @@ public class UICub : WindowsBase
 
 	private void Stable_Init()
 	{
-		previousPage_Button = base.transform.Find("PreviousPage_Button").GetComponent<Button>();
+		previousPage_Button = transform.Find("PreviousPage_Button").GetComponent<Button>();
 		previousPage_Button.onClick.AddListener(PreviousPage);
-		nextPage_Button = base.transform.Find("NextPage_Button").GetComponent<Button>();
+		nextPage_Button = transform.Find("NextPage_Button").GetComponent<Button>();
 		nextPage_Button.onClick.AddListener(NextPage);
-		oneLineTran = base.transform.Find("OneLine");
+		oneLineTran = transform.Find("OneLine");
 		oneLineImage = oneLineTran.GetComponent<Image>();
 		oneLine = oneLineTran.GetComponent<UICubHorseData>();
 		if (oneLine == null)
@@ -79,7 +79,7 @@ public class UICub : WindowsBase
 			oneLineTran.gameObject.AddComponent<UICubHorseData>();
 			oneLine = oneLineTran.GetComponent<UICubHorseData>();
 		}
-		towLineTran = base.transform.Find("TowLine");
+		towLineTran = transform.Find("TowLine");
 		towLineImage = towLineTran.GetComponent<Image>();
 		towLine = towLineTran.GetComponent<UICubHorseData>();
 		if (towLine == null)
@@ -87,7 +87,7 @@ public class UICub : WindowsBase
 			towLineTran.gameObject.AddComponent<UICubHorseData>();
 			towLine = towLineTran.GetComponent<UICubHorseData>();
 		}
-		threeLineTran = base.transform.Find("ThreeLine");
+		threeLineTran = transform.Find("ThreeLine");
 		threeLineImage = threeLineTran.GetComponent<Image>();
 		threeLine = threeLineTran.GetComponent<UICubHorseData>();
 		if (threeLine == null)
@@ -95,7 +95,7 @@ public class UICub : WindowsBase
 			threeLineTran.gameObject.AddComponent<UICubHorseData>();
 			threeLine = threeLineTran.GetComponent<UICubHorseData>();
 		}
-		fourLineTran = base.transform.Find("FourLine");
+		fourLineTran = transform.Find("FourLine");
 		fourLineImage = fourLineTran.GetComponent<Image>();
 		fourLine = fourLineTran.GetComponent<UICubHorseData>();
 		if (fourLine == null)
@@ -103,8 +103,8 @@ public class UICub : WindowsBase
 			fourLineTran.gameObject.AddComponent<UICubHorseData>();
 			fourLine = fourLineTran.GetComponent<UICubHorseData>();
 		}
-		curPage = base.transform.Find("CurPage").GetComponent<Text>();
-		kong = base.transform.Find("Kong");
+		curPage = transform.Find("CurPage").GetComponent<Text>();
+		kong = transform.Find("Kong");
 		// kong is the empty-list marker.
 		if (MonoSingleton<HorseDataManage>.Instance.meCubHorseData.Count == 0)
 		{

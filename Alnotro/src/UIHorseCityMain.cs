@@ -81,8 +81,8 @@ public class UIHorseCityMain : WindowsBase
 		}
 		// background and pattern_ButtonImage are static, so the most recently initialised screen
 		// owns them.
-		UIHorseCityMain.background = base.transform.Find("Background").GetComponent<Image>();
-		this.top_Anchors = base.transform.Find("Root_Anchors/Top_Anchors");
+		UIHorseCityMain.background = transform.Find("Background").GetComponent<Image>();
+		this.top_Anchors = transform.Find("Root_Anchors/Top_Anchors");
 		this.cutInterface = this.top_Anchors.Find("CutInterface");
 		this.return_Button = this.top_Anchors.Find("Return_Button").GetComponent<UnityEngine.UI.Button>();
 		this.return_Button.onClick.AddListener(this.Close);
@@ -115,17 +115,17 @@ public class UIHorseCityMain : WindowsBase
 		this.pattern_Button.onClick.AddListener(this.Pattern);
 		UIHorseCityMain.pattern_ButtonImage = this.top_Anchors.Find("CutInterface/Pattern_Button").GetComponent<Image>();
 		this.horseCityName = this.top_Anchors.Find("HorseCityName").GetComponent<Text>();
-		this.horseCity_Button = base.transform.Find("Bottom_Button/HorseCity_Button").GetComponent<UnityEngine.UI.Button>();
+		this.horseCity_Button = transform.Find("Bottom_Button/HorseCity_Button").GetComponent<UnityEngine.UI.Button>();
 		this.horseCity_Button.onClick.AddListener(this.HorseCity);
-		this.raceCourse_trans = base.transform.Find("Bottom_Button/RaceCourse_Button");
-		this.raceCourse_Button = base.transform.Find("Bottom_Button/RaceCourse_Button").GetComponent<UnityEngine.UI.Button>();
+		this.raceCourse_trans = transform.Find("Bottom_Button/RaceCourse_Button");
+		this.raceCourse_Button = transform.Find("Bottom_Button/RaceCourse_Button").GetComponent<UnityEngine.UI.Button>();
 		this.raceCourse_Button.onClick.AddListener(this.RaceCourse);
-		this.notice_Button = base.transform.Find("Bottom_Button/Notice_Button").GetComponent<UnityEngine.UI.Button>();
+		this.notice_Button = transform.Find("Bottom_Button/Notice_Button").GetComponent<UnityEngine.UI.Button>();
 		this.notice_Button.onClick.AddListener(this.Notic);
-		this.dealSystem = base.transform.Find("DealSystem");
-		this.dealInterface = base.transform.Find("DealSystem/DealInterface");
-		this.horseList = base.transform.Find("DealSystem/HorseList");
-		this.breedSystem = base.transform.Find("BreedSystem");
+		this.dealSystem = transform.Find("DealSystem");
+		this.dealInterface = transform.Find("DealSystem/DealInterface");
+		this.horseList = transform.Find("DealSystem/HorseList");
+		this.breedSystem = transform.Find("BreedSystem");
 		this.breedInterface = this.breedSystem.Find("BreedInterface");
 		// Components are added only when the prefab lacks them, so a pre-attached one is never
 		// doubled.
@@ -139,7 +139,7 @@ public class UIHorseCityMain : WindowsBase
 		{
 			this.breedHorseList.gameObject.AddComponent<UIBreedList>();
 		}
-		this.searchSystem = base.transform.Find("SearchSystem");
+		this.searchSystem = transform.Find("SearchSystem");
 		this.searchInterface = this.searchSystem.Find("SearchInterface");
 		this.searchHorseList = this.searchSystem.Find("SearchHorseList");
 		// Both systems and their list views start hidden; the deal system with its card view is
@@ -187,7 +187,7 @@ public class UIHorseCityMain : WindowsBase
 	}
 	private void Ono()
 	{
-		base.gameObject.SetActive(true);
+		gameObject.SetActive(true);
 	}
 	private void init_event()
 	{
@@ -196,9 +196,9 @@ public class UIHorseCityMain : WindowsBase
 		KBEngine.Event.registerOut("onGoldChanged", this, "onGoldChanged");
 		KBEngine.Event.registerOut("notifyReadMessage", this, "notifyReadMessage");
 		KBEngine.Event.registerOut("notifyTaskFinish", this, "notifyTaskFinish");
-        UINotice.ResetNoticeState += new UINotice.ResetNoticeStateDelegate(this.ChangeState_Notice);
-		UIDailyTask.ResetTaskState += new UIDailyTask.ResetTaskStateDelegate(this.ChangeState_Task);
-		UIActivityManage.resetActivityState += new UIActivityManage.ResetActivityStateDelegate(this.ChangeState_Activity);
+        UINotice.ResetNoticeState += this.ChangeState_Notice;
+		UIDailyTask.ResetTaskState += this.ChangeState_Task;
+		UIActivityManage.resetActivityState += this.ChangeState_Activity;
 	}
 	private void OnDestroy()
 	{
@@ -206,9 +206,9 @@ public class UIHorseCityMain : WindowsBase
 		// removed here; otherwise the static delegate keeps calling into a destroyed screen.
 		// Removing with a new delegate works because delegates with the same target and method
 		// compare equal.
-		UINotice.ResetNoticeState -= new UINotice.ResetNoticeStateDelegate(this.ChangeState_Notice);
-		UIDailyTask.ResetTaskState -= new UIDailyTask.ResetTaskStateDelegate(this.ChangeState_Task);
-		UIActivityManage.resetActivityState -= new UIActivityManage.ResetActivityStateDelegate(this.ChangeState_Activity);
+		UINotice.ResetNoticeState -= this.ChangeState_Notice;
+		UIDailyTask.ResetTaskState -= this.ChangeState_Task;
+		UIActivityManage.resetActivityState -= this.ChangeState_Activity;
 		KBEngine.Event.deregisterOut(this);
 		// Mirrors the += in Hourse_init so the static head_Action no longer points
 		// at this instance.
@@ -770,7 +770,7 @@ public class UIHorseCityMain : WindowsBase
 	{
 		if (this.lastMenu == 1)
 		{
-			base.gameObject.SetActive(false);
+			gameObject.SetActive(false);
 		}
 		else if (this.lastMenu == 3)
 		{
@@ -781,7 +781,7 @@ public class UIHorseCityMain : WindowsBase
 	{
 		if (this.lastMenu == 1)
 		{
-			base.gameObject.SetActive(true);
+			gameObject.SetActive(true);
 		}
 		else if (this.lastMenu == 3)
 		{
