@@ -67,16 +67,15 @@ public class JsonDataManager : Singleton
     /// </summary>
     public string GetJsonData(string res)
     {
-        string strLowerTexName = res;
-        if (!m_data.ContainsKey(strLowerTexName))
+        if (!m_data.ContainsKey(res))
         {
             return null;
         }
-        string json = m_data[strLowerTexName];
+        string json = m_data[res];
 
         if (json == null)
         {
-            Debug.LogWarning("json is null:" + strLowerTexName);
+            Debug.LogWarning("json is null:" + res);
         }
        
         Debug.Log("json string =" + json);

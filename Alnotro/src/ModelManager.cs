@@ -118,15 +118,14 @@ public class ModelManager : Singleton
     {
         mGetObj = call;
         // Exact name match: stored keys keep the case the resource reports.
-        string strLowerTexName = strName;
         Debug.Log("获取模型=" + strName);
-        if (mdicResourceName.ContainsKey(strLowerTexName))
+        if (mdicResourceName.ContainsKey(strName))
         {
-            Save(mdicResourceName[strLowerTexName]);
+            Save(mdicResourceName[strName]);
         }
         else
         {
-            ResourceFactory.Inst.LoadResource(strLowerTexName, OnLoadFinish);
+            ResourceFactory.Inst.LoadResource(strName, OnLoadFinish);
         }
     }
 

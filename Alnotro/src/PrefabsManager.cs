@@ -185,14 +185,13 @@ public class PrefabsManager : Singleton
     public void GetGameObjByName(string strName, GetObj call)
     {
         this.dicCall[strName] = call;
-        string strLowerTexName = strName;
-        if (mdicResourceName.ContainsKey(strLowerTexName))
+        if (mdicResourceName.ContainsKey(strName))
         {
-            Save(mdicResourceName[strLowerTexName]);
+            Save(mdicResourceName[strName]);
         }
         else
         {
-            ResourceFactory.Inst.LoadResource(strLowerTexName, OnLoadFinish);
+            ResourceFactory.Inst.LoadResource(strName, OnLoadFinish);
         }
     }
 
